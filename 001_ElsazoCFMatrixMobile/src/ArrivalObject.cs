@@ -3,7 +3,6 @@ using System.IO;
 
 
 using PELVAVIO.Common.CompactFramework;
-using PELVAVIO.Common.Database.CompactFramework;
 
 namespace Elsazo.CF.MatrixMobile
 {

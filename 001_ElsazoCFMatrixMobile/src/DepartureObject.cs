@@ -2,7 +2,6 @@ using System;
 using System.IO;
 
 using PELVAVIO.Common.CompactFramework;
-using PELVAVIO.Common.Database.CompactFramework;
 
 namespace Elsazo.CF.MatrixMobile
 {
