@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Media;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Windows.Forms;
 using log4net;
 
@@ -19,25 +20,32 @@ namespace Elsazo.CF.MatrixMobile
         /// </summary>
         public static void SetNightMode(Control control, bool nightMode)
         {
-            Color[] day = m_DayColors.GetValue(control, c => new Color[] { c.BackColor, c.ForeColor });
-            control.BackColor = nightMode ? Color.Black : day[0];
-            control.ForeColor = nightMode ? Color.Gainsboro : day[1];
+            // Children first: until their parent changes, they still show their own day colours.
             foreach (Control child in control.Controls)
             {
                 SetNightMode(child, nightMode);
             }
+            Color[] day = m_DayColors.GetValue(control, c => new Color[] { c.BackColor, c.ForeColor });
+            control.BackColor = nightMode ? Color.Black : day[0];
+            control.ForeColor = nightMode ? Color.Gainsboro : day[1];
         }
 
+        /// <summary>
+        /// Plays the wave file on a pool thread; a missing file or sound device is only logged.
+        /// </summary>
         public static void PlaySound(string waveFile)
         {
-            try
+            ThreadPool.QueueUserWorkItem(delegate
             {
-                new SoundPlayer(waveFile).Play();
-            }
-            catch (Exception ex)
-            {
-                log.Warn("Cannot play " + waveFile + ": " + ex.Message);
-            }
+                try
+                {
+                    new SoundPlayer(waveFile).PlaySync();
+                }
+                catch (Exception ex)
+                {
+                    log.Warn("Cannot play " + waveFile + ": " + ex.Message);
+                }
+            });
         }
 
         /// <summary>
