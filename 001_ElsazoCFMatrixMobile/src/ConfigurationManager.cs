@@ -23,7 +23,7 @@ namespace Elsazo.CF.MatrixMobile
         public class Settings
         {
             public string ServerUrl = "http://127.0.0.1:8089/";
-            public string DispatcherPhoneNumber = "";
+            public string DispatcherPhoneNumber = "555-0100";
             public bool NightMode;
             public DomainEnum.ShipmentType ShipmentType = DomainEnum.ShipmentType.Shipment;
             public int? BusinessUnitId = 1;
