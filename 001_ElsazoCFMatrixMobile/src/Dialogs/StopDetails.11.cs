@@ -209,11 +209,10 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     parentPkgSelShipment = Stop.PICKUP_SHIPMENTS_SCHED.FirstOrDefault(s => s.EM_SHIPMENT_ID == parentPkg.EM_SHIPMENT_ID);
             }
 
-            // When this condition holds, the driver sees two GoodsCondition dialogs in a row: this
-            // one with the extra flag, then the one below.
+            // The shipment-level dialog comes first; a selected package then gets its own dialog.
             if (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment ||
-                ((MatrixMobile.IsPackageLevelRequired(false) && parentPkgSelShipment.Packages.Length == 0) ||
-                (MatrixMobile.IsPackageLevelWeight(false) && parentPkgSelShipment.Packages.Length == 0)))
+                ((MatrixMobile.IsPackageLevelRequired(true) && parentPkgSelShipment.Packages.Length == 0) ||
+                (MatrixMobile.IsPackageLevelWeight(true) && parentPkgSelShipment.Packages.Length == 0)))
             {
                 using (GoodsCondition miPUGoodsConditionCode = new GoodsCondition(parentPkg, parentPkgSelShipment, true, true))
                 {
@@ -221,7 +220,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 }
             }
 
-            if (parentPkgSelShipment != null)
+            if (parentPkg != null && parentPkgSelShipment != null)
             {
                 using (GoodsCondition miPUGoodsConditionCode = new GoodsCondition(parentPkg, parentPkgSelShipment, true))
                 {
@@ -340,6 +339,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             }
 
             InitReader();
+            StartRead();
         }
 
         private void miRemoveReturn_Click(object sender, EventArgs e)

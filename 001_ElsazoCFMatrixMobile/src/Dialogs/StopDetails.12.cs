@@ -6,7 +6,6 @@ using Elsazo.MatrixMobile.CF;
 using Elsazo.MatrixMobile.CF.DomainObjects;
 using Elsazo.MatrixMobile.CF.DomainObjects.Configuration;
 using Elsazo.MatrixMobile.CF.DomainObjects.Constants;
-using System.Web.Services;
 
 namespace Elsazo.CF.MatrixMobile.Dialogs
 {
@@ -589,7 +588,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             // These steps also run when the driver declines the confirmation, so the trip file is
             // saved even when nothing changed.
             lblPckScan.Text = "Scanned: " + PckScanCount.ToString();
-            PopulateShipmentPackages();
+            PopulateShipmentPickupPackages();
             MatrixMobile.SaveTripFile();
         }
 

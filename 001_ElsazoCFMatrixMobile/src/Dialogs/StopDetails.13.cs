@@ -2,22 +2,14 @@ using System;
 using System.Drawing;
 using System.Collections;
 using System.Threading;
-using System.Web.Services;
 using System.Windows.Forms;
-using Microsoft.WindowsMobile.Telephony;
 using Microsoft.Win32;
 
-using Elsazo.CF.MatrixMobile.SharedAssemblies; 
 using Elsazo.CF.Controls;
-using PELVAVIO.MatrixMobile.Dialogs;
-using PELVAVIO.MatrixMobile.GlobalClasses;
 using Resco.Controls.AdvancedList;
 using Resco.Controls.AdvancedTree;
 using Resco.Controls.OutlookControls;
 using Resco.Controls.CommonControls;
-using Resco.Controls.DetailView;
-using PELVAVIO.Common.ModeLib;
-using PELVAVIO.MatrixMobile.Win_Forms;
 using log4net;
 
 namespace Elsazo.CF.MatrixMobile.Dialogs

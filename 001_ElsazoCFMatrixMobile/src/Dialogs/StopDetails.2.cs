@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using Elsazo.CF.MatrixMobile.Common;
-using Elsazo.CF.MatrixMobile.Controls;
 using Elsazo.MatrixMobile.CF.DomainObjects;
 using Application = System.Windows.Forms.Application;
 using Button = System.Windows.Forms.Button;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Elsazo.MatrixMobile.CF;
 using Elsazo.MatrixMobile.CF.DomainObjects;
-using Microsoft.WindowsMobile.Forms;
 using System.Data;
 using System.Linq;
 

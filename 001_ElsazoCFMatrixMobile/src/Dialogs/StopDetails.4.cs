@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Elsazo.CF.MessageQueueManager;
 using Elsazo.MatrixMobile.CF;
-using Elsazo.MatrixMobile.CF.Dialogs;
 using Elsazo.MatrixMobile.CF.DomainObjects;
 using PELVAVIO.Common.CompactFramework;
 

@@ -86,6 +86,14 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             {
                 m_pu_Email = txtPUEmail.Text;
             }
+            if (!string.IsNullOrEmpty(txtDelvRespPartyEmail.Text) && Controller.EmailValidator(txtDelvRespPartyEmail.Text))
+            {
+                m_DelvRespPartyEmail = txtDelvRespPartyEmail.Text;
+            }
+            if (!string.IsNullOrEmpty(txtPURespPartyEmail.Text) && Controller.EmailValidator(txtPURespPartyEmail.Text))
+            {
+                m_PURespPartyEmail = txtPURespPartyEmail.Text;
+            }
 
             // The warning only covers the optional case, when a signature is not required. A
             // required signature that is missing is only rejected at 348, after the final
@@ -202,7 +210,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             {
                 if (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Stop)
                 {
-                    if (MatrixMobile.IsStopComplete(this.Stop, out pickupRemains, out deliverRemains) == false)
+                    if (MatrixMobile.IsStopComplete(Stop, out pickupRemains, out deliverRemains) == false)
                     {
                         var stateDesc = "";
                         var remainStates = "";
@@ -248,14 +256,14 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     // return-order list.
                     if (MatrixMobile.IsStopComplete(Stop, out pickupRemains, out deliverRemains) && pickupRemains == 0)
                     {
-                        if ((MatrixMobile.m_returnOrderStopList.Contains(this.Stop.LOCATION_ALIAS)))
+                        if ((MatrixMobile.m_returnOrderStopList.Contains(Stop.LOCATION_ALIAS)))
                         {
                             // The loop runs backwards so RemoveAt does not shift an entry that has
                             // not been checked yet. Every copy of the alias is removed, not just
                             // the first.
                             for (int i = MatrixMobile.m_returnOrderStopList.Count - 1; i >= 0; i--)
                             {
-                                if (MatrixMobile.m_returnOrderStopList[i] == this.Stop.LOCATION_ALIAS)
+                                if (MatrixMobile.m_returnOrderStopList[i] == Stop.LOCATION_ALIAS)
                                 { MatrixMobile.m_returnOrderStopList.RemoveAt(i); }
                             }
                         }
@@ -288,7 +296,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             // runs and must return OK, or the automatic path at 262 stamps the departure time and
             // queues the arrival and depart messages itself. Change both together, or a departure
             // could be queued twice or not at all.
-            if (!ConfigurationManager.AllowDepartureWithoutPrompt && !(this.Stop.SCHED_DEPART_DATETIME > DateTime.Now && ConfigurationManager.AllowEarlyStopUpdateWithoutPrompt))
+            if (!ConfigurationManager.AllowDepartureWithoutPrompt && !(Stop.SCHED_DEPART_DATETIME > DateTime.Now && ConfigurationManager.AllowEarlyStopUpdateWithoutPrompt))
             {
                 if (new StopUpdate(Stop, m_MessageQueue, false).ShowDialog() != System.Windows.Forms.DialogResult.OK)
                 {
@@ -299,28 +307,28 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 // When a departure time is already set, no arrival or depart message is queued
                 // here. Execution continues to SaveTripFile and to the shipment, asset and return
                 // uploads below.
-                if (this.Stop.ACTUAL_DEPART_DATETIMEIsNull)
+                if (Stop.ACTUAL_DEPART_DATETIMEIsNull)
                 {
-                    if (ConfigurationManager.AllowDepartureWithoutPrompt || (this.Stop.SCHED_DEPART_DATETIME > DateTime.Now && ConfigurationManager.AllowEarlyStopUpdateWithoutPrompt))
+                    if (ConfigurationManager.AllowDepartureWithoutPrompt || (Stop.SCHED_DEPART_DATETIME > DateTime.Now && ConfigurationManager.AllowEarlyStopUpdateWithoutPrompt))
                     {
-                        this.Stop.ACTUAL_DEPART_DATETIME = DateTime.Now;
+                        Stop.ACTUAL_DEPART_DATETIME = DateTime.Now;
                         // An arrive status of 7 is the same value that let the departure skip the
                         // arrival check at 25. No arrival message is queued in that case.
-                        if (this.Stop.IMC_ARRIVE_STATUS != 7)
+                        if (Stop.IMC_ARRIVE_STATUS != 7)
                         {
                             var arriveStop = new StopUpdateDoc();
                             // A cached arrival is used only if it belongs to this stop instance.
                             // It is then set to null so it is sent once. Otherwise an arrival
                             // document is built from the stop's recorded arrival time.
-                            if (MatrixMobile.CachedArrival != null && MatrixMobile.CachedArrival.STOP_DETAIL_INSTANCE_ID == this.Stop.STOP_DETAIL_INSTANCE_ID)
+                            if (MatrixMobile.CachedArrival != null && MatrixMobile.CachedArrival.STOP_DETAIL_INSTANCE_ID == Stop.STOP_DETAIL_INSTANCE_ID)
                             {
                                 arriveStop = MatrixMobile.CachedArrival;
                                 MatrixMobile.CachedArrival = null;
                             }
                             else
                             {
-                                ArrivalObject arrival = new ArrivalObject(this.Stop.STOP_DETAIL_INSTANCE_ID,
-                                    this.Stop.ACTUAL_ARRV_DATETIME, MatrixMobile.GetTripDriverId(), 0, true, null, true);
+                                ArrivalObject arrival = new ArrivalObject(Stop.STOP_DETAIL_INSTANCE_ID,
+                                    Stop.ACTUAL_ARRV_DATETIME, MatrixMobile.GetTripDriverId(), 0, true, null, true);
                                 arriveStop.STOP_DETAIL_INSTANCE_ID = arrival.StopDetailInstanceId;
                                 arriveStop.ACTUAL_ARRIVAL_DATETIME = arrival.ArrivalDateTime;
                                 arriveStop.AUTHOR = arrival.Author;
@@ -357,8 +365,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         }
 
                     var departStop = new StopUpdateDoc();
-                    departStop.STOP_DETAIL_INSTANCE_ID = this.Stop.STOP_DETAIL_INSTANCE_ID;
-                    departStop.ACTUAL_DEPARTURE_DATETIME = this.Stop.ACTUAL_DEPART_DATETIME;
+                    departStop.STOP_DETAIL_INSTANCE_ID = Stop.STOP_DETAIL_INSTANCE_ID;
+                    departStop.ACTUAL_DEPARTURE_DATETIME = Stop.ACTUAL_DEPART_DATETIME;
                     departStop.AUTHOR = MatrixMobile.GetTripDriverId();
                     departStop.HANDHELD_EQUIPMENT_ID = "WIN65|" + Utilities.GetDeviceId() + "|5.2.23090|" + MatrixMobile.GetVersion();
                     // BusinessUnitId is read through Value, so a missing business unit throws
@@ -371,7 +379,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         var msi = new List<MBLSurveyInstance>();
                         foreach (MBLSurveyInstance m in srvyInstances)
                         {
-                            if (m.STOP_DETAIL_INSTANCE_ID == this.Stop.STOP_DETAIL_INSTANCE_ID && m.SURVEY_COMPLETE)
+                            if (m.STOP_DETAIL_INSTANCE_ID == Stop.STOP_DETAIL_INSTANCE_ID && m.SURVEY_COMPLETE)
                                 msi.Add(m);
                         }
                         departStop.SURVEYS = msi.ToArray();
@@ -387,7 +395,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
 
                             StopSignature stopSig = new StopSignature();
-                            stopSig.STOP_DETAIL_INSTANCE_ID = this.Stop.STOP_DETAIL_INSTANCE_ID;
+                            stopSig.STOP_DETAIL_INSTANCE_ID = Stop.STOP_DETAIL_INSTANCE_ID;
                             stopSig.SIGNATURE_IMAGE = m_signature.GetPNGBytes();
                             // The image type is the same for every slot. Each slot has its own
                             // signature type ID: 100002 here, 100001 for the cosignor, 100003 and
@@ -400,7 +408,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             {
                                 stopSig.EMAIL_ADDRESS = m_Email;
                             }
-                            MatrixMobile.SetSignatureForStop(this.Stop.STOP_DETAIL_INSTANCE_ID, stopSig);
+                            MatrixMobile.SetSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID, stopSig);
                             stopSigs.Add(stopSig);
                             departStop.SIGNATURES = stopSigs.ToArray();
                         }
@@ -413,7 +421,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             }
                             else
                             {
-                                MatrixMobile.ClearSignatureForStop(this.Stop.STOP_DETAIL_INSTANCE_ID);
+                                MatrixMobile.ClearSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID);
                             }
                         }
                     }
@@ -424,7 +432,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         if (m_pu_signature.HasSignature) //signature is given so save it
                         {
                             StopSignature stopSig = new StopSignature();
-                            stopSig.STOP_DETAIL_INSTANCE_ID = this.Stop.STOP_DETAIL_INSTANCE_ID;
+                            stopSig.STOP_DETAIL_INSTANCE_ID = Stop.STOP_DETAIL_INSTANCE_ID;
                             stopSig.SIGNATURE_IMAGE = m_pu_signature.GetPNGBytes();
                             stopSig.IMAGE_TYPE_ID = 100004;
                             stopSig.SIGNATURE_TYPE_ID = 100001;
@@ -434,7 +442,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             {
                                 stopSig.EMAIL_ADDRESS = m_pu_Email;
                             }
-                            MatrixMobile.SetSignatureForStop(this.Stop.STOP_DETAIL_INSTANCE_ID, stopSig);
+                            MatrixMobile.SetSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID, stopSig);
                             stopSigs.Add(stopSig);
                             departStop.SIGNATURES = stopSigs.ToArray();
                         }
@@ -447,7 +455,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             }
                             else
                             {
-                                MatrixMobile.ClearSignatureForStop(this.Stop.STOP_DETAIL_INSTANCE_ID);
+                                MatrixMobile.ClearSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID);
                             }
                         }
                     }
@@ -457,7 +465,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         if (m_DelvRespPartySign.HasSignature) //signature is given so save it
                         {
                             StopSignature stopSig = new StopSignature();
-                            stopSig.STOP_DETAIL_INSTANCE_ID = this.Stop.STOP_DETAIL_INSTANCE_ID;
+                            stopSig.STOP_DETAIL_INSTANCE_ID = Stop.STOP_DETAIL_INSTANCE_ID;
                             stopSig.SIGNATURE_IMAGE = m_DelvRespPartySign.GetPNGBytes();
                             stopSig.IMAGE_TYPE_ID = 100004;
                             stopSig.SIGNATURE_TYPE_ID = 100003;
@@ -467,7 +475,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             {
                                 stopSig.EMAIL_ADDRESS = m_DelvRespPartyEmail;
                             }
-                            MatrixMobile.SetSignatureForStop(this.Stop.STOP_DETAIL_INSTANCE_ID, stopSig);
+                            MatrixMobile.SetSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID, stopSig);
                             stopSigs.Add(stopSig);
                             departStop.SIGNATURES = stopSigs.ToArray();
                         }
@@ -480,7 +488,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             }
                             else
                             {
-                                MatrixMobile.ClearSignatureForStop(this.Stop.STOP_DETAIL_INSTANCE_ID);
+                                MatrixMobile.ClearSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID);
                             }
                         }
                     }
@@ -490,7 +498,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         if (m_PURespPartySign.HasSignature) //signature is given so save it
                         {
                             StopSignature stopSig = new StopSignature();
-                            stopSig.STOP_DETAIL_INSTANCE_ID = this.Stop.STOP_DETAIL_INSTANCE_ID;
+                            stopSig.STOP_DETAIL_INSTANCE_ID = Stop.STOP_DETAIL_INSTANCE_ID;
                             stopSig.SIGNATURE_IMAGE = m_PURespPartySign.GetPNGBytes();
                             stopSig.IMAGE_TYPE_ID = 100004;
                             stopSig.SIGNATURE_TYPE_ID = 100004;
@@ -500,7 +508,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             {
                                 stopSig.EMAIL_ADDRESS = m_PURespPartyEmail;
                             }
-                            MatrixMobile.SetSignatureForStop(this.Stop.STOP_DETAIL_INSTANCE_ID, stopSig);
+                            MatrixMobile.SetSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID, stopSig);
                             stopSigs.Add(stopSig);
                             departStop.SIGNATURES = stopSigs.ToArray();
 
@@ -514,15 +522,15 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             }
                             else
                             {
-                                MatrixMobile.ClearSignatureForStop(this.Stop.STOP_DETAIL_INSTANCE_ID);
+                                MatrixMobile.ClearSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID);
                             }
                         }
                     }
 
-                    if (this.Stop.SERVICE_INSTANCES != null && this.Stop.SERVICE_INSTANCES.Length > 0 && ConfigurationManager.ValueAddedServices)
+                    if (Stop.SERVICE_INSTANCES != null && Stop.SERVICE_INSTANCES.Length > 0 && ConfigurationManager.ValueAddedServices)
                     {
                         List<ServiceInstance> serviceInstance = new List<ServiceInstance>();
-                        foreach (ServiceInstance svc in this.Stop.SERVICE_INSTANCES)
+                        foreach (ServiceInstance svc in Stop.SERVICE_INSTANCES)
                         {
                             // Only services with MANUAL_ENTRY of exactly "Y" are sent, using an
                             // ordinal comparison. Null entries are skipped.
@@ -579,7 +587,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 // timestamps set in the loops below are assigned after this call.
                 MatrixMobile.SaveTripFile();
                 //handle delivery exceptions/closeout
-            foreach (Shipment s in this.Stop.DELIVERY_SHIPMENTS)
+            foreach (Shipment s in Stop.DELIVERY_SHIPMENTS)
             {
                 // A delivery shipment is reported only if at least one of its packages has a scan
                 // time. Otherwise no delivery message is queued for it.
@@ -616,19 +624,19 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     var shps = new Shipment[1];
                     // The departure time doubles as the delivery time. It also fills the shipment
                     // scan time when none was recorded.
-                    s.DELIVERY_DATETIME = this.Stop.ACTUAL_DEPART_DATETIME;
+                    s.DELIVERY_DATETIME = Stop.ACTUAL_DEPART_DATETIME;
                     if (s.SHIPMENT_SCANNED_DATETIMEIsNull)
                     {
-                        s.SHIPMENT_SCANNED_DATETIME = this.Stop.ACTUAL_DEPART_DATETIME;
+                        s.SHIPMENT_SCANNED_DATETIME = Stop.ACTUAL_DEPART_DATETIME;
                     }
                     shps[0] = s;
 
                     doc.AUTHOR = MatrixMobile.GetTripDriverId();
                     doc.BUSINESS_UNIT_ID = ConfigurationManager.BusinessUnitId.Value;
                     doc.HANDHELD_EQUIPMENT_ID = "WIN65|" + Utilities.GetDeviceId() + "|5.2.23090|" + MatrixMobile.GetVersion();
-                    doc.STOP_DETAIL_INSTANCE_ID = this.Stop.STOP_DETAIL_INSTANCE_ID;
-                    doc.TRIP_INSTANCE_ID = this.Stop.TRIP_INSTANCE_ID;
-                    doc.DELIVERY_DATETIME = this.Stop.ACTUAL_DEPART_DATETIME;
+                    doc.STOP_DETAIL_INSTANCE_ID = Stop.STOP_DETAIL_INSTANCE_ID;
+                    doc.TRIP_INSTANCE_ID = Stop.TRIP_INSTANCE_ID;
+                    doc.DELIVERY_DATETIME = Stop.ACTUAL_DEPART_DATETIME;
                     doc.SHIPMENTS = shps;
 
                     m_MessageQueue.QueueMessage(MatrixMobile.QUEUENAME_SHIPMENT_DELIVERY,
@@ -639,9 +647,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             var hasPick = new List<Shipment>();
             // All pickup candidates go into one message. The message is queued whenever the stop
             // has pickup shipments, even if none of them qualify and SHIPMENTS is empty.
-            if (this.Stop.PICKUP_SHIPMENTS.Count() > 0)
+            if (Stop.PICKUP_SHIPMENTS.Count() > 0)
             {
-                foreach (Shipment s in this.Stop.PICKUP_SHIPMENTS)
+                foreach (Shipment s in Stop.PICKUP_SHIPMENTS)
                 {
                     foreach (ShipmentPackage p in s.Packages)
                     {
@@ -657,18 +665,18 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 var pkcDoc = new ShipmentPickupDoc();
                 foreach (Shipment s in hasPick)
                 {
-                    s.PICKUP_DATETIME = this.Stop.ACTUAL_DEPART_DATETIME;
+                    s.PICKUP_DATETIME = Stop.ACTUAL_DEPART_DATETIME;
                     if (s.SHIPMENT_SCANNED_DATETIMEIsNull)
                     {
-                        s.SHIPMENT_SCANNED_DATETIME = this.Stop.ACTUAL_DEPART_DATETIME;
+                        s.SHIPMENT_SCANNED_DATETIME = Stop.ACTUAL_DEPART_DATETIME;
                     }
                 }
                 pkcDoc.AUTHOR = MatrixMobile.GetTripDriverId();
                 pkcDoc.BUSINESS_UNIT_ID = ConfigurationManager.BusinessUnitId.Value;
                 pkcDoc.HANDHELD_EQUIPMENT_ID = "WIN65|" + Utilities.GetDeviceId() + "|5.2.23090|" + MatrixMobile.GetVersion();
-                pkcDoc.ORIGIN_STOP_DETAIL_INSTANCE_ID = this.Stop.STOP_DETAIL_INSTANCE_ID;
-                pkcDoc.TRIP_INSTANCE_ID = this.Stop.TRIP_INSTANCE_ID;
-                pkcDoc.PICKUP_DATETIME = this.Stop.ACTUAL_DEPART_DATETIME;
+                pkcDoc.ORIGIN_STOP_DETAIL_INSTANCE_ID = Stop.STOP_DETAIL_INSTANCE_ID;
+                pkcDoc.TRIP_INSTANCE_ID = Stop.TRIP_INSTANCE_ID;
+                pkcDoc.PICKUP_DATETIME = Stop.ACTUAL_DEPART_DATETIME;
                 pkcDoc.SHIPMENTS = hasPick.ToArray();
 
                 m_MessageQueue.QueueMessage(MatrixMobile.QUEUENAME_SHIPMENT_PICKUP, SerializationUtility.Serialize(pkcDoc));
@@ -676,7 +684,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 
             // Scheduled pickups are sent one message per shipment, and only for shipments that
             // already have a scan time.
-            foreach (Shipment s in this.Stop.PICKUP_SHIPMENTS_SCHED)
+            foreach (Shipment s in Stop.PICKUP_SHIPMENTS_SCHED)
             {
                 if (!s.SHIPMENT_SCANNED_DATETIMEIsNull) //scanned, record it
                 {
@@ -696,19 +704,19 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     }
 
                     var shps = new Shipment[1];
-                    s.PICKUP_DATETIME = this.Stop.ACTUAL_DEPART_DATETIME;
+                    s.PICKUP_DATETIME = Stop.ACTUAL_DEPART_DATETIME;
                     if (s.SHIPMENT_SCANNED_DATETIMEIsNull)
                     {
-                        s.SHIPMENT_SCANNED_DATETIME = this.Stop.ACTUAL_DEPART_DATETIME;
+                        s.SHIPMENT_SCANNED_DATETIME = Stop.ACTUAL_DEPART_DATETIME;
                     }
                     shps[0] = s;
 
                     pkcDoc.AUTHOR = MatrixMobile.GetTripDriverId();
                     pkcDoc.BUSINESS_UNIT_ID = ConfigurationManager.BusinessUnitId.Value;
                     pkcDoc.HANDHELD_EQUIPMENT_ID = "WIN65|" + Utilities.GetDeviceId() + "|5.2.23090|" + MatrixMobile.GetVersion();
-                    pkcDoc.ORIGIN_STOP_DETAIL_INSTANCE_ID = this.Stop.STOP_DETAIL_INSTANCE_ID;
-                    pkcDoc.TRIP_INSTANCE_ID = this.Stop.TRIP_INSTANCE_ID;
-                    pkcDoc.PICKUP_DATETIME = this.Stop.ACTUAL_DEPART_DATETIME;
+                    pkcDoc.ORIGIN_STOP_DETAIL_INSTANCE_ID = Stop.STOP_DETAIL_INSTANCE_ID;
+                    pkcDoc.TRIP_INSTANCE_ID = Stop.TRIP_INSTANCE_ID;
+                    pkcDoc.PICKUP_DATETIME = Stop.ACTUAL_DEPART_DATETIME;
                     pkcDoc.SHIPMENTS = shps;
 
                     m_MessageQueue.QueueMessage(MatrixMobile.QUEUENAME_SHIPMENT_PICKUP_SCHED, SerializationUtility.Serialize(pkcDoc));
@@ -747,7 +755,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 var rmv = new List<MBLSurveyInstance>();
                 foreach (MBLSurveyInstance m in srvyInstances)
                 {
-                    if (m.STOP_DETAIL_INSTANCE_ID != this.Stop.STOP_DETAIL_INSTANCE_ID)
+                    if (m.STOP_DETAIL_INSTANCE_ID != Stop.STOP_DETAIL_INSTANCE_ID)
                         rmv.Add(m);
                 }
                 srvyInstances = new List<MBLSurveyInstance>();

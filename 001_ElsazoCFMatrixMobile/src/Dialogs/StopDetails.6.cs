@@ -11,13 +11,10 @@ using log4net;
 using log4net.Config;
 
 using PELVAVIO.Common.CompactFramework;
-using PELVAVIO.Common.CompactFramework.Toolkit.EasyFormless;
 
 using Elsazo.CF.MatrixMobile.Dialogs;
-using Elsazo.CF.MatrixMobile.Custom;
 using Elsazo.MatrixMobile.CF;
 using Elsazo.MatrixMobile.CF.DomainObjects;
-using Elsazo.MatrixMobile.CF.DataAccess;
 using Elsazo.CF.MessageQueueManager;
 
 #endregion

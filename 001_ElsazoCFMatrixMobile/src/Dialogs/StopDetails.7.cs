@@ -7,7 +7,6 @@ using System.Linq;
 using Symbol.Barcode;
 using Resco.Controls.AdvancedList;
 using Resco.Controls.AdvancedTree;
-using Resco.Controls.DetailView;
 using Resco.Controls.CommonControls;
 
 using Elsazo.CF;
@@ -15,8 +14,6 @@ using Elsazo.CF.MessageQueueManager;
 using Elsazo.MatrixMobile.CF;
 using Elsazo.MatrixMobile.CF.DomainObjects;
 using PELVAVIO.Common.CompactFramework;
-using PELVAVIO.Common.CompactFramework.Dialogs;
-using PELVAVIO.Common.CompactFramework.Classes;
 
 using Reader = Symbol.Barcode.Reader;
 

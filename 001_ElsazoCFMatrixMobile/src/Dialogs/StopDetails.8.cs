@@ -333,7 +333,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             }
                         }
 
-                        PopulateShipmentPackages();
+                        PopulateShipmentPickupPackages();
                         MatrixMobile.SaveTripFile();
                     }
                 }
@@ -530,7 +530,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 
             if (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment)
             {
-                using (GoodsCondition frm = new GoodsCondition(package, ship, false, true))
+                using (GoodsCondition frm = new GoodsCondition(package, ship, true, true))
                 {
                     frm.ShowDialog();
                 }
@@ -613,12 +613,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             // closing form.
             TermReader();
 
+            // The stop's stored signatures are replaced by the pads that hold ink, each stored as a
+            // PNG typed as delivery, pickup or responsible party.
+            MatrixMobile.ClearSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID);
             // Delivery signature
             if (m_signature.HasSignature)
             {
-                // Each pad with ink is stored as a PNG keyed by the stop and typed as delivery or
-                // pickup. An empty pad clears the stop's stored signature instead. Both records
-                // take the printed name from txtSignerName.
                 StopSignature signature = new StopSignature();
                 signature.STOP_DETAIL_INSTANCE_ID = Stop.STOP_DETAIL_INSTANCE_ID;
                 signature.SIGNATURE_IMAGE = m_signature.GetPNGBytes();
@@ -629,10 +629,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 
                 MatrixMobile.SetSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID, signature);
             }
-            else
-            {
-                MatrixMobile.ClearSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID);
-            }
 
             // Pickup signature
             if (m_pu_signature.HasSignature)
@@ -642,15 +638,13 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 signature.SIGNATURE_IMAGE = m_pu_signature.GetPNGBytes();
                 signature.IMAGE_TYPE_ID = 100004; // png
                 signature.SIGNATURE_TYPE_ID = 100001; // pickup
-                signature.PRINTED_NAME = txtSignerName.Text;
+                signature.PRINTED_NAME = txtPUSignerName.Text;
                 signature.CAPTURED_DATETIME = DateTime.Now;
 
                 MatrixMobile.SetSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID, signature);
             }
-            else
-            {
-                MatrixMobile.ClearSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID);
-            }
+            KeepSignature(m_DelvRespPartySign, 100003, txtDelvRespParty.Text, txtDelvRespPartyEmail.Text);
+            KeepSignature(m_PURespPartySign, 100004, txtPURespParty.Text, txtPURespPartyEmail.Text);
         }
 
 

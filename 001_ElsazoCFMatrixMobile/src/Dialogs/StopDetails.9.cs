@@ -3,7 +3,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using System.Web.Services;
     using System.Windows.Forms;
     using Elsazo.CF.MatrixMobile;
     using Elsazo.CF.MessageQueueManager;

@@ -1,16 +1,9 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using MatrixMobile.CF.Vehicle;
 using Resco.Controls.AdvancedTree;
-using PELVAVIO.AutomationSystem;
-using PELVAVIO.AutomationSystem.Presentation;
 using PELVAVIO.Common.CompactFramework;
-using Elsazo.MatrixMobile.CF.DataAccess;
-using MatrixMobile.CF.DomainObjects;
-using Elsazo.MatrixMobile.CF.Dialogs;
 using Elsazo.MatrixMobile.CF.DomainObjects;
-using MatrixMobile.CF.Common;
 
 namespace Elsazo.CF.MatrixMobile.Dialogs
 {
