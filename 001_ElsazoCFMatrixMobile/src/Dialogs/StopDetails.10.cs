@@ -414,7 +414,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 
                 }
 
-                this.cmPDPickup.Dispose();
 
                 // The tree is refreshed before the trip file is saved, so the saved file holds the
                 // reset values.
@@ -546,7 +545,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     }
                     #endregion //Handle Load if Shipment Level
                 }
-                this.cmPDPickup.Dispose();
 
                 // The listing is refreshed and the trip file saved after every load attempt, so
                 // the scan count and audits persist with it.

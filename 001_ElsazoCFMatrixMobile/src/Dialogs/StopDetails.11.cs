@@ -173,7 +173,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     }
                 }
             }
-            this.cmPDDelivery.Dispose();
             // The trip is saved before the list is rebuilt. This runs on every path, including
             // when the shipment type does not match or the dialog was cancelled.
             MatrixMobile.SaveTripFile();
@@ -620,8 +619,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     MatrixMobile.m_stopAudit.Add(auditRow);
                 }
             }
-            // The menu is disposed and the pickup list is rebuilt before the trip is saved.
-            this.cmPDPickup.Dispose();
+            // The pickup list is rebuilt before the trip is saved.
             PopulatePDShipmentPickupPackages();
             MatrixMobile.SaveTripFile();
         }
@@ -705,7 +703,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     MatrixMobile.m_stopAudit.Add(auditRow);
                 }
             }
-            this.cmPDDelivery.Dispose();
             MatrixMobile.SaveTripFile();
             PopulateShipmentPackages();
         }

@@ -584,7 +584,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             //--------- Common tasks
 
 
-            ((System.ComponentModel.Component)(this.cmPickupPackageTreeView)).Dispose();
             // These steps also run when the driver declines the confirmation, so the trip file is
             // saved even when nothing changed.
             lblPckScan.Text = "Scanned: " + PckScanCount.ToString();
@@ -723,7 +722,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             // trip is saved in every case.
             lblDlvScan.Text = "Scanned: " + DlvScanCount.ToString();
 
-            ((System.ComponentModel.Component)(this.cmPackageTreeView)).Dispose();
             PopulateShipmentPackages();
             MatrixMobile.SaveTripFile();
             #endregion

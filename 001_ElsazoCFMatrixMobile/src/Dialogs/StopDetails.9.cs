@@ -446,7 +446,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     parent.ACTUAL_CUBE = 0;
                     parent.SHIPMENT_SCANNED_DATETIMEIsNull = true;
                 }
-                cmPDDelivery.Dispose();
                 MatrixMobile.SaveTripFile();
                 PopulateShipmentPackages();
                
@@ -541,7 +540,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     }
                 }
 
-                cmPDDelivery.Dispose();
                 PopulateShipmentPackages();
                 MatrixMobile.SaveTripFile();
             }
