@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace Elsazo.CF.MatrixMobile.Dialogs
@@ -75,42 +76,42 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 
         private void InitializeComponent()
         {
-            this.lblReading = new System.Windows.Forms.Label();
-            this.txtReading = new System.Windows.Forms.TextBox();
-            this.btnOK = new System.Windows.Forms.Button();
-            this.btnCancel = new System.Windows.Forms.Button();
+            this.lblReading = new Label();
+            this.txtReading = new TextBox();
+            this.btnOK = new Button();
+            this.btnCancel = new Button();
             this.SuspendLayout();
-            this.lblReading.Location = new System.Drawing.Point(4, 8);
+            this.lblReading.Location = new Point(4, 8);
             this.lblReading.Name = "lblReading";
-            this.lblReading.Size = new System.Drawing.Size(90, 20);
+            this.lblReading.Size = new Size(90, 20);
             this.lblReading.Text = "Odometer:";
-            this.txtReading.Location = new System.Drawing.Point(96, 6);
+            this.txtReading.Location = new Point(96, 6);
             this.txtReading.MaxLength = 9;
             this.txtReading.Name = "txtReading";
-            this.txtReading.Size = new System.Drawing.Size(141, 21);
+            this.txtReading.Size = new Size(141, 21);
             this.txtReading.TabIndex = 0;
-            this.btnOK.Location = new System.Drawing.Point(4, 271);
+            this.btnOK.Location = new Point(4, 271);
             this.btnOK.Name = "btnOK";
-            this.btnOK.Size = new System.Drawing.Size(72, 20);
+            this.btnOK.Size = new Size(72, 20);
             this.btnOK.TabIndex = 1;
             this.btnOK.Text = "OK";
-            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
-            this.btnCancel.Location = new System.Drawing.Point(165, 271);
+            this.btnOK.Click += new EventHandler(this.btnOK_Click);
+            this.btnCancel.Location = new Point(165, 271);
             this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new System.Drawing.Size(72, 20);
+            this.btnCancel.Size = new Size(72, 20);
             this.btnCancel.TabIndex = 2;
             this.btnCancel.Text = "Cancel";
-            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
-            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.ClientSize = new System.Drawing.Size(240, 294);
+            this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
+            this.AutoScaleDimensions = new SizeF(96F, 96F);
+            this.AutoScaleMode = AutoScaleMode.Dpi;
+            this.ClientSize = new Size(240, 294);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.txtReading);
             this.Controls.Add(this.lblReading);
             this.Name = "Odometer";
             this.Text = "Odometer";
-            this.Load += new System.EventHandler(this.Odometer_Load);
+            this.Load += new EventHandler(this.Odometer_Load);
             this.ResumeLayout(false);
         }
     }
