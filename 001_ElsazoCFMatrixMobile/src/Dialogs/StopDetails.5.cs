@@ -417,6 +417,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             if (MatrixMobile.IsSignatureRequired())
                             {
                                 MessageBox.Show("Signature is required before you can depart the stop.", "Signature Required", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+                                Stop.ACTUAL_DEPART_DATETIMEIsNull = true; // not departed after all
                                 return;
                             }
                             else
@@ -451,6 +452,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             if (MatrixMobile.IsSignatureRequired())
                             {
                                 MessageBox.Show("Cosignor Signature is required before you can depart the stop.", "Signature Required", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+                                Stop.ACTUAL_DEPART_DATETIMEIsNull = true; // not departed after all
                                 return;
                             }
                             else
@@ -484,6 +486,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             if (IsCERespPartySignatureRequired())
                             {
                                 MessageBox.Show("Cosignee Responsible Party Signature is required before you can depart the stop.", "Signature Required", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+                                Stop.ACTUAL_DEPART_DATETIMEIsNull = true; // not departed after all
                                 return;
                             }
                             else
@@ -518,6 +521,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             if (IsCRRespPartySignatureRequired())
                             {
                                 MessageBox.Show("Cosignor Responsible Party Signature is required before you can depart the stop.", "Signature Required", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+                                Stop.ACTUAL_DEPART_DATETIMEIsNull = true; // not departed after all
                                 return;
                             }
                             else
@@ -546,10 +550,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     {
                         if (!Controller.CheckCommunication() && MessageBox.Show("Unable to validate Conveyance Transaction. Continue with Depart Stop?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.No)
                         {
+                           Stop.ACTUAL_DEPART_DATETIMEIsNull = true; // not departed after all
                            return;
                         }
                         if (!Controller.ValidateConveyanceTransactionForDepart(departStop) && MessageBox.Show("Error in the validation. Continue with Depart Stop?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.No)
                         {
+                            Stop.ACTUAL_DEPART_DATETIMEIsNull = true; // not departed after all
                             return;
                         }
                     }
