@@ -47,11 +47,11 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 return;
             }
 
-            // The pickup path runs when the selected tab's Tag parses to 6, or when the pickup
-            // preamble setting is non-empty and the first character is in the LPN preamble list.
-            // Every other scan takes the delivery path. Each tab page's Tag must hold integer
+            // The pickup path runs when a pickup tab is selected (tpPickup_Packages, or Tag 6), or when
+            // the pickup preamble setting is non-empty and the first character is in the LPN preamble
+            // list. Every other scan takes the delivery path. Each tab page's Tag must hold integer
             // text, because a null Tag or non-numeric text throws here.
-            if (Convert.ToInt32(tcStopDetailsTabControl.TabPages[tcStopDetailsTabControl.SelectedIndex].Tag.ToString()) == 6 || (!string.IsNullOrEmpty(strPickupPreambles) && strLPNPreamble.IndexOf(strBarCodeFirstChar) > -1))
+            if (tcStopDetailsTabControl.SelectedTab == tpPickup_Packages || Convert.ToInt32(tcStopDetailsTabControl.TabPages[tcStopDetailsTabControl.SelectedIndex].Tag.ToString()) == 6 || (!string.IsNullOrEmpty(strPickupPreambles) && strLPNPreamble.IndexOf(strBarCodeFirstChar) > -1))
             {
 
                 if (MatrixMobile.ScanMode(true) == "N")
