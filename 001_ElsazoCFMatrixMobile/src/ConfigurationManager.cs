@@ -25,6 +25,7 @@ namespace Elsazo.CF.MatrixMobile
             public string ServerUrl = "http://127.0.0.1:8089/";
             public string DispatcherPhoneNumber = "555-0100";
             public bool NightMode;
+            public bool Metric;
             public DomainEnum.ShipmentType ShipmentType = DomainEnum.ShipmentType.Shipment;
             public int? BusinessUnitId = 1;
             public string MasterPreambles = "";
@@ -92,6 +93,7 @@ namespace Elsazo.CF.MatrixMobile
         public static string ServerUrl { get => Current.ServerUrl; set => Current.ServerUrl = value; }
         public static string DispatcherPhoneNumber { get => Current.DispatcherPhoneNumber; set => Current.DispatcherPhoneNumber = value; }
         public static bool NightMode { get => Current.NightMode; set => Current.NightMode = value; }
+        public static bool Metric { get => Current.Metric; set => Current.Metric = value; }
         public static DomainEnum.ShipmentType ShipmentType { get => Current.ShipmentType; set => Current.ShipmentType = value; }
         public static int? BusinessUnitId { get => Current.BusinessUnitId; set => Current.BusinessUnitId = value; }
         public static string MasterPreambles { get => Current.MasterPreambles; set => Current.MasterPreambles = value; }

@@ -302,5 +302,11 @@ namespace Elsazo.MatrixMobile.CF.DomainObjects
 
     public class MBLProfileTenderListItem
     {
+        private int m_TENDER_ID;
+        public int TENDER_ID { get { return m_TENDER_ID; } set { m_TENDER_ID = value; } }
+        private int m_TRIP_INSTANCE_ID;
+        public int TRIP_INSTANCE_ID { get { return m_TRIP_INSTANCE_ID; } set { m_TRIP_INSTANCE_ID = value; } }
+        private string m_DESCRIPTION;
+        public string DESCRIPTION { get { return m_DESCRIPTION; } set { m_DESCRIPTION = value; } }
     }
 }
