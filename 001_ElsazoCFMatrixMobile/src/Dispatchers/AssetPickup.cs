@@ -1,8 +1,5 @@
-using Elsazo.CF.Logging.Attributes;
 using Elsazo.CF.MessageQueueManager;
-using Elsazo.CF.MatrixMobile.ViewControllers;
 using log4net;
-using Symbol.Audio.Pcm;
 using PELVAVIO.Common.CompactFramework;
 using Elsazo.MatrixMobile.CF.DomainObjects;
 

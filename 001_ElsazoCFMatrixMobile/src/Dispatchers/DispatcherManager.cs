@@ -1,9 +1,7 @@
 using Elsazo.CF.MessageQueueManager;
 using Elsazo.MatrixMobile.CF.DomainObjects;
-using Elsazo.MatrixMobile.CF.KPI;
 using PELVAVIO.Common.CompactFramework;
 using System.Windows.Forms;
-using Elsazo.CF.MatrixMobile.ConsoleFunctions;
 
 namespace Elsazo.CF.MatrixMobile.Dispatchers
 {
