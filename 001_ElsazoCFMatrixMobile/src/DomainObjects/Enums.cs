@@ -2,7 +2,7 @@ namespace Elsazo.MatrixMobile.CF.DomainObjects
 {
     public class DomainEnum
     {
-        /// <summary>How the trip tracks its freight; ConfigurationManager.ShipmentTypeCode names the first four.</summary>
+        /// <summary>How the trip tracks its freight; ConfigurationManager.ShipmentTypeCode.Package is PackageTracking.</summary>
         public enum ShipmentType { Shipment, Package, Stop, Part, PackageTracking }
     }
 
