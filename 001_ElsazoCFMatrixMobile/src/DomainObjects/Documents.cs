@@ -264,6 +264,8 @@ namespace Elsazo.MatrixMobile.CF.DomainObjects
         public int ENTITY_TYPE_ID { get { return m_ENTITY_TYPE_ID; } set { m_ENTITY_TYPE_ID = value; } }
         private int m_STOP_DETAIL_INSTANCE_ID;
         public int STOP_DETAIL_INSTANCE_ID { get { return m_STOP_DETAIL_INSTANCE_ID; } set { m_STOP_DETAIL_INSTANCE_ID = value; } }
+        private int m_FILE_TYPE_ID;
+        public int FILE_TYPE_ID { get { return m_FILE_TYPE_ID; } set { m_FILE_TYPE_ID = value; } }
         private byte[] m_IMAGE = new byte[0];
         public byte[] IMAGE { get { return m_IMAGE; } set { m_IMAGE = value; } }
         private DateTime m_CAPTURED_DATETIME;
@@ -280,6 +282,7 @@ namespace Elsazo.MatrixMobile.CF.DomainObjects
             m_ENTITY_ID = br.ReadInt32();
             m_ENTITY_TYPE_ID = br.ReadInt32();
             m_STOP_DETAIL_INSTANCE_ID = br.ReadInt32();
+            m_FILE_TYPE_ID = br.ReadInt32();
             m_IMAGE = BinaryFields.ReadBytes(br);
             m_CAPTURED_DATETIME = new DateTime(br.ReadInt64());
             m_AUTHOR = BinaryFields.ReadString(br);
@@ -291,6 +294,7 @@ namespace Elsazo.MatrixMobile.CF.DomainObjects
             bw.Write(m_ENTITY_ID);
             bw.Write(m_ENTITY_TYPE_ID);
             bw.Write(m_STOP_DETAIL_INSTANCE_ID);
+            bw.Write(m_FILE_TYPE_ID);
             BinaryFields.WriteBytes(bw, m_IMAGE);
             bw.Write(m_CAPTURED_DATETIME.Ticks);
             BinaryFields.WriteString(bw, m_AUTHOR);
@@ -534,6 +538,8 @@ namespace Elsazo.MatrixMobile.CF.DomainObjects
         public string RETURN_ORDER_NUMBER { get { return m_RETURN_ORDER_NUMBER; } set { m_RETURN_ORDER_NUMBER = value; } }
         private string m_SHIP_TO_ALIAS;
         public string SHIP_TO_ALIAS { get { return m_SHIP_TO_ALIAS; } set { m_SHIP_TO_ALIAS = value; } }
+        private int m_CUSTOMER_ID;
+        public int CUSTOMER_ID { get { return m_CUSTOMER_ID; } set { m_CUSTOMER_ID = value; } }
         private DateTime m_PICKUP_DATETIME;
         public DateTime PICKUP_DATETIME { get { return m_PICKUP_DATETIME; } set { m_PICKUP_DATETIME = value; } }
 
@@ -545,6 +551,7 @@ namespace Elsazo.MatrixMobile.CF.DomainObjects
             m_MBLReturnPackages = BinaryFields.ReadArray<MBLReturnPackage>(br);
             m_RETURN_ORDER_NUMBER = BinaryFields.ReadString(br);
             m_SHIP_TO_ALIAS = BinaryFields.ReadString(br);
+            m_CUSTOMER_ID = br.ReadInt32();
             m_PICKUP_DATETIME = new DateTime(br.ReadInt64());
         }
 
@@ -554,6 +561,7 @@ namespace Elsazo.MatrixMobile.CF.DomainObjects
             BinaryFields.WriteArray(bw, m_MBLReturnPackages);
             BinaryFields.WriteString(bw, m_RETURN_ORDER_NUMBER);
             BinaryFields.WriteString(bw, m_SHIP_TO_ALIAS);
+            bw.Write(m_CUSTOMER_ID);
             bw.Write(m_PICKUP_DATETIME.Ticks);
         }
         #endregion
