@@ -14,8 +14,6 @@ using Symbol.Barcode;
 
 using Elsazo.MatrixMobile.CF.DomainObjects;
 using Elsazo.CF.MatrixMobile.Dialogs;
-using Elsazo.CF.MatrixMobile.Dialogs.Messaging;
-using Elsazo.CF.MatrixMobile.Dialogs.Tenders;
 using Elsazo.CF.Location;
 using Elsazo.CF.MessageQueueManager;
 using PELVAVIO.Common.CompactFramework;

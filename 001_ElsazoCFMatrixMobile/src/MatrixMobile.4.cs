@@ -1,17 +1,13 @@
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Elsazo.CF.MatrixMobile.ViewControllers;
 using Elsazo.CF.MessageQueueManager;
 using Elsazo.CF.Location;
 using Resco.Controls.AdvancedTree;
 using PELVAVIO.Common.CompactFramework;
 using log4net;
 using Microsoft.WindowsCE.Forms;
-using Elsazo.MatrixMobile.CF.Remoting;
-using Elsazo.CF.Logging.Attributes;
 using Elsazo.MatrixMobile.CF.DomainObjects;
-using Elsazo.CF.Authentication;
 using System.Xml.Serialization;
 
 namespace Elsazo.CF.MatrixMobile

@@ -4,32 +4,20 @@ using Elsazo.MatrixMobile.CF.DomainObjects;
 using CF = Elsazo.CF;
 using System;
 using Elsazo.MatrixMobile.CF.DomainObjects.Configuration;
-using Elsazo.CF.Configuration;
 
 using System.Collections.Generic;
 using System.Linq;
-using PELVAVIO.Common.CF;
-using Elsazo.CF.Models;
+using PELVAVIO.Common.CompactFramework;
 using System.Net.NetworkInformation;
 using Elsazo.MatrixMobile.CF;
 using log4net;
 using Resco.Controls.CommonControls;
 using Elsazo.CF;
 using Resco.Controls.OutlookControls;
-using Elsazo.CF.MatrixMobile.Controllers;
-using Elsazo.CF.Controls.Mobile;
-using Resco.Controls.DetailView;
-using Symbol.ResourceCoordination;
 using Microsoft.Win32;
-using MatrixMobile.Properties;
+using Elsazo.CF.MatrixMobile.Properties;
 using Microsoft.WindowsCE.Forms;
-using Elsazo.CF.MatrixMobile.Controllers.WebService;
 using System.Windows.Forms.Design;
-using Elsazo.MatrixMobile.CF.ExceptionHandling;
-using Resco.Controls.CommonControls.TabView;
-using Elsazo.CF.MatrixMobile.Controllers.Http;
-using Elsazo.MatrixMobile.CF.Utilities;
-using Elsazo.MatrixMobile.Controllers.PackagingFactory;
 
 namespace Elsazo.CF.MatrixMobile
 {

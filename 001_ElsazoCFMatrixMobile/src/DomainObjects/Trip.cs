@@ -52,6 +52,13 @@ namespace Elsazo.MatrixMobile.CF.DomainObjects
         public MBLDiscrepancyStatusCode[] DISCREPANCY_CODES { get { return m_DISCREPANCY_CODES; } set { m_DISCREPANCY_CODES = value; } }
         private MBLDiscrepancyTypeStatusCodeAssn[] m_DISCREPANCY_TYPE_STATUS_CODE_ASSN = new MBLDiscrepancyTypeStatusCodeAssn[0];
         public MBLDiscrepancyTypeStatusCodeAssn[] DISCREPANCY_TYPE_STATUS_CODE_ASSN { get { return m_DISCREPANCY_TYPE_STATUS_CODE_ASSN; } set { m_DISCREPANCY_TYPE_STATUS_CODE_ASSN = value; } }
+        // Shown on the main window with the trip id; the trailer is the conveyance (CONVEYANCE_ID_NUMBER).
+        private string m_ROUTE_NUMBER;
+        public string ROUTE_NUMBER { get { return m_ROUTE_NUMBER; } set { m_ROUTE_NUMBER = value; } }
+        private string m_DRIVER_USER_ID;
+        public string DRIVER_USER_ID { get { return m_DRIVER_USER_ID; } set { m_DRIVER_USER_ID = value; } }
+        private string m_DRIVER_NAME;
+        public string DRIVER_NAME { get { return m_DRIVER_NAME; } set { m_DRIVER_NAME = value; } }
     }
 
     public class Stop

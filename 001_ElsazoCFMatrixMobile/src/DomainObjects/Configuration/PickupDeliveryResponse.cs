@@ -48,6 +48,8 @@ namespace Elsazo.MatrixMobile.CF.DomainObjects.Configuration
         public bool TIME_WINDOWS_SHP { get { return m_TIME_WINDOWS_SHP; } set { m_TIME_WINDOWS_SHP = value; } }
         private bool m_GC;
         public bool GC { get { return m_GC; } set { m_GC = value; } }
+        private ConfigurationProcessingAttributeValue m_GC_MANUAL_ENTRY;
+        public ConfigurationProcessingAttributeValue GC_MANUAL_ENTRY { get { return m_GC_MANUAL_ENTRY; } set { m_GC_MANUAL_ENTRY = value; } }
         private bool m_TRIP_UPDATE_CONVEYANCE;
         public bool TRIP_UPDATE_CONVEYANCE { get { return m_TRIP_UPDATE_CONVEYANCE; } set { m_TRIP_UPDATE_CONVEYANCE = value; } }
         private ConfigurationProcessingAttributeValue m_TRIP_UPDATE_CONVEYANCE_MANUAL_ENTRY;
@@ -96,6 +98,19 @@ namespace Elsazo.MatrixMobile.CF.DomainObjects.Configuration
         public List<ConfigurationProcessingAttributeValue> SIGNATURE_CAPTURE_CONSIGNOR_RESPONSIBLE_PARTY_SHIPPING_INSTRUCTION_TYPE_DATA_SET(ConfigurationProcessingAttributeValue v) { return Children(v, "SHIPPING_INSTRUCTION_TYPE"); }
         public bool PICKUPS_ALLOW_LOAD_ALL(ConfigurationProcessingAttributeValue v) { return Flag(v, "ALLOW_LOAD_ALL"); }
         public bool DELIVERIES_ALLOW_UNLOAD_ALL(ConfigurationProcessingAttributeValue v) { return Flag(v, "ALLOW_UNLOAD_ALL"); }
+        public bool PICKUPS_PACKAGE_LEVEL_REQUIRED(ConfigurationProcessingAttributeValue v) { return Flag(v, "PACKAGE_LEVEL_REQUIRED"); }
+        public bool PICKUPS_SHIP_LEVEL_REQUIRED(ConfigurationProcessingAttributeValue v) { return Flag(v, "SHIP_LEVEL_REQUIRED"); }
+        public bool PICKUPS_PACKAGE_LEVEL_WEIGHT(ConfigurationProcessingAttributeValue v) { return Flag(v, "PACKAGE_LEVEL_WEIGHT"); }
+        public bool PICKUPS_UNIQUE_LABEL(ConfigurationProcessingAttributeValue v) { return Flag(v, "UNIQUE_LABEL"); }
+        public bool PICKUPS_MANUAL_AUDIT(ConfigurationProcessingAttributeValue v) { return Flag(v, "MANUAL_AUDIT"); }
+        public bool PICKUPS_MASTER_SCAN_AUDIT(ConfigurationProcessingAttributeValue v) { return Flag(v, "MASTER_SCAN_AUDIT"); }
+        public bool DELIVERIES_PACKAGE_LEVEL_REQUIRED(ConfigurationProcessingAttributeValue v) { return Flag(v, "PACKAGE_LEVEL_REQUIRED"); }
+        public bool DELIVERIES_SHIP_LEVEL_REQUIRED(ConfigurationProcessingAttributeValue v) { return Flag(v, "SHIP_LEVEL_REQUIRED"); }
+        public bool DELIVERIES_PACKAGE_LEVEL_WEIGHT(ConfigurationProcessingAttributeValue v) { return Flag(v, "PACKAGE_LEVEL_WEIGHT"); }
+        public bool DELIVERIES_UNIQUE_LABEL(ConfigurationProcessingAttributeValue v) { return Flag(v, "UNIQUE_LABEL"); }
+        public bool DELIVERIES_MANUAL_AUDIT(ConfigurationProcessingAttributeValue v) { return Flag(v, "MANUAL_AUDIT"); }
+        public bool DELIVERIES_MASTER_SCAN_AUDIT(ConfigurationProcessingAttributeValue v) { return Flag(v, "MASTER_SCAN_AUDIT"); }
+        public bool GC_SHIPMENT_LEVEL(ConfigurationProcessingAttributeValue v) { return Flag(v, "SHIPMENT_LEVEL"); }
         public bool CONVEYANCE_TRANSACTIONS_AUTO_SPOT(List<ConfigurationProcessingAttributeValue> v) { return Flag(First(v, "AUTO_SPOT"), "AUTO_SPOT"); }
         public string USER_MESSAGING_NOTIFY_STYLE(List<ConfigurationProcessingAttributeValue> v) { return Text(First(v, "NOTIFY_STYLE"), "NOTIFY_STYLE"); }
         public bool REF_TYPES_SHP_ALLOW_EDIT(ConfigurationProcessingAttributeValue v) { return Flag(v, "ALLOW_EDIT"); }
