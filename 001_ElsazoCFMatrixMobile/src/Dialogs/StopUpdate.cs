@@ -171,14 +171,14 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         }
 
         /// <summary>
-        /// With ValidateConveyance the server checks the conveyance data first, as StopDetails does;
-        /// either failure only stops the update when the driver answers No.
+        /// With ValidateConveyance the server checks the conveyance data first, as StopDetails does
+        /// (when it can be reached); either failure only stops the update when the driver answers No.
         /// </summary>
         private bool ConveyanceValidated()
         {
             string action = m_isArrive ? "Arrive" : "Depart";
-            if (!Controller.CheckCommunication() && MessageBox.Show("Unable to validate Conveyance Transaction. Continue with " + action + " Stop?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.No)
-                return false;
+            if (!Controller.CheckCommunication())
+                return MessageBox.Show("Unable to validate Conveyance Transaction. Continue with " + action + " Stop?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes;
             bool valid = m_isArrive ? Controller.ValidateConveyanceTransactionForArrive(BuildDoc()) : Controller.ValidateConveyanceTransactionForDepart(BuildDoc());
             return valid || MessageBox.Show("Error in the validation. Continue with " + action + " Stop?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes;
         }
