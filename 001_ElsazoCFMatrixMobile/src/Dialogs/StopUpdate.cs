@@ -171,14 +171,14 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         }
 
         /// <summary>
-        /// With ValidateConveyance the server checks the conveyance data first, as StopDetails does;
-        /// either failure only stops the update when the driver answers No.
+        /// With ValidateConveyance the server checks the conveyance data first, as StopDetails does
+        /// (when it can be reached); either failure only stops the update when the driver answers No.
         /// </summary>
         private bool ConveyanceValidated()
         {
             string action = m_isArrive ? "Arrive" : "Depart";
-            if (!Controller.CheckCommunication() && MessageBox.Show("Unable to validate Conveyance Transaction. Continue with " + action + " Stop?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.No)
-                return false;
+            if (!Controller.CheckCommunication())
+                return MessageBox.Show("Unable to validate Conveyance Transaction. Continue with " + action + " Stop?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes;
             bool valid = m_isArrive ? Controller.ValidateConveyanceTransactionForArrive(BuildDoc()) : Controller.ValidateConveyanceTransactionForDepart(BuildDoc());
             return valid || MessageBox.Show("Error in the validation. Continue with " + action + " Stop?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes;
         }
@@ -260,15 +260,15 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             this.txtComment.Name = "txtComment";
             this.txtComment.Size = new Size(233, 80);
             this.txtComment.TabIndex = 2;
-            this.btnOK.Location = new Point(4, 271);
+            this.btnOK.Location = new Point(4, 266);
             this.btnOK.Name = "btnOK";
-            this.btnOK.Size = new Size(72, 20);
+            this.btnOK.Size = new Size(72, 24);
             this.btnOK.TabIndex = 3;
             this.btnOK.Text = "OK";
             this.btnOK.Click += new EventHandler(this.btnOK_Click);
-            this.btnCancel.Location = new Point(165, 271);
+            this.btnCancel.Location = new Point(165, 266);
             this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new Size(72, 20);
+            this.btnCancel.Size = new Size(72, 24);
             this.btnCancel.TabIndex = 4;
             this.btnCancel.Text = "Cancel";
             this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
