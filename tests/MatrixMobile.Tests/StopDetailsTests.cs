@@ -1,0 +1,271 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Elsazo.CF.MatrixMobile;
+using Elsazo.CF.MatrixMobile.Dialogs;
+using Elsazo.CF.MessageQueueManager;
+using Elsazo.MatrixMobile.CF.DomainObjects;
+using Elsazo.MatrixMobile.CF.DomainObjects.Configuration;
+using PELVAVIO.Common.CompactFramework;
+using Symbol.Barcode;
+using Xunit;
+using Main = Elsazo.CF.MatrixMobile.MatrixMobile;
+
+namespace MatrixMobile.Tests
+{
+    /// <summary>
+    /// Works a stop through StopDetails' own handlers. A timer answers every dialog and message box
+    /// they open (filled in by the test where needed, then Yes or OK) and records its caption.
+    /// </summary>
+    public class StopDetailsTests : IDisposable
+    {
+        private readonly string m_Folder = Path.Combine(Path.GetTempPath(), "sd-" + Guid.NewGuid().ToString("N"));
+        private readonly MessageQueue m_Queue;
+        private readonly Stop m_Stop;
+        private readonly StopDetails m_Form;
+
+        public StopDetailsTests()
+        {
+            m_Queue = new MessageQueue(m_Folder);
+            ConfigurationManager.ShipmentType = ConfigurationManager.ShipmentTypeCode.Shipment;
+            ConfigurationManager.AllowArrivalWithoutPrompt = true;
+            ConfigurationManager.AllowDepartureWithoutPrompt = true;
+            ConfigurationManager.ArriveStopMessagePublishing = "IMMEDIATE";
+            ConfigurationManager.SignatureCapture = true;
+            ConfigurationManager.StopETA = true;
+            ConfigurationManager.ServerUrl = "http://127.0.0.1:9/";
+            m_Stop = new Stop { STOP_DETAIL_INSTANCE_ID = 10, TRIP_INSTANCE_ID = 1, ENTITY_NAME = "Dock", SCHED_ARRV_DATETIME = DateTime.Now.AddHours(1) };
+            m_Stop.DELIVERY_SHIPMENTS = new[] { Ship(100, "D1", "D2") };
+            m_Stop.PICKUP_SHIPMENTS = new[] { Ship(200, "P1") };
+            m_Stop.PICKUP_SHIPMENTS_SCHED = new[] { Ship(300, "S1", "S2") };
+            Main.Trip = new MBLTripDoc { TRIP_INSTANCE_ID = 1, STOPS = new[] { m_Stop } };
+            Main.Trip.DISCREPANCY_TYPES = new[] { new MBLDiscrepancyType { DISCREPANCY_TYPE_ID = 1, DESCRIPTION = "Damaged" } };
+            Main.Trip.DISCREPANCY_CODES = new[] { new MBLDiscrepancyStatusCode { DISCREPANCY_STATUS_CODE_ID = 5, DESCRIPTION = "Crushed" } };
+            Main.Trip.DISCREPANCY_TYPE_STATUS_CODE_ASSN = new[] { new MBLDiscrepancyTypeStatusCodeAssn { DISCREPANCY_TYPE_ID = 1, DISCREPANCY_STATUS_CODE_ID = 5 } };
+            PickupDeliveryResponse config = new PickupDeliveryResponse { SIGNATURE_CAPTURE = true, PICKUPS = true, DELIVERIES = true };
+            config.PICKUPS_MANUAL_ENTRY = Attr("Y", "ALLOW_LOAD_ALL", "Y", "PACKAGE_LEVEL_REQUIRED", "Y");
+            config.DELIVERIES_MANUAL_ENTRY = Attr("Y", "PACKAGE_LEVEL_REQUIRED", "Y");
+            config.SIGNATURE_CAPTURE_MANUAL_ENTRY = Attr("Y", "REQUIRE_SIGNATURE", "Y");
+            config.SHP_UPD_PIECES_VALUE_LIST.Add(Attr("DELV", "SCAN_MODE", "S"));
+            config.SHP_UPD_PIECES_VALUE_LIST.Add(Attr("PU", "SCAN_MODE", "S"));
+            Main.ConfigDoc = new MBLTripConfigDoc { ConfigResponse = config };
+            Main.m_stopAudit.Clear();
+            m_Form = new StopDetails(m_Stop, m_Queue);
+            m_Form.Show();
+        }
+
+        public void Dispose()
+        {
+            m_Form.Dispose();
+            Directory.Delete(m_Folder, true);
+        }
+
+        private static ConfigurationProcessingAttributeValue Attr(string value, params string[] children)
+        {
+            ConfigurationProcessingAttributeValue v = new ConfigurationProcessingAttributeValue { VALUE = value };
+            for (int i = 0; i < children.Length; i += 2)
+                v.ChildAttributeValues.Add(new ConfigurationProcessingAttributeValue { ATTRIBUTE_CODE = children[i], VALUE = children[i + 1] });
+            return v;
+        }
+
+        private static Shipment Ship(int id, params string[] labels)
+        {
+            return new Shipment { EM_SHIPMENT_ID = id, SHIPMENT_ID_NUMBER = id.ToString(), Packages = labels.Select((l, i) => new ShipmentPackage { EM_SHIPMENT_ID = id, EM_SHIPMENT_PACKAGE_ID = id + i + 1, PACKAGE_LABEL = l }).ToArray() };
+        }
+
+        private ShipmentPackage Package(string label)
+        {
+            return m_Stop.DELIVERY_SHIPMENTS.Concat(m_Stop.PICKUP_SHIPMENTS).Concat(m_Stop.PICKUP_SHIPMENTS_SCHED).SelectMany(s => s.Packages).First(p => p.PACKAGE_LABEL == label);
+        }
+
+        private object Call(string name, params object[] args)
+        {
+            return typeof(StopDetails).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_Form, args);
+        }
+
+        private static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        /// <summary>
+        /// Runs the action, answering each dialog it opens; returns the captions in order.
+        /// </summary>
+        private static List<string> Answered(Action action, Action<Form> fill = null)
+        {
+            List<string> captions = new List<string>();
+            HashSet<Form> done = new HashSet<Form>();
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 30 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && done.Add(f)).ToList())
+                    {
+                        captions.Add(f.Text);
+                        if (fill != null) fill(f);
+                        Button b = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text == "Yes" || x.Text == "OK" || x.Text == "Ok");
+                        if (b != null) b.PerformClick(); else f.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return captions;
+        }
+
+        private void Scan(string label)
+        {
+            ReaderData data = new ReaderData(ReaderDataTypes.Text, ReaderDataLengths.DefaultText);
+            typeof(ReaderData).GetProperty("Text").SetValue(data, label);
+            typeof(ReaderData).GetProperty("TimeStamp").SetValue(data, DateTime.Now);
+            Call("HandleData", data);
+        }
+
+        private void Click(string handler)
+        {
+            Call(handler, m_Form, EventArgs.Empty);
+        }
+
+        private List<string> Queued()
+        {
+            return Directory.GetFiles(m_Folder, "*.msg").OrderBy(f => f).Select(f => Path.GetFileName(f).Split('.')[1]).ToList();
+        }
+
+        private T Message<T>(string queue) where T : IBinarySerializable, new()
+        {
+            T doc = new T();
+            SerializationUtility.Deserialize(File.ReadAllBytes(Directory.GetFiles(m_Folder, "*." + queue + ".msg").Single()), doc);
+            return doc;
+        }
+
+        private void Arrive()
+        {
+            Answered(() => Click("btnArrive_Click"));
+        }
+
+        private void Select(TabPage page)
+        {
+            TabControl tabs = Field<TabControl>(m_Form, "tcStopDetailsTabControl");
+            tabs.SelectedTab = page;
+        }
+
+        [Fact]
+        public void ArrivingStampsTheStopAndQueuesTheArrival()
+        {
+            Arrive();
+            Assert.False(m_Stop.ACTUAL_ARRV_DATETIMEIsNull);
+            Assert.Equal(new[] { Main.QUEUENAME_ARRIVE_STOP }, Queued());
+            Assert.Equal(10, Message<StopUpdateDoc>(Main.QUEUENAME_ARRIVE_STOP).STOP_DETAIL_INSTANCE_ID);
+            Assert.Equal("Cancel Arrive", Field<Button>(m_Form, "btnArrive").Text);
+        }
+
+        [Fact]
+        public void AScanBeforeArrivalIsRefused()
+        {
+            List<string> shown = Answered(() => Scan("D1"));
+            Assert.Equal(new[] { "Stop Not Arrived" }, shown);
+            Assert.True(Package("D1").PACKAGE_SCANNED_DATETIMEIsNull);
+        }
+
+        [Fact]
+        public void ScannedDeliveryLabelMovesToUnloaded()
+        {
+            Arrive();
+            Scan("D1");
+            Assert.False(Package("D1").PACKAGE_SCANNED_DATETIMEIsNull);
+            Assert.True(Package("D2").PACKAGE_SCANNED_DATETIMEIsNull);
+            Resco.Controls.AdvancedTree.AdvancedTree unloaded = Field<Resco.Controls.AdvancedTree.AdvancedTree>(m_Form, "tvPDShipDelv_Unloaded");
+            Assert.Single(unloaded.Nodes);
+        }
+
+        [Fact]
+        public void ScannedPickupLabelIsLoadedAndAnUnknownOneBecomesALabelAlert()
+        {
+            Arrive();
+            Select(Field<TabPage>(m_Form, "tpPickup_PD"));
+            Scan("P1");
+            Assert.False(Package("P1").PACKAGE_SCANNED_DATETIMEIsNull);
+            // The server knows no such label (none answers here), so the driver is offered a label alert.
+            List<string> shown = Answered(() => Scan("ZZ9"));
+            Assert.Equal(new[] { "Manually Track Package" }, shown);
+            LabelAlertObject alert = Message<LabelAlertObject>(Main.QUEUENAME_LABEL_ALERT);
+            Assert.Equal("ZZ9", alert.Label);
+        }
+
+        [Fact]
+        public void LoadAllLoadsTheScheduledPickupsAndIsOfferedAsUndoAfterwards()
+        {
+            Arrive();
+            Answered(() => Click("miLoadAll_Click"));
+            Assert.False(Package("S1").PACKAGE_SCANNED_DATETIMEIsNull);
+            Assert.False(Package("S2").PACKAGE_SCANNED_DATETIMEIsNull);
+            Assert.Contains(Main.m_stopAudit, a => a.STOP_DETAIL_INSTANCE_ID == 10 && a.ACTION_ID == 444);
+            using (StopDetails again = new StopDetails(m_Stop, m_Queue))
+            {
+                again.Show();
+                Assert.True(Field<bool>(again, "m_isLoadAll"));
+            }
+        }
+
+        [Fact]
+        public void TreeViewMenusOfferTheFullLoadFirst()
+        {
+            ConfigurationManager.ShipmentType = ConfigurationManager.ShipmentTypeCode.Package;
+            using (StopDetails form = new StopDetails(m_Stop, m_Queue))
+            {
+                form.Show();
+                typeof(StopDetails).GetMethod("cmPickupPackageTreeView_Popup", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+                Assert.Equal("Full Trailer Pickup", Field<ContextMenu>(form, "cmPickupPackageTreeView").MenuItems[4].Text);
+            }
+        }
+
+        [Fact]
+        public void GoodsConditionIsRecordedOnTheUnloadedPackages()
+        {
+            Arrive();
+            Scan("D1");
+            List<string> shown = Answered(() => Click("miGC_Click"), f =>
+            {
+                if (!(f is GoodsConditionUpdate)) return;
+                Field<ComboBox>(f, "ddType2").SelectedIndex = 1;
+                Field<ComboBox>(f, "ddCode2").SelectedIndex = 1;
+            });
+            Assert.Single(shown);
+            Assert.Empty(Package("D1").GoodsConditions);
+            MBLPackageGC gc = Package("D2").GoodsConditions.Single();
+            Assert.Equal(1, gc.DISCREPANCY_TYPE_ID);
+            Assert.Equal(5, gc.DISCREPANCY_STATUS_CODE_ID);
+        }
+
+        [Fact]
+        public void UpdatedEtaIsQueued()
+        {
+            Answered(() => Click("miUpdateETA_Click"));
+            StopUpdateDoc eta = Message<StopUpdateDoc>(Main.QUEUENAME_STOP_ETA);
+            Assert.Equal(10, eta.STOP_DETAIL_INSTANCE_ID);
+            Assert.Equal(m_Stop.SCHED_ARRV_DATETIME.ToString("g"), eta.ETA_DATETIME.ToString("g"));
+        }
+
+        [Fact]
+        public void DepartureNeedsTheSignatureThenQueuesItsDocuments()
+        {
+            Arrive();
+            Scan("D1");
+            Assert.Contains("Signature Required", Answered(() => Click("btnDepart_Click")));
+            Assert.True(m_Stop.ACTUAL_DEPART_DATETIMEIsNull);
+            Assert.DoesNotContain(Main.QUEUENAME_DEPART_STOP, Queued());
+
+            Elsazo.CF.Controls.Signature pad = Field<Elsazo.CF.Controls.Signature>(m_Form, "m_signature");
+            pad.LoadPNGBytes(pad.GetPNGBytes());
+            Answered(() => Click("btnDepart_Click"));
+            Assert.Equal(DialogResult.OK, m_Form.DialogResult);
+            Assert.False(m_Stop.ACTUAL_DEPART_DATETIMEIsNull);
+            Assert.Single(Message<StopUpdateDoc>(Main.QUEUENAME_DEPART_STOP).SIGNATURES);
+            Assert.Equal(100, Message<ShipmentDeliveryDoc>(Main.QUEUENAME_SHIPMENT_DELIVERY).SHIPMENTS.Single().EM_SHIPMENT_ID);
+            Assert.Contains(Main.QUEUENAME_SHIPMENT_PICKUP, Queued());
+        }
+    }
+}
