@@ -108,6 +108,18 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             return pad;
         }
 
+        /// <summary>
+        /// The signatures on the pads become the ones stored for the stop.
+        /// </summary>
+        private void KeepSignatures()
+        {
+            MatrixMobile.ClearSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID);
+            KeepSignature(m_signature, 100002, txtSignerName.Text, m_Email);
+            KeepSignature(m_pu_signature, 100001, txtPUSignerName.Text, m_pu_Email);
+            KeepSignature(m_DelvRespPartySign, 100003, txtDelvRespParty.Text, m_DelvRespPartyEmail);
+            KeepSignature(m_PURespPartySign, 100004, txtPURespParty.Text, m_PURespPartyEmail);
+        }
+
         private void KeepSignature(Signature pad, int signatureTypeId, string name, string email)
         {
             if (!pad.HasSignature)

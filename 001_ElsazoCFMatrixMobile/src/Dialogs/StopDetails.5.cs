@@ -298,6 +298,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             // could be queued twice or not at all.
             if (!ConfigurationManager.AllowDepartureWithoutPrompt && !(Stop.SCHED_DEPART_DATETIME > DateTime.Now && ConfigurationManager.AllowEarlyStopUpdateWithoutPrompt))
             {
+                KeepSignatures(); // StopUpdate sends the signatures stored for the stop
                 if (new StopUpdate(Stop, m_MessageQueue, false).ShowDialog() != System.Windows.Forms.DialogResult.OK)
                 {
                     return;

@@ -613,38 +613,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             // closing form.
             TermReader();
 
-            // The stop's stored signatures are replaced by the pads that hold ink, each stored as a
-            // PNG typed as delivery, pickup or responsible party.
-            MatrixMobile.ClearSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID);
-            // Delivery signature
-            if (m_signature.HasSignature)
-            {
-                StopSignature signature = new StopSignature();
-                signature.STOP_DETAIL_INSTANCE_ID = Stop.STOP_DETAIL_INSTANCE_ID;
-                signature.SIGNATURE_IMAGE = m_signature.GetPNGBytes();
-                signature.IMAGE_TYPE_ID = 100004; // png
-                signature.SIGNATURE_TYPE_ID = 100002; // delivery
-                signature.PRINTED_NAME = txtSignerName.Text;
-                signature.CAPTURED_DATETIME = DateTime.Now;
-
-                MatrixMobile.SetSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID, signature);
-            }
-
-            // Pickup signature
-            if (m_pu_signature.HasSignature)
-            {
-                StopSignature signature = new StopSignature();
-                signature.STOP_DETAIL_INSTANCE_ID = Stop.STOP_DETAIL_INSTANCE_ID;
-                signature.SIGNATURE_IMAGE = m_pu_signature.GetPNGBytes();
-                signature.IMAGE_TYPE_ID = 100004; // png
-                signature.SIGNATURE_TYPE_ID = 100001; // pickup
-                signature.PRINTED_NAME = txtPUSignerName.Text;
-                signature.CAPTURED_DATETIME = DateTime.Now;
-
-                MatrixMobile.SetSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID, signature);
-            }
-            KeepSignature(m_DelvRespPartySign, 100003, txtDelvRespParty.Text, txtDelvRespPartyEmail.Text);
-            KeepSignature(m_PURespPartySign, 100004, txtPURespParty.Text, txtPURespPartyEmail.Text);
+            // The signatures on the pads replace the ones stored for the stop.
+            KeepSignatures();
         }
 
 
