@@ -178,7 +178,7 @@ namespace MatrixMobile.Tests
             Assert.False(Package("D1").PACKAGE_SCANNED_DATETIMEIsNull);
             Assert.True(Package("D2").PACKAGE_SCANNED_DATETIMEIsNull);
             Resco.Controls.AdvancedTree.AdvancedTree unloaded = Field<Resco.Controls.AdvancedTree.AdvancedTree>(m_Form, "tvPDShipDelv_Unloaded");
-            Assert.Single(unloaded.Nodes);
+            Assert.Same(Package("D1"), Assert.IsType<Resco.Controls.AdvancedTree.Node>(Assert.Single(Assert.IsType<Resco.Controls.AdvancedTree.Node>(Assert.Single(unloaded.Nodes)).Nodes)).Tag);
         }
 
         [Fact]

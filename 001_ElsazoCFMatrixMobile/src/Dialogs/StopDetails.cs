@@ -146,7 +146,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                 if (DelvScanCnt == 0)
                                     lblDelvShipScanCount.Text = string.Empty;
                                 
-                                foreach (ShipmentPackage _package in shipment.Packages)
+                                foreach (ShipmentPackage _package in new ShipmentPackage[] { package })
                                 {
                                     loadedCount++;
                                     Node ndPackage =
@@ -207,7 +207,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                 if (DelvUnlddScanCnt == 0)
                                     lblDelvUnlddShipScanCount.Text = string.Empty;
 
-                                foreach (ShipmentPackage _package in shipment.Packages)
+                                foreach (ShipmentPackage _package in new ShipmentPackage[] { package })
                                 {
                                     unloadedCount++;
                                     Node ndPackage =
