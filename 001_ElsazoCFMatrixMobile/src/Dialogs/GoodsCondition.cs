@@ -82,9 +82,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             // 
             // btnAdd
             // 
-            this.btnAdd.Location = new System.Drawing.Point(87, 271);
+            this.btnAdd.Location = new System.Drawing.Point(87, 266);
             this.btnAdd.Name = "btnAdd";
-            this.btnAdd.Size = new System.Drawing.Size(63, 20);
+            this.btnAdd.Size = new System.Drawing.Size(63, 24);
             this.btnAdd.TabIndex = 0;
             this.btnAdd.Text = "Add";
             this.btnAdd.Click += new EventHandler(this.btnAdd_Click);
@@ -195,18 +195,18 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             // 
             // btnOK
             // 
-            this.btnOK.Location = new System.Drawing.Point(0, 271);
+            this.btnOK.Location = new System.Drawing.Point(0, 266);
             this.btnOK.Name = "btnOK";
-            this.btnOK.Size = new System.Drawing.Size(72, 20);
+            this.btnOK.Size = new System.Drawing.Size(72, 24);
             this.btnOK.TabIndex = 7;
             this.btnOK.Text = "OK";
             this.btnOK.Click += new EventHandler(this.btnOK_Click);
             // 
             // btnCancel
             // 
-            this.btnCancel.Location = new System.Drawing.Point(165, 271);
+            this.btnCancel.Location = new System.Drawing.Point(165, 266);
             this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new System.Drawing.Size(72, 20);
+            this.btnCancel.Size = new System.Drawing.Size(72, 24);
             this.btnCancel.TabIndex = 8;
             this.btnCancel.Text = "Cancel";
             this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
