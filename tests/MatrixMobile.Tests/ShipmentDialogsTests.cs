@@ -43,12 +43,14 @@ namespace MatrixMobile.Tests
                     Assert.Equal(110.23m, pickup.shipDet.WEIGHT);
                     Assert.Equal(35.31m, pickup.shipDet.CUBE);
                 }
-                // No delivery entry: pieces and weight cannot be edited and come back as given.
-                using (ShipmentQty delivery = new ShipmentQty(new ShipPcsWgt { PIECES = 4, WEIGHT = 100m, PUDELV = "DELV|S1" }))
+                // No delivery entry: pieces and weight cannot be edited and come back as given; an untouched cube box
+                // (20 ft3 shown as 0.57 m3) keeps the value given.
+                using (ShipmentQty delivery = new ShipmentQty(new ShipPcsWgt { PIECES = 4, WEIGHT = 100m, CUBE = 20m, PUDELV = "DELV|S1" }))
                 {
-                    Assert.True(delivery.Accept("", "", "0"));
+                    Assert.True(delivery.Accept("", "", ShipmentQty.ToShown(20m, true)));
                     Assert.Equal(4, delivery.shipDet.PIECES);
                     Assert.Equal(100m, delivery.shipDet.WEIGHT);
+                    Assert.Equal(20m, delivery.shipDet.CUBE);
                 }
             }
             finally

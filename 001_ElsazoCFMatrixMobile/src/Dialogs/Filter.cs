@@ -69,7 +69,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOK.Location = new System.Drawing.Point(4, 62);
             this.btnOK.Name = "btnOK";
-            this.btnOK.Size = new System.Drawing.Size(72, 20);
+            this.btnOK.Size = new System.Drawing.Size(72, 24);
             this.btnOK.TabIndex = 1;
             this.btnOK.Text = "Search";
             // 
@@ -78,7 +78,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.Location = new System.Drawing.Point(164, 62);
             this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new System.Drawing.Size(72, 20);
+            this.btnCancel.Size = new System.Drawing.Size(72, 24);
             this.btnCancel.TabIndex = 2;
             this.btnCancel.Text = "Cancel";
             // 

@@ -69,11 +69,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     p.ACTUAL_WEIGHTIsNull ? "" : MatrixMobile.ConvertWeight(p.ACTUAL_WEIGHT, false),
                     p.PACKAGE_CUBEIsNull ? "NA" : MatrixMobile.ConvertCube(p.PACKAGE_CUBE, false));
             }
-            if (ex != null)
-            {
-                sb.AppendLine("Origin:").AppendLine(MatrixMobile.GetShipmentAddress(ex, true));
-                sb.AppendLine("Destination:").AppendLine(MatrixMobile.GetShipmentAddress(ex, false));
-            }
+            string origin = ex != null ? MatrixMobile.GetShipmentAddress(ex, true) : string.Empty;
+            string destination = ex != null ? MatrixMobile.GetShipmentAddress(ex, false) : string.Empty;
+            if (origin.Length > 0)
+                sb.AppendLine("Origin:").AppendLine(origin);
+            if (destination.Length > 0)
+                sb.AppendLine("Destination:").AppendLine(destination);
             foreach (ShipmentReference r in s.References ?? new ShipmentReference[0])
             {
                 ReferenceNumberQualifier q = m_qualifiers.FirstOrDefault(x => x.TYPE_ID == r.REFERENCE_TYPE_ID);
@@ -129,15 +130,15 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             this.txtDetails.Name = "txtDetails";
             this.txtDetails.ReadOnly = true;
             this.txtDetails.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.txtDetails.Size = new System.Drawing.Size(232, 258);
+            this.txtDetails.Size = new System.Drawing.Size(232, 256);
             this.txtDetails.TabIndex = 1;
             // 
             // btnClose
             // 
             this.btnClose.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.btnClose.Location = new System.Drawing.Point(84, 268);
+            this.btnClose.Location = new System.Drawing.Point(84, 265);
             this.btnClose.Name = "btnClose";
-            this.btnClose.Size = new System.Drawing.Size(72, 20);
+            this.btnClose.Size = new System.Drawing.Size(72, 24);
             this.btnClose.TabIndex = 0;
             this.btnClose.Text = "Close";
             // 

@@ -90,11 +90,16 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         }
 
         /// <summary>
-        /// What the driver typed back in pounds or cubic feet; false when it is not a number of 0 or more.
+        /// What the driver typed back in pounds or cubic feet: the value given while the box still shows it (no
+        /// rounding drift); false when it is not a number of 0 or more.
         /// </summary>
-        public static bool FromShown(string text, bool isCube, out decimal value)
+        public static bool FromShown(string text, decimal given, bool isCube, out decimal value)
         {
-            if (!decimal.TryParse((text ?? string.Empty).Trim(), out value) || value < 0)
+            text = (text ?? string.Empty).Trim();
+            value = given;
+            if (text == ToShown(given, isCube))
+                return true;
+            if (!decimal.TryParse(text, out value) || value < 0)
                 return false;
             if (Controller.IsMetric())
                 value = Math.Round(Convert.ToDecimal(isCube ? Controller.ConvertCMtoCFT(Convert.ToDouble(value)) : Controller.ConvertKGtoLB(Convert.ToDouble(value))), 2);
@@ -111,8 +116,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             decimal wgt = m_given.WEIGHT;
             decimal cub;
             if ((!txtPcs.ReadOnly && (!int.TryParse((pieces ?? string.Empty).Trim(), out pcs) || pcs < 0))
-                || (!txtWgt.ReadOnly && !FromShown(weight, false, out wgt))
-                || !FromShown(cube, true, out cub))
+                || (!txtWgt.ReadOnly && !FromShown(weight, m_given.WEIGHT, false, out wgt))
+                || !FromShown(cube, m_given.CUBE, true, out cub))
                 return false;
             m_shipDet = new ShipPcsWgt { PIECES = pcs, WEIGHT = wgt, CUBE = cub, PUDELV = m_given.PUDELV };
             return true;
@@ -207,7 +212,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             // 
             this.btnOK.Location = new System.Drawing.Point(4, 130);
             this.btnOK.Name = "btnOK";
-            this.btnOK.Size = new System.Drawing.Size(72, 20);
+            this.btnOK.Size = new System.Drawing.Size(72, 24);
             this.btnOK.TabIndex = 3;
             this.btnOK.Text = "OK";
             this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
@@ -217,7 +222,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.Location = new System.Drawing.Point(156, 130);
             this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new System.Drawing.Size(72, 20);
+            this.btnCancel.Size = new System.Drawing.Size(72, 24);
             this.btnCancel.TabIndex = 4;
             this.btnCancel.Text = "Cancel";
             // 
