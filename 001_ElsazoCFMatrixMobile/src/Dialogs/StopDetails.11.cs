@@ -173,7 +173,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     }
                 }
             }
-            this.cmPDDelivery.Dispose();
             // The trip is saved before the list is rebuilt. This runs on every path, including
             // when the shipment type does not match or the dialog was cancelled.
             MatrixMobile.SaveTripFile();
@@ -209,11 +208,10 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     parentPkgSelShipment = Stop.PICKUP_SHIPMENTS_SCHED.FirstOrDefault(s => s.EM_SHIPMENT_ID == parentPkg.EM_SHIPMENT_ID);
             }
 
-            // When this condition holds, the driver sees two GoodsCondition dialogs in a row: this
-            // one with the extra flag, then the one below.
+            // The shipment-level dialog comes first; a selected package then gets its own dialog.
             if (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment ||
-                ((MatrixMobile.IsPackageLevelRequired(false) && parentPkgSelShipment.Packages.Length == 0) ||
-                (MatrixMobile.IsPackageLevelWeight(false) && parentPkgSelShipment.Packages.Length == 0)))
+                ((MatrixMobile.IsPackageLevelRequired(true) && parentPkgSelShipment.Packages.Length == 0) ||
+                (MatrixMobile.IsPackageLevelWeight(true) && parentPkgSelShipment.Packages.Length == 0)))
             {
                 using (GoodsCondition miPUGoodsConditionCode = new GoodsCondition(parentPkg, parentPkgSelShipment, true, true))
                 {
@@ -221,7 +219,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 }
             }
 
-            if (parentPkgSelShipment != null)
+            if (parentPkg != null && parentPkgSelShipment != null)
             {
                 using (GoodsCondition miPUGoodsConditionCode = new GoodsCondition(parentPkg, parentPkgSelShipment, true))
                 {
@@ -340,6 +338,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             }
 
             InitReader();
+            StartRead();
         }
 
         private void miRemoveReturn_Click(object sender, EventArgs e)
@@ -620,8 +619,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     MatrixMobile.m_stopAudit.Add(auditRow);
                 }
             }
-            // The menu is disposed and the pickup list is rebuilt before the trip is saved.
-            this.cmPDPickup.Dispose();
+            // The pickup list is rebuilt before the trip is saved.
             PopulatePDShipmentPickupPackages();
             MatrixMobile.SaveTripFile();
         }
@@ -705,7 +703,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     MatrixMobile.m_stopAudit.Add(auditRow);
                 }
             }
-            this.cmPDDelivery.Dispose();
             MatrixMobile.SaveTripFile();
             PopulateShipmentPackages();
         }

@@ -6,7 +6,6 @@ using Elsazo.MatrixMobile.CF;
 using Elsazo.MatrixMobile.CF.DomainObjects;
 using Elsazo.MatrixMobile.CF.DomainObjects.Configuration;
 using Elsazo.MatrixMobile.CF.DomainObjects.Constants;
-using System.Web.Services;
 
 namespace Elsazo.CF.MatrixMobile.Dialogs
 {
@@ -585,11 +584,10 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             //--------- Common tasks
 
 
-            ((System.ComponentModel.Component)(this.cmPickupPackageTreeView)).Dispose();
             // These steps also run when the driver declines the confirmation, so the trip file is
             // saved even when nothing changed.
             lblPckScan.Text = "Scanned: " + PckScanCount.ToString();
-            PopulateShipmentPackages();
+            PopulateShipmentPickupPackages();
             MatrixMobile.SaveTripFile();
         }
 
@@ -724,7 +722,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             // trip is saved in every case.
             lblDlvScan.Text = "Scanned: " + DlvScanCount.ToString();
 
-            ((System.ComponentModel.Component)(this.cmPackageTreeView)).Dispose();
             PopulateShipmentPackages();
             MatrixMobile.SaveTripFile();
             #endregion

@@ -3,7 +3,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using System.Web.Services;
     using System.Windows.Forms;
     using Elsazo.CF.MatrixMobile;
     using Elsazo.CF.MessageQueueManager;
@@ -447,7 +446,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     parent.ACTUAL_CUBE = 0;
                     parent.SHIPMENT_SCANNED_DATETIMEIsNull = true;
                 }
-                cmPDDelivery.Dispose();
                 MatrixMobile.SaveTripFile();
                 PopulateShipmentPackages();
                
@@ -542,7 +540,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     }
                 }
 
-                cmPDDelivery.Dispose();
                 PopulateShipmentPackages();
                 MatrixMobile.SaveTripFile();
             }
