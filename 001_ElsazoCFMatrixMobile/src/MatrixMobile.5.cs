@@ -555,7 +555,9 @@ namespace Elsazo.CF.MatrixMobile
             TermReader();
             using (StopList stopList = new StopList())
             {
-                stopList.ShowDialog();
+                if (stopList.ShowDialog() == DialogResult.OK)
+                    using (StopDetails stopDetails = new StopDetails(GetCurrentStop(), m_MessageQueue))
+                        stopDetails.ShowDialog();
             }
             InitReader();
             if (Trip == null)
