@@ -64,9 +64,7 @@ namespace Elsazo.CF.MatrixMobile
             miHideStops.Checked = HideStops;
             miPackageView.Checked = true;
 
-            ConfigDoc = LoadFile<MBLTripConfigDoc>(TRIP_CONFIG_DATA_FILE);
-            Trip = LoadFile<MBLTripDoc>(TRIP_DATA_FILE);
-            currentMessageList = LoadFile<List<MBLUserMessage>>(USER_MESSAGES) ?? new List<MBLUserMessage>();
+            RestoreFiles();
             ShowTrip();
             ShowMessageCount();
             // Signing in and the rest of the start follow once the window is shown.
@@ -142,6 +140,16 @@ namespace Elsazo.CF.MatrixMobile
             SaveUsrMsgsFile();
             if (m_MessageQueue != null)
                 m_MessageQueue.Stop();
+        }
+
+        /// <summary>
+        /// The configuration, trip and messages as the last run left them.
+        /// </summary>
+        internal static void RestoreFiles()
+        {
+            ConfigDoc = LoadFile<MBLTripConfigDoc>(TRIP_CONFIG_DATA_FILE);
+            Trip = LoadFile<MBLTripDoc>(TRIP_DATA_FILE);
+            currentMessageList = LoadFile<List<MBLUserMessage>>(USER_MESSAGES) ?? new List<MBLUserMessage>();
         }
 
         /// <summary>
@@ -420,52 +428,49 @@ namespace Elsazo.CF.MatrixMobile
 
         #region Configuration Predicates
 
-        public static bool IsPackageLevelRequired(bool isPickup)
+        /// <summary>
+        /// A pickup or delivery option: on when its section is on and the section's manual-entry
+        /// attribute sets the flag.
+        /// </summary>
+        private static bool PickupDeliveryFlag(bool isPickup, Func<PickupDeliveryResponse, ConfigurationProcessingAttributeValue, bool> pickupFlag,
+            Func<PickupDeliveryResponse, ConfigurationProcessingAttributeValue, bool> deliveryFlag)
         {
             PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
+            if (response == null)
+                return false;
             if (isPickup)
-                return response != null && response.PICKUPS && response.PICKUPS_PACKAGE_LEVEL_REQUIRED(response.PICKUPS_MANUAL_ENTRY);
-            return response != null && response.DELIVERIES && response.DELIVERIES_PACKAGE_LEVEL_REQUIRED(response.DELIVERIES_MANUAL_ENTRY);
+                return response.PICKUPS && pickupFlag(response, response.PICKUPS_MANUAL_ENTRY);
+            return response.DELIVERIES && deliveryFlag(response, response.DELIVERIES_MANUAL_ENTRY);
+        }
+
+        public static bool IsPackageLevelRequired(bool isPickup)
+        {
+            return PickupDeliveryFlag(isPickup, (r, v) => r.PICKUPS_PACKAGE_LEVEL_REQUIRED(v), (r, v) => r.DELIVERIES_PACKAGE_LEVEL_REQUIRED(v));
         }
 
         public static bool IsShipLevelRequired(bool isPickup)
         {
-            PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
-            if (isPickup)
-                return response != null && response.PICKUPS && response.PICKUPS_SHIP_LEVEL_REQUIRED(response.PICKUPS_MANUAL_ENTRY);
-            return response != null && response.DELIVERIES && response.DELIVERIES_SHIP_LEVEL_REQUIRED(response.DELIVERIES_MANUAL_ENTRY);
+            return PickupDeliveryFlag(isPickup, (r, v) => r.PICKUPS_SHIP_LEVEL_REQUIRED(v), (r, v) => r.DELIVERIES_SHIP_LEVEL_REQUIRED(v));
         }
 
         public static bool IsPackageLevelWeight(bool isPickup)
         {
-            PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
-            if (isPickup)
-                return response != null && response.PICKUPS && response.PICKUPS_PACKAGE_LEVEL_WEIGHT(response.PICKUPS_MANUAL_ENTRY);
-            return response != null && response.DELIVERIES && response.DELIVERIES_PACKAGE_LEVEL_WEIGHT(response.DELIVERIES_MANUAL_ENTRY);
+            return PickupDeliveryFlag(isPickup, (r, v) => r.PICKUPS_PACKAGE_LEVEL_WEIGHT(v), (r, v) => r.DELIVERIES_PACKAGE_LEVEL_WEIGHT(v));
         }
 
         public static bool IsUniqueLabel(bool isPickup)
         {
-            PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
-            if (isPickup)
-                return response != null && response.PICKUPS && response.PICKUPS_UNIQUE_LABEL(response.PICKUPS_MANUAL_ENTRY);
-            return response != null && response.DELIVERIES && response.DELIVERIES_UNIQUE_LABEL(response.DELIVERIES_MANUAL_ENTRY);
+            return PickupDeliveryFlag(isPickup, (r, v) => r.PICKUPS_UNIQUE_LABEL(v), (r, v) => r.DELIVERIES_UNIQUE_LABEL(v));
         }
 
         public static bool IsManualAudit(bool isPickup)
         {
-            PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
-            if (isPickup)
-                return response != null && response.PICKUPS && response.PICKUPS_MANUAL_AUDIT(response.PICKUPS_MANUAL_ENTRY);
-            return response != null && response.DELIVERIES && response.DELIVERIES_MANUAL_AUDIT(response.DELIVERIES_MANUAL_ENTRY);
+            return PickupDeliveryFlag(isPickup, (r, v) => r.PICKUPS_MANUAL_AUDIT(v), (r, v) => r.DELIVERIES_MANUAL_AUDIT(v));
         }
 
         public static bool IsMasterScanAudit(bool isPickup)
         {
-            PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
-            if (isPickup)
-                return response != null && response.PICKUPS && response.PICKUPS_MASTER_SCAN_AUDIT(response.PICKUPS_MANUAL_ENTRY);
-            return response != null && response.DELIVERIES && response.DELIVERIES_MASTER_SCAN_AUDIT(response.DELIVERIES_MANUAL_ENTRY);
+            return PickupDeliveryFlag(isPickup, (r, v) => r.PICKUPS_MASTER_SCAN_AUDIT(v), (r, v) => r.DELIVERIES_MASTER_SCAN_AUDIT(v));
         }
 
         public static bool IsGoodsCondition()
@@ -725,17 +730,20 @@ namespace Elsazo.CF.MatrixMobile
         }
 
         /// <summary>
-        /// The disclaimer is the value of the configuration's disclaimer entry. It shows 5 s after
+        /// The configuration's disclaimer entry switches the disclaimer on ("Y"). It shows 5 s after
         /// it is armed, then every GetDriverDisclaimerInterval() minutes.
         /// </summary>
         private void ArmDriverDisclaimer()
         {
             ConfigurationProcessingAttributeValue entry = ConfigDoc != null && ConfigDoc.ConfigResponse != null ? ConfigDoc.ConfigResponse.DISCLAIMER_MANUAL_ENTRY : null;
-            DriverDisclaimer = entry != null ? entry.VALUE : null;
-            if (String.IsNullOrEmpty(DriverDisclaimer))
+            if (entry == null || !("Y".Equals(entry.VALUE, StringComparison.OrdinalIgnoreCase) || "TRUE".Equals(entry.VALUE, StringComparison.OrdinalIgnoreCase)))
+            {
                 timerDriverDisclaimer.Enabled = false;
-            else if (!timerDriverDisclaimer.Enabled)
-                timerDriverDisclaimer.Enabled = true;
+                return;
+            }
+            if (DriverDisclaimer == null)
+                DriverDisclaimer = "Do not use this device while the vehicle is moving.\n\nDo you accept?";
+            timerDriverDisclaimer.Enabled = true;
         }
 
         private void timerDriverDisclaimer_Tick(object sender, EventArgs e)
