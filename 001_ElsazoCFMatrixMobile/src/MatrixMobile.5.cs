@@ -732,20 +732,14 @@ namespace Elsazo.CF.MatrixMobile
         }
 
         /// <summary>
-        /// The configuration's disclaimer entry switches the disclaimer on ("Y"). It shows 5 s after
+        /// The disclaimer is the value of the configuration's disclaimer entry. It shows 5 s after
         /// it is armed, then every GetDriverDisclaimerInterval() minutes.
         /// </summary>
         private void ArmDriverDisclaimer()
         {
             ConfigurationProcessingAttributeValue entry = ConfigDoc != null && ConfigDoc.ConfigResponse != null ? ConfigDoc.ConfigResponse.DISCLAIMER_MANUAL_ENTRY : null;
-            if (entry == null || !("Y".Equals(entry.VALUE, StringComparison.OrdinalIgnoreCase) || "TRUE".Equals(entry.VALUE, StringComparison.OrdinalIgnoreCase)))
-            {
-                timerDriverDisclaimer.Enabled = false;
-                return;
-            }
-            if (DriverDisclaimer == null)
-                DriverDisclaimer = "Do not use this device while the vehicle is moving.\n\nDo you accept?";
-            timerDriverDisclaimer.Enabled = true;
+            DriverDisclaimer = entry != null ? entry.VALUE : null;
+            timerDriverDisclaimer.Enabled = !String.IsNullOrEmpty(DriverDisclaimer);
         }
 
         private void timerDriverDisclaimer_Tick(object sender, EventArgs e)
