@@ -316,12 +316,10 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             {
                                 if (uf.ShowDialog() == DialogResult.OK)
                                 {
-                                    // Actual values are written only on OK. Weight and cube pass
-                                    // through ConvertWeight and ConvertCube with true before they
-                                    // are stored.
+                                    // Actual values are written only on OK.
                                     shipment.ACTUAL_PIECES = uf.shipDet.PIECES;
-                                    shipment.ACTUAL_WEIGHT = Convert.ToDecimal(MatrixMobile.ConvertWeight(uf.shipDet.WEIGHT, true));
-                                    shipment.ACTUAL_CUBE = Convert.ToDecimal(MatrixMobile.ConvertCube(uf.shipDet.CUBE, true));
+                                    shipment.ACTUAL_WEIGHT = uf.shipDet.WEIGHT;
+                                    shipment.ACTUAL_CUBE = uf.shipDet.CUBE;
                                 }
 
                             }

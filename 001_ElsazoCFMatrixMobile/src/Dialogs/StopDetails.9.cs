@@ -367,10 +367,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         if (shipmentQty.ShowDialog() == DialogResult.OK)
                         {
                             shipment.ACTUAL_PIECES = shipmentQty.shipDet.PIECES;
-                            // Weight and cube pass through the unit converters before being
-                            // stored; pieces are stored as entered.
-                            shipment.ACTUAL_WEIGHT = Convert.ToDecimal(MatrixMobile.ConvertWeight(shipmentQty.shipDet.WEIGHT, true));
-                            shipment.ACTUAL_CUBE = Convert.ToDecimal(MatrixMobile.ConvertCube(shipmentQty.shipDet.CUBE, true));
+                            shipment.ACTUAL_WEIGHT = shipmentQty.shipDet.WEIGHT;
+                            shipment.ACTUAL_CUBE = shipmentQty.shipDet.CUBE;
 
                         }
                     }
