@@ -15,5 +15,7 @@ namespace Resco.Controls.NumericUpDown
         public UpDownButton MinusButton { get; } = new UpDownButton();
         public UpDownButton PlusButton { get; } = new UpDownButton();
         public new UpDownAlignment UpDownAlign { get; set; }
+        // Read as the driver left it: a typed number counts even while the box still has the focus.
+        public new decimal Value { get { ValidateEditText(); return base.Value; } set { base.Value = value; } }
     }
 }
