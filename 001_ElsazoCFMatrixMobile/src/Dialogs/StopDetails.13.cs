@@ -1757,7 +1757,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             // btnAddAsset
             this.btnAddAsset.Location = new System.Drawing.Point(148, 4);
             this.btnAddAsset.Name = "btnAddAsset";
-            this.btnAddAsset.Size = new System.Drawing.Size(72, 20);
+            this.btnAddAsset.Size = new System.Drawing.Size(72, 24);
             this.btnAddAsset.TabIndex = 2;
             this.btnAddAsset.Text = "Add";
             this.btnAddAsset.Click += new System.EventHandler(this.btnAddAsset_Click);
@@ -1847,7 +1847,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             // btnAddReturn
             this.btnAddReturn.Location = new System.Drawing.Point(77, 219);
             this.btnAddReturn.Name = "btnAddReturn";
-            this.btnAddReturn.Size = new System.Drawing.Size(72, 20);
+            this.btnAddReturn.Size = new System.Drawing.Size(72, 24);
             this.btnAddReturn.TabIndex = 1;
             this.btnAddReturn.Text = "Add";
             this.btnAddReturn.Click += new System.EventHandler(this.btnAddReturn_Click);
