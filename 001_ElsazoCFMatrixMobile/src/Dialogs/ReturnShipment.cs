@@ -25,9 +25,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         private Label lblShipTo;
         private ComboBox ddlShipTo;
         private Label lblLPN;
-        private NumericUpDown numLPN;
+        private Resco.Controls.NumericUpDown.NumericUpDown numLPN;
         private Label lblAsset;
-        private NumericUpDown numAsset;
+        private Resco.Controls.NumericUpDown.NumericUpDown numAsset;
         private Button btnOK;
         private Button btnCancel;
 
@@ -136,9 +136,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             this.lblShipTo = new Label();
             this.ddlShipTo = new ComboBox();
             this.lblLPN = new Label();
-            this.numLPN = new NumericUpDown();
+            this.numLPN = new Resco.Controls.NumericUpDown.NumericUpDown();
             this.lblAsset = new Label();
-            this.numAsset = new NumericUpDown();
+            this.numAsset = new Resco.Controls.NumericUpDown.NumericUpDown();
             this.btnOK = new Button();
             this.btnCancel = new Button();
             this.SuspendLayout();
