@@ -725,10 +725,9 @@ namespace Elsazo.CF.MatrixMobile
             string label = TheReaderData.Text;
 
 
-            // This removes exactly one leading character, whatever the length of TripPreamble.
             if (label.StartsWith(ConfigurationManager.TripPreamble))
             {
-                txtTripId.Text = label.Substring(1);
+                txtTripId.Text = label.Substring(ConfigurationManager.TripPreamble.Length);
                 Utilities.PlaySound(ConfigurationManager.SuccessScanWaveFile);
             }
             else

@@ -73,6 +73,25 @@ namespace MatrixMobile.Tests
         }
 
         [Fact]
+        public void AScannedTripBarcodeLosesItsWholePreamble()
+        {
+            Symbol.Barcode.ReaderData scan = new Symbol.Barcode.ReaderData(Symbol.Barcode.ReaderDataTypes.Text, Symbol.Barcode.ReaderDataLengths.DefaultText);
+            typeof(Symbol.Barcode.ReaderData).GetProperty("Text").SetValue(scan, "TR1001");
+            string preamble = ConfigurationManager.TripPreamble;
+            ConfigurationManager.TripPreamble = "TR";
+            Main.CurrentUserName = "";
+            try
+            {
+                typeof(Main).GetMethod("HandleData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_Form, new object[] { scan });
+            }
+            finally
+            {
+                ConfigurationManager.TripPreamble = preamble;
+            }
+            Assert.Equal("1001", Find("txtTripId").Text);
+        }
+
+        [Fact]
         public void TheTripFileBringsTheWorkedTripBackAfterARestart()
         {
             m_Form.LoadTrip("1001");
