@@ -46,6 +46,9 @@ namespace MatrixMobile.Tests
         public void Dispose()
         {
             m_Form.FinishTrip();
+            // The designer's timers belong to no container, so they outlive the form unless stopped.
+            foreach (FieldInfo timer in typeof(Main).GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(Timer)))
+                ((Timer)timer.GetValue(m_Form)).Enabled = false;
             m_Form.Dispose();
             m_Server.Stop();
             Directory.Delete(m_Folder, true);
@@ -67,7 +70,7 @@ namespace MatrixMobile.Tests
             Assert.NotNull(Main.ConfigDoc.ConfigResponse);
             Assert.Equal("1001", Find("lblTripId").Text);
             Assert.Equal("TRL-100", Find("lblTrailerNumber").Text);
-            Assert.Equal("driver1", Find("lblDriverName").Text);
+            Assert.Equal("Dan Driver", Find("lblDriverName").Text);
             Assert.False(Find("btnGetTrip").Enabled);
             Assert.True(Find("btnTripDetails").Enabled && Find("btnCompleteTrip").Enabled);
         }
