@@ -211,6 +211,8 @@ namespace MatrixServer
                         change += ", " + (stop.Signatures = doc.SIGNATURES).Length + " signature(s)";
                     if (doc.SERVICES != null && doc.SERVICES.Length > 0)
                         change += ", " + (stop.SERVICE_INSTANCES = doc.SERVICES).Length + " service(s)";
+                    if (doc.SURVEYS != null && doc.SURVEYS.Length > 0)
+                        change += ", survey template(s) " + string.Join(", ", doc.SURVEYS.Select(s => s.SCM_SURVEY_TEMPLATE_ID)) + " completed";
                     if (doc.REASON_CODE > 0 || !string.IsNullOrEmpty(doc.COMMENTS))
                         change += " (reason " + doc.REASON_CODE + ", \"" + doc.COMMENTS + "\")";
                     Save("trips.xml", Trips);
