@@ -52,7 +52,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             PopulateInstructions(new List<int>());
             LoadValues();
 
-            // Only the tabs of the configured shipment type and features stay.
+            // Only the tabs of the configured shipment type and features stay; Details is chosen
+            // first, since Mono leaves the page blank when the selected Reminders tab is removed.
+            tcStopDetailsTabControl.SelectedTab = tpStopDetails;
             DomainEnum.ShipmentType type = ConfigurationManager.ShipmentType;
             KeepTab(tpDelivery_PD, !treeView);
             KeepTab(tpPickup_PD, !treeView);
@@ -68,7 +70,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             KeepTab(tpPODCERP, IsCERespPartySignature());
             KeepTab(tpPODCRRP, IsCRRespPartySignature());
             KeepTab(tpReminders, alInstructions.DataRows.Count > 0);
-            tcStopDetailsTabControl.SelectedTab = tpStopDetails;
 
             if (IsStopArrived())
             {
