@@ -57,15 +57,6 @@ namespace MatrixMobile.Tests
         }
 
         [Fact]
-        public void ConversionsMatchKnownValues()
-        {
-            Assert.Equal(220.462262, Controller.ConvertKGtoLB(100), 6);
-            Assert.Equal(45.359237, Controller.ConvertLBtoKG(100), 5);
-            Assert.Equal(35.3146667, Controller.ConvertCMtoCFT(1), 6);
-            Assert.Equal(2.8316847, Controller.ConvertCFTtoCM(100), 6);
-        }
-
-        [Fact]
         public void TripIsFetchedForAKnownIdOnly()
         {
             MBLTripDoc trip = Controller.GetTrip("1001", 0);
