@@ -90,40 +90,40 @@ namespace Elsazo.CF.MatrixMobile
             }
         }
 
-        public static string ServerUrl { get => Current.ServerUrl; set => Current.ServerUrl = value; }
-        public static string DispatcherPhoneNumber { get => Current.DispatcherPhoneNumber; set => Current.DispatcherPhoneNumber = value; }
-        public static bool NightMode { get => Current.NightMode; set => Current.NightMode = value; }
-        public static bool Metric { get => Current.Metric; set => Current.Metric = value; }
-        public static DomainEnum.ShipmentType ShipmentType { get => Current.ShipmentType; set => Current.ShipmentType = value; }
-        public static int? BusinessUnitId { get => Current.BusinessUnitId; set => Current.BusinessUnitId = value; }
-        public static string MasterPreambles { get => Current.MasterPreambles; set => Current.MasterPreambles = value; }
-        public static string LPNPreambles { get => Current.LPNPreambles; set => Current.LPNPreambles = value; }
-        public static string PickupPreambles { get => Current.PickupPreambles; set => Current.PickupPreambles = value; }
-        public static string TripPreamble { get => Current.TripPreamble; set => Current.TripPreamble = value; }
-        public static string AssetPreamble { get => Current.AssetPreamble; set => Current.AssetPreamble = value; }
-        public static string SuccessScanWaveFile { get => Current.SuccessScanWaveFile; set => Current.SuccessScanWaveFile = value; }
-        public static string FailScanWaveFile { get => Current.FailScanWaveFile; set => Current.FailScanWaveFile = value; }
-        public static bool SupressScannerInitErrors { get => Current.SupressScannerInitErrors; set => Current.SupressScannerInitErrors = value; }
-        public static string UserMessaging { get => Current.UserMessaging; set => Current.UserMessaging = value; }
-        public static int StopArrivalLateThresholdMinutes { get => Current.StopArrivalLateThresholdMinutes; set => Current.StopArrivalLateThresholdMinutes = value; }
-        public static int StopArrivalLateThresholdType { get => Current.StopArrivalLateThresholdType; set => Current.StopArrivalLateThresholdType = value; }
-        public static int StopDepartureLateThresholdMinutes { get => Current.StopDepartureLateThresholdMinutes; set => Current.StopDepartureLateThresholdMinutes = value; }
-        public static int StopDepartureLateThresholdType { get => Current.StopDepartureLateThresholdType; set => Current.StopDepartureLateThresholdType = value; }
-        public static bool AllowArrivalWithoutPrompt { get => Current.AllowArrivalWithoutPrompt; set => Current.AllowArrivalWithoutPrompt = value; }
-        public static bool AllowDepartureWithoutPrompt { get => Current.AllowDepartureWithoutPrompt; set => Current.AllowDepartureWithoutPrompt = value; }
-        public static bool AllowEarlyStopUpdateWithoutPrompt { get => Current.AllowEarlyStopUpdateWithoutPrompt; set => Current.AllowEarlyStopUpdateWithoutPrompt = value; }
-        public static string ArriveStopMessagePublishing { get => Current.ArriveStopMessagePublishing; set => Current.ArriveStopMessagePublishing = value; }
-        public static bool ValidateConveyance { get => Current.ValidateConveyance; set => Current.ValidateConveyance = value; }
-        public static bool CollectOdometer { get => Current.CollectOdometer; set => Current.CollectOdometer = value; }
-        public static bool ShipmentImageCapture { get => Current.ShipmentImageCapture; set => Current.ShipmentImageCapture = value; }
-        public static bool SignatureCapture { get => Current.SignatureCapture; set => Current.SignatureCapture = value; }
-        public static bool ValueAddedServices { get => Current.ValueAddedServices; set => Current.ValueAddedServices = value; }
-        public static bool AssetPickup { get => Current.AssetPickup; set => Current.AssetPickup = value; }
-        public static bool UnplannedReturn { get => Current.UnplannedReturn; set => Current.UnplannedReturn = value; }
-        public static bool AllowAddingPackages { get => Current.AllowAddingPackages; set => Current.AllowAddingPackages = value; }
-        public static bool StopETA { get => Current.StopETA; set => Current.StopETA = value; }
-        public static bool StopETD { get => Current.StopETD; set => Current.StopETD = value; }
-        public static string StopETADefaultToLastSelected { get => Current.StopETADefaultToLastSelected; set => Current.StopETADefaultToLastSelected = value; }
-        public static string StopETDDefaultToLastSelected { get => Current.StopETDDefaultToLastSelected; set => Current.StopETDDefaultToLastSelected = value; }
+        public static string ServerUrl { get { return Current.ServerUrl; } set { Current.ServerUrl = value; } }
+        public static string DispatcherPhoneNumber { get { return Current.DispatcherPhoneNumber; } set { Current.DispatcherPhoneNumber = value; } }
+        public static bool NightMode { get { return Current.NightMode; } set { Current.NightMode = value; } }
+        public static bool Metric { get { return Current.Metric; } set { Current.Metric = value; } }
+        public static DomainEnum.ShipmentType ShipmentType { get { return Current.ShipmentType; } set { Current.ShipmentType = value; } }
+        public static int? BusinessUnitId { get { return Current.BusinessUnitId; } set { Current.BusinessUnitId = value; } }
+        public static string MasterPreambles { get { return Current.MasterPreambles; } set { Current.MasterPreambles = value; } }
+        public static string LPNPreambles { get { return Current.LPNPreambles; } set { Current.LPNPreambles = value; } }
+        public static string PickupPreambles { get { return Current.PickupPreambles; } set { Current.PickupPreambles = value; } }
+        public static string TripPreamble { get { return Current.TripPreamble; } set { Current.TripPreamble = value; } }
+        public static string AssetPreamble { get { return Current.AssetPreamble; } set { Current.AssetPreamble = value; } }
+        public static string SuccessScanWaveFile { get { return Current.SuccessScanWaveFile; } set { Current.SuccessScanWaveFile = value; } }
+        public static string FailScanWaveFile { get { return Current.FailScanWaveFile; } set { Current.FailScanWaveFile = value; } }
+        public static bool SupressScannerInitErrors { get { return Current.SupressScannerInitErrors; } set { Current.SupressScannerInitErrors = value; } }
+        public static string UserMessaging { get { return Current.UserMessaging; } set { Current.UserMessaging = value; } }
+        public static int StopArrivalLateThresholdMinutes { get { return Current.StopArrivalLateThresholdMinutes; } set { Current.StopArrivalLateThresholdMinutes = value; } }
+        public static int StopArrivalLateThresholdType { get { return Current.StopArrivalLateThresholdType; } set { Current.StopArrivalLateThresholdType = value; } }
+        public static int StopDepartureLateThresholdMinutes { get { return Current.StopDepartureLateThresholdMinutes; } set { Current.StopDepartureLateThresholdMinutes = value; } }
+        public static int StopDepartureLateThresholdType { get { return Current.StopDepartureLateThresholdType; } set { Current.StopDepartureLateThresholdType = value; } }
+        public static bool AllowArrivalWithoutPrompt { get { return Current.AllowArrivalWithoutPrompt; } set { Current.AllowArrivalWithoutPrompt = value; } }
+        public static bool AllowDepartureWithoutPrompt { get { return Current.AllowDepartureWithoutPrompt; } set { Current.AllowDepartureWithoutPrompt = value; } }
+        public static bool AllowEarlyStopUpdateWithoutPrompt { get { return Current.AllowEarlyStopUpdateWithoutPrompt; } set { Current.AllowEarlyStopUpdateWithoutPrompt = value; } }
+        public static string ArriveStopMessagePublishing { get { return Current.ArriveStopMessagePublishing; } set { Current.ArriveStopMessagePublishing = value; } }
+        public static bool ValidateConveyance { get { return Current.ValidateConveyance; } set { Current.ValidateConveyance = value; } }
+        public static bool CollectOdometer { get { return Current.CollectOdometer; } set { Current.CollectOdometer = value; } }
+        public static bool ShipmentImageCapture { get { return Current.ShipmentImageCapture; } set { Current.ShipmentImageCapture = value; } }
+        public static bool SignatureCapture { get { return Current.SignatureCapture; } set { Current.SignatureCapture = value; } }
+        public static bool ValueAddedServices { get { return Current.ValueAddedServices; } set { Current.ValueAddedServices = value; } }
+        public static bool AssetPickup { get { return Current.AssetPickup; } set { Current.AssetPickup = value; } }
+        public static bool UnplannedReturn { get { return Current.UnplannedReturn; } set { Current.UnplannedReturn = value; } }
+        public static bool AllowAddingPackages { get { return Current.AllowAddingPackages; } set { Current.AllowAddingPackages = value; } }
+        public static bool StopETA { get { return Current.StopETA; } set { Current.StopETA = value; } }
+        public static bool StopETD { get { return Current.StopETD; } set { Current.StopETD = value; } }
+        public static string StopETADefaultToLastSelected { get { return Current.StopETADefaultToLastSelected; } set { Current.StopETADefaultToLastSelected = value; } }
+        public static string StopETDDefaultToLastSelected { get { return Current.StopETDDefaultToLastSelected; } set { Current.StopETDDefaultToLastSelected = value; } }
     }
 }
