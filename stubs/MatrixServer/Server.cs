@@ -210,7 +210,7 @@ namespace MatrixServer
                     if (doc.SIGNATURES != null && doc.SIGNATURES.Length > 0)
                         change += ", " + (stop.Signatures = doc.SIGNATURES).Length + " signature(s)";
                     if (doc.SERVICES != null && doc.SERVICES.Length > 0)
-                        change += ", " + (stop.SERVICE_INSTANCES = doc.SERVICES).Length + " service(s)";
+                        change += ", " + doc.SERVICES.Length + " service(s) added to " + (stop.SERVICE_INSTANCES = stop.SERVICE_INSTANCES.Concat(doc.SERVICES).ToArray()).Length;
                     if (doc.SURVEYS != null && doc.SURVEYS.Length > 0)
                         change += ", survey template(s) " + string.Join(", ", doc.SURVEYS.Select(s => s.SCM_SURVEY_TEMPLATE_ID)) + " completed";
                     if (doc.REASON_CODE > 0 || !string.IsNullOrEmpty(doc.COMMENTS))

@@ -102,10 +102,9 @@ namespace Symbol.Barcode
 
         private void Poll()
         {
-            if (m_Armed == null)
-                return;
             string line = NextLine();
-            if (line == null)
+            // A scan made while no read is armed is dropped, as on the device.
+            if (line == null || m_Armed == null)
                 return;
             ReaderData data = m_Armed;
             m_Armed = null;
