@@ -67,6 +67,7 @@ namespace Elsazo.CF.MatrixMobile
         public static void PickupContainer(MBLAssetPickupDoc doc) { Send("PickupContainer", doc); }
         public static void SendShipmentPicture(ShipmentImageCapture ic) { Send("SendShipmentPicture", ic); }
         public static void UpdateGPS(GPSObject gps) { Send("UpdateGPS", gps); }
+        public static void SendDriverDisclaimerResp(DriverDisclaimerRespDoc doc) { Send("SendDriverDisclaimerResp", doc); }
 
         public static void InsertLabelAlert(string label, bool isMaster, int entityId, MBLLabelAlertTypeEnum labelAlertType, string appFunction)
         {

@@ -13,6 +13,7 @@ using log4net.Appender;
 using log4net.Config;
 using log4net.Layout;
 using Microsoft.WindowsMobile.Telephony;
+using PELVAVIO.Common.CompactFramework;
 using Symbol.Barcode;
 
 namespace Elsazo.CF.MatrixMobile
@@ -97,6 +98,7 @@ namespace Elsazo.CF.MatrixMobile
             m_MessageQueue.RegisterDispatcher(QUEUENAME_ASSET_PICKUP, new Dispatchers.AssetPickup());
             m_MessageQueue.RegisterDispatcher(QUEUENAME_RETURNS, new Dispatchers.Returns());
             m_MessageQueue.RegisterDispatcher(QUEUENAME_SCM_DOCUMENT_UPLOAD, new Dispatchers.SCMDocUpload());
+            m_MessageQueue.RegisterDispatcher(QUEUENAME_DRIVER_DISCLAIMER_RESPONSE, new Dispatchers.DriverDisclaimerResp());
             m_MessageQueue.Start();
             timerCurrentStatus.Enabled = true;
 
@@ -746,7 +748,13 @@ namespace Elsazo.CF.MatrixMobile
         {
             timerDriverDisclaimer.Enabled = false;
             DialogResult answer = MessageBox.Show(DriverDisclaimer, "Driver Disclaimer", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
-            log.Info("Driver disclaimer " + (answer == DialogResult.Yes ? "accepted" : "declined") + " by " + GetTripDriverId());
+            DriverDisclaimerRespDoc response = new DriverDisclaimerRespDoc();
+            response.AUTHOR = CurrentUserName;
+            response.TRIP_INSTANCE_ID = Trip != null ? Trip.TRIP_INSTANCE_ID : 0;
+            response.AGREED = answer == DialogResult.Yes;
+            response.RESPONSE_DATETIME = DateTime.Now;
+            m_MessageQueue.QueueMessage(QUEUENAME_DRIVER_DISCLAIMER_RESPONSE, SerializationUtility.Serialize(response));
+            log.Info("Driver disclaimer " + (response.AGREED ? "accepted" : "declined") + " by " + response.AUTHOR);
             int minutes = GetDriverDisclaimerInterval();
             if (minutes > 0)
             {

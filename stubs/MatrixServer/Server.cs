@@ -299,6 +299,13 @@ namespace MatrixServer
                     line = operation + ": written " + WriteImage("scm_stop" + file.STOP_DETAIL_INSTANCE_ID + "_type" + file.ENTITY_TYPE_ID + "_" + file.ENTITY_ID, file.IMAGE);
                     return null;
                 }
+                case "SendDriverDisclaimerResp":
+                {
+                    DriverDisclaimerRespDoc doc = Read<DriverDisclaimerRespDoc>(body);
+                    line = operation + ": " + doc.AUTHOR + (doc.AGREED ? " agreed to" : " declined") + " the disclaimer on trip " + doc.TRIP_INSTANCE_ID
+                        + " (" + doc.RESPONSE_DATETIME + ") kept in disclaimers.xml (" + Keep("disclaimers.xml", doc) + " answers)";
+                    return null;
+                }
             }
             throw new InvalidOperationException("no operation " + operation);
         }

@@ -138,6 +138,17 @@ namespace MatrixMobile.Tests
             Assert.Contains("UpdateGPS: trip 1001 at 41.5, -87.25", m_ServerLog.ToString());
         }
 
+        [Fact]
+        public void TheDisclaimerAnswerIsQueuedAndTheQueueTakesItToTheServer()
+        {
+            m_Form.LoadTrip("1001");
+            StopDetailsTests.Answered(() => typeof(Main).GetMethod("timerDriverDisclaimer_Tick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_Form, new object[] { null, EventArgs.Empty }));
+            Assert.Equal(1, m_Form.m_MessageQueue.GetPendingMessageCount());
+            m_Form.m_MessageQueue.RegisterDispatcher(Main.QUEUENAME_DRIVER_DISCLAIMER_RESPONSE, new Elsazo.CF.MatrixMobile.Dispatchers.DriverDisclaimerResp());
+            Assert.Equal(1, m_Form.m_MessageQueue.SendPending());
+            Assert.Contains("SendDriverDisclaimerResp: driver1 agreed to the disclaimer on trip 1001", m_ServerLog.ToString());
+        }
+
         private static MBLUserMessage Message(int type, int entityType, int entityId)
         {
             MBLUserMessage message = new MBLUserMessage { USER_MESSAGE_TYPE_ID = type };

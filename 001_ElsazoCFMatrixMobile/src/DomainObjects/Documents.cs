@@ -586,6 +586,37 @@ namespace Elsazo.MatrixMobile.CF.DomainObjects
         #endregion
     }
 
+    public class DriverDisclaimerRespDoc : IBinarySerializable
+    {
+        private string m_AUTHOR;
+        public string AUTHOR { get { return m_AUTHOR; } set { m_AUTHOR = value; } }
+        private int m_TRIP_INSTANCE_ID;
+        public int TRIP_INSTANCE_ID { get { return m_TRIP_INSTANCE_ID; } set { m_TRIP_INSTANCE_ID = value; } }
+        private bool m_AGREED;
+        public bool AGREED { get { return m_AGREED; } set { m_AGREED = value; } }
+        private DateTime m_RESPONSE_DATETIME;
+        public DateTime RESPONSE_DATETIME { get { return m_RESPONSE_DATETIME; } set { m_RESPONSE_DATETIME = value; } }
+
+        #region IBinarySerializable Members
+
+        void IBinarySerializable.Deserialize(BinaryReader br)
+        {
+            m_AUTHOR = BinaryFields.ReadString(br);
+            m_TRIP_INSTANCE_ID = br.ReadInt32();
+            m_AGREED = br.ReadBoolean();
+            m_RESPONSE_DATETIME = new DateTime(br.ReadInt64());
+        }
+
+        void IBinarySerializable.Serialize(BinaryWriter bw)
+        {
+            BinaryFields.WriteString(bw, m_AUTHOR);
+            bw.Write(m_TRIP_INSTANCE_ID);
+            bw.Write(m_AGREED);
+            bw.Write(m_RESPONSE_DATETIME.Ticks);
+        }
+        #endregion
+    }
+
     /// <summary>
     /// Wire forms shared by the documents: a string or byte array is a null flag then the value;
     /// an array is a null flag, a count, then each element through its own Serialize.
