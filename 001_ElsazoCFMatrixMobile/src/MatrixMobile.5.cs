@@ -93,7 +93,7 @@ namespace Elsazo.CF.MatrixMobile
             m_MessageQueue.RegisterDispatcher(QUEUENAME_LABEL_ALERT, new Dispatchers.LabelAlert());
             m_MessageQueue.RegisterDispatcher(QUEUENAME_STOP_ETA, new Dispatchers.StopETAUpdate());
             m_MessageQueue.RegisterDispatcher(QUEUENAME_STOP_ETD, new Dispatchers.StopETD());
-            m_MessageQueue.RegisterDispatcher(QUEUENAME_SHIPMENT_PICKUP_SCHED, new Dispatchers.ShipmentPickupSched());
+            m_MessageQueue.RegisterDispatcher(QUEUENAME_SHIPMENT_PICKUP_SCHED, new Dispatchers.ShipmentPickup());
             m_MessageQueue.RegisterDispatcher(QUEUENAME_ASSET_PICKUP, new Dispatchers.AssetPickup());
             m_MessageQueue.RegisterDispatcher(QUEUENAME_RETURNS, new Dispatchers.Returns());
             m_MessageQueue.RegisterDispatcher(QUEUENAME_SCM_DOCUMENT_UPLOAD, new Dispatchers.SCMDocUpload());

@@ -88,7 +88,7 @@ namespace MatrixMobile.Tests
             queue.RegisterDispatcher("StopETD", new StopETD());
             queue.RegisterDispatcher("ShipmentDelivery", new ShipmentDelivery());
             queue.RegisterDispatcher("ShipmentPickup", new ShipmentPickup());
-            queue.RegisterDispatcher("ShipmentPickupSched", new ShipmentPickupSched());
+            queue.RegisterDispatcher("ShipmentPickupSched", new ShipmentPickup());
             queue.RegisterDispatcher("GPSUpdate", new GPSUpdate());
             queue.RegisterDispatcher("LabelAlert", new LabelAlert());
             queue.RegisterDispatcher("AssetPickup", new AssetPickup());

@@ -67,20 +67,4 @@ namespace Elsazo.CF.MatrixMobile.Dispatchers
         }
         #endregion
     }
-
-    /// <summary>
-    /// Dispatcher for the ShipmentPickupSched queue: sends a scheduled pickup like any pickup.
-    /// </summary>
-    public class ShipmentPickupSched : IDispatch
-    {
-        public ShipmentPickupSched() { }
-        #region IDispatch Members
-        public void HandleMessage(byte[] data)
-        {
-            ShipmentPickupDoc doc = new ShipmentPickupDoc();
-            SerializationUtility.Deserialize(data, doc);
-            Controller.ProcessShipmentPickups(doc);
-        }
-        #endregion
-    }
 }
