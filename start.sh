@@ -5,7 +5,7 @@ cd "$(dirname "$0")"
 dotnet build MatrixMobile.sln -nologo -v q
 export MONO_IOMAP=all
 app=001_ElsazoCFMatrixMobile/bin/Debug/net48/MatrixMobile.exe
-if [ ! -f "$app" ]; then echo "MatrixMobile.exe is not built yet (no Program.Main)"; exit 1; fi
+if [ ! -f "$app" ]; then echo "MatrixMobile.exe is not built"; exit 1; fi
 server=stubs/MatrixServer/bin/Debug/net48/MatrixServer.exe
 if [ -f "$server" ]; then
   (cd "$(dirname "$server")" && mono MatrixServer.exe "${MATRIX_SERVER_PORT:-8089}" >> matrixserver.log 2>&1 &)

@@ -121,8 +121,6 @@ namespace Elsazo.CF.Location
 
         public GpsPosition GetPosition() { return new GpsPosition(LastLine()); }
 
-        public GpsDeviceState GetDeviceState() { return new GpsDeviceState(m_State); }
-
         private void Tick(object state)
         {
             if (m_Context != null)
