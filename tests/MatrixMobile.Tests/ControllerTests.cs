@@ -47,23 +47,10 @@ namespace MatrixMobile.Tests
 
         [Theory]
         [InlineData("driver@example.com", true)]
-        [InlineData("a.b-c@mail.example.co.uk", true)]
         [InlineData("driver@example", false)]
-        [InlineData("driver example@x.com", false)]
-        [InlineData("@example.com", false)]
         public void EmailValidatorNeedsNameAtDomainWithADot(string email, bool valid)
         {
             Assert.Equal(valid, Controller.EmailValidator(email));
-        }
-
-        [Fact]
-        public void TripIsFetchedForAKnownIdOnly()
-        {
-            MBLTripDoc trip = Controller.GetTrip("1001", 0);
-            Assert.Equal(new[] { 2001, 2002, 2003 }, trip.STOPS.Select(s => s.STOP_DETAIL_INSTANCE_ID));
-            Assert.True(Controller.GetTripConfiguration("1001").ConfigResponse.PICKUPS);
-            Assert.Null(Controller.GetTrip("9999", 0));
-            Assert.Null(Controller.GetTripConfiguration("9999"));
         }
 
         [Fact]

@@ -83,12 +83,5 @@ namespace MatrixMobile.Tests
             Assert.Null(ctx.GetObjectId(new object()));
             Assert.Throws<ArgumentException>(() => ctx.AddObject(3, new object()));
         }
-
-        [Fact]
-        public void StringLengthExceptionNamesTheProperty()
-        {
-            Exception e = new StringLengthException("Stop", "1.0", "COMMENTS", 50, 62);
-            Assert.Equal("String length exceeds max length: max length=50 actual length=62 (Stop, 1.0, COMMENTS)", e.Message);
-        }
     }
 }

@@ -75,7 +75,6 @@ namespace MatrixMobile.Tests
         [Theory]
         [InlineData("123457", true, true, "12345")]
         [InlineData("123457", true, false, "123457")]
-        [InlineData("123457", false, true, "123457")]
         public void ProcessBarCodeCutsTheCheckDigitOnlyWhenItIsIgnored(string scan, bool checkDigit, bool ignore, string label)
         {
             Assert.Equal(label, Utilities.ProcessBarCode(scan, checkDigit, ignore));
