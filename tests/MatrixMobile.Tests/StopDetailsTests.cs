@@ -26,9 +26,12 @@ namespace MatrixMobile.Tests
         private readonly MessageQueue m_Queue;
         private readonly Stop m_Stop;
         private readonly StopDetails m_Form;
+        private readonly ConfigurationManager.Settings m_Settings = ConfigurationManager.Current;
 
         public StopDetailsTests()
         {
+            // The tests change a fresh copy of the settings; Dispose puts the ones in use back.
+            ConfigurationManager.Current = ConfigurationManager.LoadConfig();
             m_Queue = new MessageQueue(m_Folder);
             ConfigurationManager.ShipmentType = ConfigurationManager.ShipmentTypeCode.Shipment;
             ConfigurationManager.AllowArrivalWithoutPrompt = true;
@@ -60,6 +63,7 @@ namespace MatrixMobile.Tests
         public void Dispose()
         {
             m_Form.Dispose();
+            ConfigurationManager.Current = m_Settings;
             Directory.Delete(m_Folder, true);
         }
 
