@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -167,6 +168,54 @@ namespace MatrixMobile.Tests
             Assert.False(thisTrip.PROCESSED_DATETIMEIsNull);
             Assert.True(unknown.PROCESSED_DATETIMEIsNull);
             Assert.Equal(2, m_ServerLog.ToString().Split('\n').Count(line => line.Contains("GetTrip 1001")));
+        }
+
+        private void Click(string handler)
+        {
+            typeof(Main).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_Form, new object[] { null, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void TripDetailsListsTheStopsHidesWorkedOnesWhenAskedAndOpensTheChosenStop()
+        {
+            m_Form.LoadTrip("1001");
+            Main.Trip.STOPS[0].ACTUAL_DEPART_DATETIME = DateTime.Now;
+            List<object[]> lists = new List<object[]>();
+            Action<Form> openSecond = f =>
+            {
+                ListBox stops = f.Controls.OfType<ListBox>().SingleOrDefault();
+                if (stops == null) return;
+                lists.Add(stops.Items.Cast<object>().ToArray());
+                if (!Main.HideStops) return;
+                stops.SelectedIndex = 1;
+                f.Controls.OfType<Button>().Single(b => b.Text == "Open Stop").PerformClick();
+            };
+            StopDetailsTests.Answered(() => Click("btnTripDetails_Click"), openSecond);
+            Click("miHideStops_Click");
+            List<string> shown = StopDetailsTests.Answered(() => Click("btnTripDetails_Click"), openSecond);
+            Click("miHideStops_Click");
+            Assert.Equal(new object[] { "ACME-DC Acme Foods DC (Departed)", "STORE-12 Store 12 (12/15 10:30)", "BOLT-HW Bolt Hardware (12/15 13:00)" }, lists[0]);
+            Assert.Equal(lists[0].Skip(1), lists[1]);
+            Assert.Contains("Stop Details", shown);
+            Assert.Equal(2003, Elsazo.CF.MatrixMobile.Dialogs.StopDetails.Stop.STOP_DETAIL_INSTANCE_ID);
+        }
+
+        [Fact]
+        public void ValidateLoadCountsWhatIsLeftPerStopAndClearArchiveEmptiesTheSentMessages()
+        {
+            m_Form.LoadTrip("1001");
+            foreach (ShipmentPackage package in Main.Trip.STOPS[1].DELIVERY_SHIPMENTS[0].Packages)
+                package.PACKAGE_SCANNED_DATETIME = DateTime.Now;
+            string text = null;
+            StopDetailsTests.Answered(() => Click("miValidateLoad_Click"), f => text = (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+            Assert.Equal("ACME-DC: 0 to unload, 5 to load\nBOLT-HW: 3 to unload, 1 to load", text);
+
+            m_Form.m_MessageQueue.RegisterDispatcher(Main.QUEUENAME_GPS_UPDATE, new Elsazo.CF.MatrixMobile.Dispatchers.GPSUpdate());
+            m_Form.m_MessageQueue.QueueMessage(Main.QUEUENAME_GPS_UPDATE, PELVAVIO.Common.CompactFramework.SerializationUtility.Serialize(new GPSObject(1001, DateTime.Now, 41.5m, -87.25m, "driver1")));
+            Assert.Equal(1, m_Form.m_MessageQueue.SendPending());
+            Assert.Equal(1, m_Form.m_MessageQueue.GetArchivedMessageCount());
+            Assert.Equal(new[] { "Clear Archive" }, StopDetailsTests.Answered(() => Click("miClearArchive_Click")));
+            Assert.Equal(0, m_Form.m_MessageQueue.GetArchivedMessageCount());
         }
 
         [Fact]

@@ -98,7 +98,7 @@ namespace MatrixMobile.Tests
         /// <summary>
         /// Runs the action, answering each dialog it opens; returns the captions in order.
         /// </summary>
-        private static List<string> Answered(Action action, Action<Form> fill = null)
+        internal static List<string> Answered(Action action, Action<Form> fill = null)
         {
             List<string> captions = new List<string>();
             HashSet<Form> done = new HashSet<Form>();
