@@ -241,6 +241,25 @@ namespace MatrixMobile.Tests
         }
 
         [Fact]
+        public void AShipmentConditionWithoutQuantityGoesOutWithTheQuantityNull()
+        {
+            Shipment ship = m_Stop.DELIVERY_SHIPMENTS[0];
+            using (GoodsCondition form = new GoodsCondition(null, ship, false, true))
+            {
+                form.Show();
+                Answered(() => typeof(GoodsCondition).GetMethod("btnAdd_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty }), f =>
+                {
+                    Field<ComboBox>(f, "ddlType").SelectedIndex = 1;
+                    Field<ComboBox>(f, "ddlCode").SelectedIndex = 1;
+                });
+                form.Close();
+            }
+            MBLShipmentGC gc = ship.ShipmentGC.Single();
+            Assert.Equal(5, gc.DISCREPANCY_STATUS_CODE_ID);
+            Assert.True(gc.DISCREPANCY_QUANTITYIsNull);
+        }
+
+        [Fact]
         public void UpdatedEtaIsQueued()
         {
             Answered(() => Click("miUpdateETA_Click"));

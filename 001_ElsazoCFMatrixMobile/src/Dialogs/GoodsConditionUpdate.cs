@@ -238,7 +238,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             {
                 m_gcShipValue.DISCREPANCY_TYPE_ID = m_gcValue.DISCREPANCY_TYPE_ID;
                 m_gcShipValue.DISCREPANCY_STATUS_CODE_ID = m_gcValue.DISCREPANCY_STATUS_CODE_ID;
-                m_gcShipValue.DISCREPANCY_QUANTITY = m_gcValue.DISCREPANCY_QUANTITY;
+                if (!m_gcValue.DISCREPANCY_QUANTITYIsNull)
+                    m_gcShipValue.DISCREPANCY_QUANTITY = m_gcValue.DISCREPANCY_QUANTITY;
                 m_gcShipValue.COMMENTS = m_gcValue.COMMENTS;
             }
             // Setting DialogResult closes the modal dialog. Every validation failure above returns
