@@ -238,6 +238,10 @@ namespace MatrixMobile.Tests
             MBLPackageGC gc = Package("D2").GoodsConditions.Single();
             Assert.Equal(1, gc.DISCREPANCY_TYPE_ID);
             Assert.Equal(5, gc.DISCREPANCY_STATUS_CODE_ID);
+            // Each package gets an entry of its own, with its own ids.
+            Assert.Equal(102, gc.EM_SHIPMENT_PACKAGE_ID);
+            MBLPackageGC s1 = Package("S1").GoodsConditions.Single();
+            Assert.Equal(new[] { 300, 301, 5 }, new[] { s1.EM_SHIPMENT_ID, s1.EM_SHIPMENT_PACKAGE_ID, s1.DISCREPANCY_STATUS_CODE_ID });
         }
 
         [Fact]

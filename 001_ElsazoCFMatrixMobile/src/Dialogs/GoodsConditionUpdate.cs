@@ -43,8 +43,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         private Label label10;
 
         /// <summary>
-        /// Read by the caller after DialogResult.OK. In stop-level mode this same object is also
-        /// what gets attached to packages.
+        /// Read by the caller after DialogResult.OK. In stop-level mode each package gets a copy of
+        /// its own (NewPackageGC).
         /// </summary>
         public MBLPackageGC gcValue
         {
@@ -308,12 +308,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             // or replaced, in either mode.
                             if (shp.SHIPMENT_SCANNED_DATETIMEIsNull && shp.ShipmentGC.Length == 0)
                             {
-                                m_gcShipValue.EM_SHIPMENT_ID = shp.EM_SHIPMENT_ID;
-                                // Stamped per shipment in local device time at the moment OK is
-                                // processed.
-                                m_gcShipValue.CREATION_DATETIME = DateTime.Now;
                                 List<MBLShipmentGC> lstShpGC = new List<MBLShipmentGC>();
-                                lstShpGC.Add(m_gcShipValue);
+                                lstShpGC.Add(NewShipmentGC(shp.EM_SHIPMENT_ID));
                                 shp.ShipmentGC = lstShpGC.ToArray();
                             }
                         }
@@ -325,9 +321,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                 // packages the driver has not scanned.
                                 if (shp.Packages[j].PACKAGE_SCANNED_DATETIMEIsNull)
                                 {
-                                    m_gcValue.EM_SHIPMENT_ID = shp.Packages[j].EM_SHIPMENT_ID;
-                                    m_gcValue.EM_SHIPMENT_PACKAGE_ID = shp.Packages[j].EM_SHIPMENT_PACKAGE_ID;
-                                    m_gcValue.CREATION_DATETIME = DateTime.Now;
                                     if (shp.Packages[j].GoodsConditions != null && shp.Packages[j].GoodsConditions.Length > 0)
                                     {
                                         List<MBLPackageGC> lstPkgGC = new List<MBLPackageGC>();
@@ -352,7 +345,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                         // dialog.
                                         if (!lstPkgGC.Exists(p => p.DISCREPANCY_TYPE_ID == m_gcValue.DISCREPANCY_TYPE_ID && p.DISCREPANCY_STATUS_CODE_ID == m_gcValue.DISCREPANCY_STATUS_CODE_ID))
                                         {
-                                            lstPkgGC.Add(m_gcValue);
+                                            lstPkgGC.Add(NewPackageGC(shp.Packages[j].EM_SHIPMENT_ID, shp.Packages[j].EM_SHIPMENT_PACKAGE_ID));
                                         }
                                         // Writes a new array back to the package, because the
                                         // existing array cannot grow.
@@ -363,7 +356,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                         // A package with a null or empty GoodsConditions gets a
                                         // one-element array holding just this entry.
                                         List<MBLPackageGC> lstPkgGC = new List<MBLPackageGC>();
-                                        lstPkgGC.Add(m_gcValue);
+                                        lstPkgGC.Add(NewPackageGC(shp.Packages[j].EM_SHIPMENT_ID, shp.Packages[j].EM_SHIPMENT_PACKAGE_ID));
                                         shp.Packages[j].GoodsConditions = lstPkgGC.ToArray();
                                     }
                                 }
@@ -383,10 +376,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
                             if (shp1.SHIPMENT_SCANNED_DATETIMEIsNull && shp1.ShipmentGC.Length == 0)
                             {
-                                m_gcShipValue.EM_SHIPMENT_ID = shp1.EM_SHIPMENT_ID;
-                                m_gcShipValue.CREATION_DATETIME = DateTime.Now;
                                 List<MBLShipmentGC> lstShpGC = new List<MBLShipmentGC>();
-                                lstShpGC.Add(m_gcShipValue);
+                                lstShpGC.Add(NewShipmentGC(shp1.EM_SHIPMENT_ID));
                                 shp1.ShipmentGC = lstShpGC.ToArray();
                             }
                         }
@@ -409,9 +400,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                         breakFlag = true;
                                         break;
                                     }
-                                    m_gcValue.EM_SHIPMENT_ID = shp1.Packages[j].EM_SHIPMENT_ID;
-                                    m_gcValue.EM_SHIPMENT_PACKAGE_ID = shp1.Packages[j].EM_SHIPMENT_PACKAGE_ID;
-                                    m_gcValue.CREATION_DATETIME = DateTime.Now;
                                     if (shp1.Packages[j].GoodsConditions != null && shp1.Packages[j].GoodsConditions.Length > 0)
                                     {
                                         List<MBLPackageGC> lstPkgGC = new List<MBLPackageGC>();
@@ -427,14 +415,14 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                         }
                                         if (!lstPkgGC.Exists(p => p.DISCREPANCY_TYPE_ID == m_gcValue.DISCREPANCY_TYPE_ID && p.DISCREPANCY_STATUS_CODE_ID == m_gcValue.DISCREPANCY_STATUS_CODE_ID))
                                         {
-                                            lstPkgGC.Add(m_gcValue);
+                                            lstPkgGC.Add(NewPackageGC(shp1.Packages[j].EM_SHIPMENT_ID, shp1.Packages[j].EM_SHIPMENT_PACKAGE_ID));
                                         }
                                         shp1.Packages[j].GoodsConditions = lstPkgGC.ToArray();
                                     }
                                     else
                                     {
                                         List<MBLPackageGC> lstPkgGC = new List<MBLPackageGC>();
-                                        lstPkgGC.Add(m_gcValue);
+                                        lstPkgGC.Add(NewPackageGC(shp1.Packages[j].EM_SHIPMENT_ID, shp1.Packages[j].EM_SHIPMENT_PACKAGE_ID));
                                         shp1.Packages[j].GoodsConditions = lstPkgGC.ToArray();
                                     }
                                     count++;
@@ -459,10 +447,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
                             if (shp2.SHIPMENT_SCANNED_DATETIMEIsNull && shp2.ShipmentGC.Length == 0)
                             {
-                                m_gcShipValue.EM_SHIPMENT_ID = shp2.EM_SHIPMENT_ID;
-                                m_gcShipValue.CREATION_DATETIME = DateTime.Now;
                                 List<MBLShipmentGC> lstShpGC = new List<MBLShipmentGC>();
-                                lstShpGC.Add(m_gcShipValue);
+                                lstShpGC.Add(NewShipmentGC(shp2.EM_SHIPMENT_ID));
                                 shp2.ShipmentGC = lstShpGC.ToArray();
                             }
                         }
@@ -472,9 +458,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             {
                                 if (shp2.Packages[j].PACKAGE_SCANNED_DATETIMEIsNull)
                                 {
-                                    m_gcValue.EM_SHIPMENT_ID = shp2.Packages[j].EM_SHIPMENT_ID;
-                                    m_gcValue.EM_SHIPMENT_PACKAGE_ID = shp2.Packages[j].EM_SHIPMENT_PACKAGE_ID;
-                                    m_gcValue.CREATION_DATETIME = DateTime.Now;
                                     if (shp2.Packages[j].GoodsConditions != null && shp2.Packages[j].GoodsConditions.Length > 0)
                                     {
                                         List<MBLPackageGC> lstPkgGC = new List<MBLPackageGC>();
@@ -490,14 +473,14 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                         }
                                         if (!lstPkgGC.Exists(p => p.DISCREPANCY_TYPE_ID == m_gcValue.DISCREPANCY_TYPE_ID && p.DISCREPANCY_STATUS_CODE_ID == m_gcValue.DISCREPANCY_STATUS_CODE_ID))
                                         {
-                                            lstPkgGC.Add(m_gcValue);
+                                            lstPkgGC.Add(NewPackageGC(shp2.Packages[j].EM_SHIPMENT_ID, shp2.Packages[j].EM_SHIPMENT_PACKAGE_ID));
                                         }
                                         shp2.Packages[j].GoodsConditions = lstPkgGC.ToArray();
                                     }
                                     else
                                     {
                                         List<MBLPackageGC> lstPkgGC = new List<MBLPackageGC>();
-                                        lstPkgGC.Add(m_gcValue);
+                                        lstPkgGC.Add(NewPackageGC(shp2.Packages[j].EM_SHIPMENT_ID, shp2.Packages[j].EM_SHIPMENT_PACKAGE_ID));
                                         shp2.Packages[j].GoodsConditions = lstPkgGC.ToArray();
                                     }
                                 }
@@ -527,10 +510,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
                             if (shp.SHIPMENT_SCANNED_DATETIMEIsNull && shp.ShipmentGC.Length == 0)
                             {
-                                m_gcShipValue.EM_SHIPMENT_ID = shp.EM_SHIPMENT_ID;
-                                m_gcShipValue.CREATION_DATETIME = DateTime.Now;
                                 List<MBLShipmentGC> lstShpGC = new List<MBLShipmentGC>();
-                                lstShpGC.Add(m_gcShipValue);
+                                lstShpGC.Add(NewShipmentGC(shp.EM_SHIPMENT_ID));
                                 shp.ShipmentGC = lstShpGC.ToArray();
                             }
                         }
@@ -544,11 +525,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                 if (shp.Packages[j].PACKAGE_SCANNED_DATETIMEIsNull && shp.Packages[j].GoodsConditions != null
                                     && shp.Packages[j].GoodsConditions.Length == 0)
                                 {
-                                    m_gcValue.EM_SHIPMENT_ID = shp.Packages[j].EM_SHIPMENT_ID;
-                                    m_gcValue.EM_SHIPMENT_PACKAGE_ID = shp.Packages[j].EM_SHIPMENT_PACKAGE_ID;
-                                    m_gcValue.CREATION_DATETIME = DateTime.Now;
                                     List<MBLPackageGC> lstPkgGC = new List<MBLPackageGC>();
-                                    lstPkgGC.Add(m_gcValue);
+                                    lstPkgGC.Add(NewPackageGC(shp.Packages[j].EM_SHIPMENT_ID, shp.Packages[j].EM_SHIPMENT_PACKAGE_ID));
                                     shp.Packages[j].GoodsConditions = lstPkgGC.ToArray();
                                 }
                             }
@@ -563,10 +541,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
                             if (shp1.SHIPMENT_SCANNED_DATETIMEIsNull && shp1.ShipmentGC.Length == 0)
                             {
-                                m_gcShipValue.EM_SHIPMENT_ID = shp1.EM_SHIPMENT_ID;
-                                m_gcShipValue.CREATION_DATETIME = DateTime.Now;
                                 List<MBLShipmentGC> lstShpGC = new List<MBLShipmentGC>();
-                                lstShpGC.Add(m_gcShipValue);
+                                lstShpGC.Add(NewShipmentGC(shp1.EM_SHIPMENT_ID));
                                 shp1.ShipmentGC = lstShpGC.ToArray();
                             }
                         }
@@ -576,11 +552,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             {
                                 if (shp1.Packages[j].PACKAGE_SCANNED_DATETIMEIsNull && shp1.Packages[j].GoodsConditions != null && shp1.Packages[j].GoodsConditions.Length == 0)
                                 {
-                                    m_gcValue.EM_SHIPMENT_ID = shp1.Packages[j].EM_SHIPMENT_ID;
-                                    m_gcValue.EM_SHIPMENT_PACKAGE_ID = shp1.Packages[j].EM_SHIPMENT_PACKAGE_ID;
-                                    m_gcValue.CREATION_DATETIME = DateTime.Now;
                                     List<MBLPackageGC> lstPkgGC = new List<MBLPackageGC>();
-                                    lstPkgGC.Add(m_gcValue);
+                                    lstPkgGC.Add(NewPackageGC(shp1.Packages[j].EM_SHIPMENT_ID, shp1.Packages[j].EM_SHIPMENT_PACKAGE_ID));
                                     shp1.Packages[j].GoodsConditions = lstPkgGC.ToArray();
                                 }
                             }
@@ -600,10 +573,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
                             if (shp2.SHIPMENT_SCANNED_DATETIMEIsNull && shp2.ShipmentGC.Length == 0)
                             {
-                                m_gcShipValue.EM_SHIPMENT_ID = shp2.EM_SHIPMENT_ID;
-                                m_gcShipValue.CREATION_DATETIME = DateTime.Now;
                                 List<MBLShipmentGC> lstShpGC = new List<MBLShipmentGC>();
-                                lstShpGC.Add(m_gcShipValue);
+                                lstShpGC.Add(NewShipmentGC(shp2.EM_SHIPMENT_ID));
                                 shp2.ShipmentGC = lstShpGC.ToArray();
                             }
                         }
@@ -613,11 +584,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             {
                                 if (shp2.Packages[j].PACKAGE_SCANNED_DATETIMEIsNull && shp2.Packages[j].GoodsConditions != null && shp2.Packages[j].GoodsConditions.Length == 0)
                                 {
-                                    m_gcValue.EM_SHIPMENT_ID = shp2.Packages[j].EM_SHIPMENT_ID;
-                                    m_gcValue.EM_SHIPMENT_PACKAGE_ID = shp2.Packages[j].EM_SHIPMENT_PACKAGE_ID;
-                                    m_gcValue.CREATION_DATETIME = DateTime.Now;
                                     List<MBLPackageGC> lstPkgGC = new List<MBLPackageGC>();
-                                    lstPkgGC.Add(m_gcValue);
+                                    lstPkgGC.Add(NewPackageGC(shp2.Packages[j].EM_SHIPMENT_ID, shp2.Packages[j].EM_SHIPMENT_PACKAGE_ID));
                                     shp2.Packages[j].GoodsConditions = lstPkgGC.ToArray();
                                 }
                             }
@@ -626,6 +594,40 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 }
             }
             #endregion
+        }
+
+        /// <summary>
+        /// A stop-level entry of its own for one package: the type, code, quantity and comment
+        /// entered, the given ids, stamped in local device time when OK is processed.
+        /// </summary>
+        private MBLPackageGC NewPackageGC(int shipmentId, int packageId)
+        {
+            MBLPackageGC gc = new MBLPackageGC();
+            gc.EM_SHIPMENT_ID = shipmentId;
+            gc.EM_SHIPMENT_PACKAGE_ID = packageId;
+            gc.DISCREPANCY_TYPE_ID = m_gcValue.DISCREPANCY_TYPE_ID;
+            gc.DISCREPANCY_STATUS_CODE_ID = m_gcValue.DISCREPANCY_STATUS_CODE_ID;
+            gc.DISCREPANCY_QUANTITY = m_gcValue.DISCREPANCY_QUANTITY;
+            if (!m_gcValue.COMMENTSIsNull)
+                gc.COMMENTS = m_gcValue.COMMENTS;
+            gc.CREATION_DATETIME = DateTime.Now;
+            return gc;
+        }
+
+        /// <summary>
+        /// Shipment twin of NewPackageGC.
+        /// </summary>
+        private MBLShipmentGC NewShipmentGC(int shipmentId)
+        {
+            MBLShipmentGC gc = new MBLShipmentGC();
+            gc.EM_SHIPMENT_ID = shipmentId;
+            gc.DISCREPANCY_TYPE_ID = m_gcValue.DISCREPANCY_TYPE_ID;
+            gc.DISCREPANCY_STATUS_CODE_ID = m_gcValue.DISCREPANCY_STATUS_CODE_ID;
+            gc.DISCREPANCY_QUANTITY = m_gcValue.DISCREPANCY_QUANTITY;
+            if (!m_gcValue.COMMENTSIsNull)
+                gc.COMMENTS = m_gcValue.COMMENTS;
+            gc.CREATION_DATETIME = DateTime.Now;
+            return gc;
         }
 
         private void ddlType_SelectedIndexChanged(object sender, EventArgs e)
