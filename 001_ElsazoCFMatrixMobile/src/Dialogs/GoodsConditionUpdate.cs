@@ -922,7 +922,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             // 
             this.label9.Location = new System.Drawing.Point(29, 173);
             this.label9.Name = "label9";
-            this.label9.Size = new System.Drawing.Size(201, 27);
+            this.label9.Size = new System.Drawing.Size(201, 34);
             this.label9.Text = "Only to un-scanned packages with no Goods Condition";
             // 
             // label8
