@@ -242,6 +242,29 @@ namespace MatrixMobile.Tests
             MBLPackageGC gc = Package("D2").GoodsConditions.Single();
             Assert.Equal(1, gc.DISCREPANCY_TYPE_ID);
             Assert.Equal(5, gc.DISCREPANCY_STATUS_CODE_ID);
+            // Each package gets an entry of its own, with its own ids.
+            Assert.Equal(102, gc.EM_SHIPMENT_PACKAGE_ID);
+            MBLPackageGC s1 = Package("S1").GoodsConditions.Single();
+            Assert.Equal(new[] { 300, 301, 5 }, new[] { s1.EM_SHIPMENT_ID, s1.EM_SHIPMENT_PACKAGE_ID, s1.DISCREPANCY_STATUS_CODE_ID });
+        }
+
+        [Fact]
+        public void AShipmentConditionWithoutQuantityGoesOutWithTheQuantityNull()
+        {
+            Shipment ship = m_Stop.DELIVERY_SHIPMENTS[0];
+            using (GoodsCondition form = new GoodsCondition(null, ship, false, true))
+            {
+                form.Show();
+                Answered(() => typeof(GoodsCondition).GetMethod("btnAdd_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty }), f =>
+                {
+                    Field<ComboBox>(f, "ddlType").SelectedIndex = 1;
+                    Field<ComboBox>(f, "ddlCode").SelectedIndex = 1;
+                });
+                form.Close();
+            }
+            MBLShipmentGC gc = ship.ShipmentGC.Single();
+            Assert.Equal(5, gc.DISCREPANCY_STATUS_CODE_ID);
+            Assert.True(gc.DISCREPANCY_QUANTITYIsNull);
         }
 
         [Fact]
