@@ -211,6 +211,44 @@ namespace MatrixMobile.Tests
         }
 
         [Fact]
+        public void UndoingFullTrailerPickupAndDeliveryLeavesTheShipmentsToScanAgain()
+        {
+            Arrive();
+            Answered(() => Click("miLoadAll_Click"));
+            Answered(() => Click("miUnloadAll_Click"));
+            Field<ContextMenu>(m_Form, "cmPDPickup").MenuItems[4].Text = "Undo Full Trailer Pickup";
+            Field<ContextMenu>(m_Form, "cmPDDelivery").MenuItems[4].Text = "Undo Full Trailer Delivery";
+            Click("miLoadAll_Click");
+            Click("miUnloadAll_Click");
+            Assert.True(m_Stop.PICKUP_SHIPMENTS_SCHED[0].SHIPMENT_SCANNED_DATETIMEIsNull);
+            Assert.True(m_Stop.DELIVERY_SHIPMENTS[0].SHIPMENT_SCANNED_DATETIMEIsNull);
+            Field<ContextMenu>(m_Form, "cmPDPickup").MenuItems[4].Text = "Full Trailer Pickup";
+            Assert.Equal(new[] { "Load All" }, Answered(() => Click("miLoadAll_Click")));
+        }
+
+        [Fact]
+        public void FullTrailerPickupInThePackageTreeLoadsEveryPackage()
+        {
+            ConfigurationManager.ShipmentType = ConfigurationManager.ShipmentTypeCode.Package;
+            try
+            {
+                m_Stop.ACTUAL_ARRV_DATETIME = DateTime.Now;
+                using (StopDetails form = new StopDetails(m_Stop, m_Queue))
+                {
+                    form.Show();
+                    TreeView tree = Field<TreeView>(form, "tvPickupShipments");
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    Answered(() => typeof(StopDetails).GetMethod("miFullLoad_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty }));
+                }
+                Assert.All(new[] { "P1", "S1", "S2" }, l => Assert.False(Package(l).PACKAGE_SCANNED_DATETIMEIsNull));
+            }
+            finally
+            {
+                ConfigurationManager.ShipmentType = ConfigurationManager.ShipmentTypeCode.Shipment;
+            }
+        }
+
+        [Fact]
         public void TreeViewMenusOfferTheFullLoadFirst()
         {
             ConfigurationManager.ShipmentType = ConfigurationManager.ShipmentTypeCode.Package;

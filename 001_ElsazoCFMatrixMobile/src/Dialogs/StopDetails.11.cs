@@ -540,12 +540,13 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 this.cmPDPickup.MenuItems[2].Enabled = true;
                 this.cmPDPickup.MenuItems[3].Enabled = true;
 
-                // Undo resets only package actuals and package scan times, and only when package
-                // level is required. Shipment-level actuals and scan times keep their values.
+                // Undo resets package actuals and the package and shipment scan times, and only
+                // when package level is required. Shipment-level actuals keep their values.
                 foreach (Shipment shipment in Stop.PICKUP_SHIPMENTS_SCHED)
                 {
                     if (MatrixMobile.IsPackageLevelRequired(true))
                     {
+                        shipment.SHIPMENT_SCANNED_DATETIMEIsNull = true;
                         foreach (ShipmentPackage package in shipment.Packages)
                         {
                             package.ACTUAL_CUBE = new decimal(0.0);
@@ -638,6 +639,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 {
                     if (MatrixMobile.IsPackageLevelRequired(false))
                     {
+                        shipment.SHIPMENT_SCANNED_DATETIMEIsNull = true;
                         foreach (ShipmentPackage package in shipment.Packages)
                         {
                             package.ACTUAL_CUBE = new decimal(0.0);

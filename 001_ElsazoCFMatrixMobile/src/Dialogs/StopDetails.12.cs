@@ -498,16 +498,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                 {
                                     foreach (ShipmentPackage Pkg in item.Packages)
                                     {
-                                        if (tvPickupShipments.SelectedNode.Text == Pkg.PACKAGE_LABEL)
-                                        {
-                                            Pkg.PACKAGE_SCANNED_DATETIME = System.DateTime.Now;
-                                            Pkg.MANUAL_ENTRY = "Y";
-                                            PckScanCount++;
-                                        }
+                                        Pkg.PACKAGE_SCANNED_DATETIME = System.DateTime.Now;
+                                        Pkg.MANUAL_ENTRY = "Y";
+                                        PckScanCount++;
 
                                         // An audit is added for each package of an unscanned
-                                        // shipment whenever manual audit is on, whether or not the
-                                        // package was stamped above.
+                                        // shipment whenever manual audit is on.
                                         if (MatrixMobile.IsManualAudit(true))
                                         {
                                             MBLAudit audit = new MBLAudit();
@@ -540,12 +536,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                 {
                                     foreach (ShipmentPackage Pkg in item.Packages)
                                     {
-                                        if (tvPickupShipments.SelectedNode.Text == Pkg.PACKAGE_LABEL)
-                                        {
-                                            Pkg.PACKAGE_SCANNED_DATETIME = System.DateTime.Now;
-                                            Pkg.MANUAL_ENTRY = "Y";
-                                            PckScanCount++;
-                                        }
+                                        Pkg.PACKAGE_SCANNED_DATETIME = System.DateTime.Now;
+                                        Pkg.MANUAL_ENTRY = "Y";
+                                        PckScanCount++;
 
                                         if (MatrixMobile.IsManualAudit(true))
                                         {
