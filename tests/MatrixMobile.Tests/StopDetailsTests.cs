@@ -305,5 +305,23 @@ namespace MatrixMobile.Tests
             Assert.Equal(100, Message<ShipmentDeliveryDoc>(Main.QUEUENAME_SHIPMENT_DELIVERY).SHIPMENTS.Single().EM_SHIPMENT_ID);
             Assert.Contains(Main.QUEUENAME_SHIPMENT_PICKUP, Queued());
         }
+
+        [Fact]
+        public void DepartureByTheStopUpdateDialogNeedsTheRequiredSignature()
+        {
+            ConfigurationManager.AllowDepartureWithoutPrompt = false;
+            m_Stop.SCHED_DEPART_DATETIME = DateTime.Now.AddHours(2); // on time: the dialog needs no reason
+            try
+            {
+                Arrive();
+                Assert.Contains("Signature Required", Answered(() => Click("btnDepart_Click")));
+                Assert.True(m_Stop.ACTUAL_DEPART_DATETIMEIsNull);
+                Assert.DoesNotContain(Main.QUEUENAME_DEPART_STOP, Queued());
+            }
+            finally
+            {
+                ConfigurationManager.AllowDepartureWithoutPrompt = true;
+            }
+        }
     }
 }

@@ -137,6 +137,26 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         }
 
         /// <summary>
+        /// True, once the driver is told which, while a signature the stop requires is missing;
+        /// both departure paths (the StopUpdate dialog and the automatic one) ask it first.
+        /// </summary>
+        private bool IsSignatureMissing()
+        {
+            string missing = null;
+            if (!noPODSignature && !m_signature.HasSignature && MatrixMobile.IsSignatureRequired())
+                missing = "Signature";
+            else if (m_isPUSignature && !m_pu_signature.HasSignature && MatrixMobile.IsSignatureRequired())
+                missing = "Cosignor Signature";
+            else if (IsCERespPartySignature() && !m_DelvRespPartySign.HasSignature && IsCERespPartySignatureRequired())
+                missing = "Cosignee Responsible Party Signature";
+            else if (IsCRRespPartySignature() && !m_PURespPartySign.HasSignature && IsCRRespPartySignatureRequired())
+                missing = "Cosignor Responsible Party Signature";
+            if (missing != null)
+                MessageBox.Show(missing + " is required before you can depart the stop.", "Signature Required", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+            return missing != null;
+        }
+
+        /// <summary>
         /// Shows the stop on the Details tab and refreshes every list of the dialog.
         /// </summary>
         private void LoadValues()

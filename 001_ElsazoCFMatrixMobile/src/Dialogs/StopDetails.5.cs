@@ -96,8 +96,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             }
 
             // The warning only covers the optional case, when a signature is not required. A
-            // required signature that is missing is only rejected at 348, after the final
-            // confirmation, so both places must agree on IsSignatureRequired.
+            // required signature that is missing is only rejected by IsSignatureMissing, after the
+            // final confirmation, so both places must agree on IsSignatureRequired.
             if (!noPODSignature && ConfigurationManager.SignatureCapture && !m_signature.HasSignature && !MatrixMobile.IsSignatureRequired())
             {
                 if (MessageBox.Show("No signature found! Are you sure you want to continue without the signature?.", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.No)
@@ -292,6 +292,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     }
                 }                
             
+            // A missing required signature refuses both paths below, before anything is queued.
+            if (Stop.ACTUAL_DEPART_DATETIMEIsNull && IsSignatureMissing())
+            {
+                return;
+            }
+
             // This condition and the one at 262 are exact opposites. Either the StopUpdate dialog
             // runs and must return OK, or the automatic path at 262 stamps the departure time and
             // queues the arrival and depart messages itself. Change both together, or a departure
@@ -415,16 +421,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         }
                         else //signature is not given
                         {
-                            if (MatrixMobile.IsSignatureRequired())
-                            {
-                                MessageBox.Show("Signature is required before you can depart the stop.", "Signature Required", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
-                                Stop.ACTUAL_DEPART_DATETIMEIsNull = true; // not departed after all
-                                return;
-                            }
-                            else
-                            {
-                                MatrixMobile.ClearSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID);
-                            }
+                            MatrixMobile.ClearSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID);
                         }
                     }
 
@@ -450,16 +447,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         }
                         else //signature is not given
                         {
-                            if (MatrixMobile.IsSignatureRequired())
-                            {
-                                MessageBox.Show("Cosignor Signature is required before you can depart the stop.", "Signature Required", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
-                                Stop.ACTUAL_DEPART_DATETIMEIsNull = true; // not departed after all
-                                return;
-                            }
-                            else
-                            {
-                                MatrixMobile.ClearSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID);
-                            }
+                            MatrixMobile.ClearSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID);
                         }
                     }
                     //delivery responsible party signature
@@ -484,16 +472,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         }
                         else //signature is not given
                         {
-                            if (IsCERespPartySignatureRequired())
-                            {
-                                MessageBox.Show("Cosignee Responsible Party Signature is required before you can depart the stop.", "Signature Required", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
-                                Stop.ACTUAL_DEPART_DATETIMEIsNull = true; // not departed after all
-                                return;
-                            }
-                            else
-                            {
-                                MatrixMobile.ClearSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID);
-                            }
+                            MatrixMobile.ClearSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID);
                         }
                     }
                     //pickup responsible party signature
@@ -519,16 +498,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         }
                         else //signature is not given
                         {
-                            if (IsCRRespPartySignatureRequired())
-                            {
-                                MessageBox.Show("Cosignor Responsible Party Signature is required before you can depart the stop.", "Signature Required", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
-                                Stop.ACTUAL_DEPART_DATETIMEIsNull = true; // not departed after all
-                                return;
-                            }
-                            else
-                            {
-                                MatrixMobile.ClearSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID);
-                            }
+                            MatrixMobile.ClearSignatureForStop(Stop.STOP_DETAIL_INSTANCE_ID);
                         }
                     }
 
