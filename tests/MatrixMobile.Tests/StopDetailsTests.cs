@@ -279,6 +279,17 @@ namespace MatrixMobile.Tests
         }
 
         [Fact]
+        public void ReturnsListShowsLpnsAndAssetsInTheirColumns()
+        {
+            MBLReturnPackage lpn = new MBLReturnPackage { CONTAINMENT_TYPE_ID = 10001 };
+            StopDetails.m_ReturnShipment = new List<MBLReturnShipment> { new MBLReturnShipment { ORIGIN_STOP_DETAIL_INSTANCE_ID = 10, RETURN_ORDER_NUMBER = "RO1", MBLReturnPackages = new[] { lpn, lpn, new MBLReturnPackage { CONTAINMENT_TYPE_ID = 10004 } } } };
+            Call("PopulateUnpReturns");
+            StopDetails.m_ReturnShipment = new List<MBLReturnShipment>();
+            System.Data.DataRow row = Field<System.Data.DataTable>(m_Form, "returnsTable").Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal(new object[] { "RO1", "2", "1" }, new[] { row["RON"], row["LPNs"], row["Assets"] });
+        }
+
+        [Fact]
         public void UpdatedEtaIsQueued()
         {
             Answered(() => Click("miUpdateETA_Click"));

@@ -176,7 +176,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         }
                         // Passing null for AutoID lets the auto-increment column number the rows
                         // 1, 2, 3 and so on.
-                        returnsTable.Rows.Add(new object[] { null, rs.RETURN_ORDER_NUMBER, assets.ToString(), lpns.ToString() });
+                        returnsTable.Rows.Add(new object[] { null, rs.RETURN_ORDER_NUMBER, lpns.ToString(), assets.ToString() });
                         // Marks the added rows as Unchanged so the table holds no pending changes.
                         returnsTable.AcceptChanges(); 
                     }
