@@ -54,17 +54,17 @@ namespace MatrixMobile.Tests
         }
 
         [Fact]
-        public void ServiceIsAddedToTheStopOnceAsAHandheldEntry()
+        public void ServiceIsAddedToTheStopEachTimeAsAHandheldEntry()
         {
             Stop stop = new Stop { SERVICE_INSTANCES = new[] { new ServiceInstance { SERVICE_ID = 1 } } };
             Service liftgate = new Service { SERVICE_ID = 2, SERVICE_CODE = "LG" };
             using (VAS dlg = new VAS(stop))
             {
                 Assert.Null(dlg.AddService(liftgate));
-                Assert.NotNull(dlg.AddService(liftgate));
+                Assert.Null(dlg.AddService(liftgate));
                 Assert.NotNull(dlg.AddService(null));
             }
-            Assert.Equal(2, stop.SERVICE_INSTANCES.Length);
+            Assert.Equal(3, stop.SERVICE_INSTANCES.Length);
             Assert.Equal(2, stop.SERVICE_INSTANCES[1].SERVICE_ID);
             Assert.Equal("Y", stop.SERVICE_INSTANCES[1].MANUAL_ENTRY);
         }

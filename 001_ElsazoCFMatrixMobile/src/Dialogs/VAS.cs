@@ -55,8 +55,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             if (service == null)
                 return "Please select a service to add.";
             List<ServiceInstance> instances = new List<ServiceInstance>(m_stop.SERVICE_INSTANCES ?? new ServiceInstance[0]);
-            if (instances.Exists(s => s.SERVICE_ID == service.SERVICE_ID))
-                return "This service is already on the stop.";
             ServiceInstance instance = new ServiceInstance();
             instance.SERVICE_ID = service.SERVICE_ID;
             instance.MANUAL_ENTRY = "Y";
