@@ -215,6 +215,44 @@ namespace MatrixMobile.Tests
         }
 
         [Fact]
+        public void UndoingFullTrailerPickupAndDeliveryLeavesTheShipmentsToScanAgain()
+        {
+            Arrive();
+            Answered(() => Click("miLoadAll_Click"));
+            Answered(() => Click("miUnloadAll_Click"));
+            Field<ContextMenu>(m_Form, "cmPDPickup").MenuItems[4].Text = "Undo Full Trailer Pickup";
+            Field<ContextMenu>(m_Form, "cmPDDelivery").MenuItems[4].Text = "Undo Full Trailer Delivery";
+            Click("miLoadAll_Click");
+            Click("miUnloadAll_Click");
+            Assert.True(m_Stop.PICKUP_SHIPMENTS_SCHED[0].SHIPMENT_SCANNED_DATETIMEIsNull);
+            Assert.True(m_Stop.DELIVERY_SHIPMENTS[0].SHIPMENT_SCANNED_DATETIMEIsNull);
+            Field<ContextMenu>(m_Form, "cmPDPickup").MenuItems[4].Text = "Full Trailer Pickup";
+            Assert.Equal(new[] { "Load All" }, Answered(() => Click("miLoadAll_Click")));
+        }
+
+        [Fact]
+        public void FullTrailerPickupInThePackageTreeLoadsEveryPackage()
+        {
+            ConfigurationManager.ShipmentType = ConfigurationManager.ShipmentTypeCode.Package;
+            try
+            {
+                m_Stop.ACTUAL_ARRV_DATETIME = DateTime.Now;
+                using (StopDetails form = new StopDetails(m_Stop, m_Queue))
+                {
+                    form.Show();
+                    TreeView tree = Field<TreeView>(form, "tvPickupShipments");
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    Answered(() => typeof(StopDetails).GetMethod("miFullLoad_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty }));
+                }
+                Assert.All(new[] { "P1", "S1", "S2" }, l => Assert.False(Package(l).PACKAGE_SCANNED_DATETIMEIsNull));
+            }
+            finally
+            {
+                ConfigurationManager.ShipmentType = ConfigurationManager.ShipmentTypeCode.Shipment;
+            }
+        }
+
+        [Fact]
         public void TreeViewMenusOfferTheFullLoadFirst()
         {
             ConfigurationManager.ShipmentType = ConfigurationManager.ShipmentTypeCode.Package;
@@ -268,6 +306,17 @@ namespace MatrixMobile.Tests
         }
 
         [Fact]
+        public void ReturnsListShowsLpnsAndAssetsInTheirColumns()
+        {
+            MBLReturnPackage lpn = new MBLReturnPackage { CONTAINMENT_TYPE_ID = 10001 };
+            StopDetails.m_ReturnShipment = new List<MBLReturnShipment> { new MBLReturnShipment { ORIGIN_STOP_DETAIL_INSTANCE_ID = 10, RETURN_ORDER_NUMBER = "RO1", MBLReturnPackages = new[] { lpn, lpn, new MBLReturnPackage { CONTAINMENT_TYPE_ID = 10004 } } } };
+            Call("PopulateUnpReturns");
+            StopDetails.m_ReturnShipment = new List<MBLReturnShipment>();
+            System.Data.DataRow row = Field<System.Data.DataTable>(m_Form, "returnsTable").Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal(new object[] { "RO1", "2", "1" }, new[] { row["RON"], row["LPNs"], row["Assets"] });
+        }
+
+        [Fact]
         public void UpdatedEtaIsQueued()
         {
             Answered(() => Click("miUpdateETA_Click"));
@@ -293,6 +342,24 @@ namespace MatrixMobile.Tests
             Assert.Single(Message<StopUpdateDoc>(Main.QUEUENAME_DEPART_STOP).SIGNATURES);
             Assert.Equal(100, Message<ShipmentDeliveryDoc>(Main.QUEUENAME_SHIPMENT_DELIVERY).SHIPMENTS.Single().EM_SHIPMENT_ID);
             Assert.Contains(Main.QUEUENAME_SHIPMENT_PICKUP, Queued());
+        }
+
+        [Fact]
+        public void DepartureByTheStopUpdateDialogNeedsTheRequiredSignature()
+        {
+            ConfigurationManager.AllowDepartureWithoutPrompt = false;
+            m_Stop.SCHED_DEPART_DATETIME = DateTime.Now.AddHours(2); // on time: the dialog needs no reason
+            try
+            {
+                Arrive();
+                Assert.Contains("Signature Required", Answered(() => Click("btnDepart_Click")));
+                Assert.True(m_Stop.ACTUAL_DEPART_DATETIMEIsNull);
+                Assert.DoesNotContain(Main.QUEUENAME_DEPART_STOP, Queued());
+            }
+            finally
+            {
+                ConfigurationManager.AllowDepartureWithoutPrompt = true;
+            }
         }
     }
 }
