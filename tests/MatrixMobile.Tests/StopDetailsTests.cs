@@ -234,22 +234,15 @@ namespace MatrixMobile.Tests
         public void FullTrailerPickupInThePackageTreeLoadsEveryPackage()
         {
             ConfigurationManager.ShipmentType = ConfigurationManager.ShipmentTypeCode.Package;
-            try
+            m_Stop.ACTUAL_ARRV_DATETIME = DateTime.Now;
+            using (StopDetails form = new StopDetails(m_Stop, m_Queue))
             {
-                m_Stop.ACTUAL_ARRV_DATETIME = DateTime.Now;
-                using (StopDetails form = new StopDetails(m_Stop, m_Queue))
-                {
-                    form.Show();
-                    TreeView tree = Field<TreeView>(form, "tvPickupShipments");
-                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
-                    Answered(() => typeof(StopDetails).GetMethod("miFullLoad_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty }));
-                }
-                Assert.All(new[] { "P1", "S1", "S2" }, l => Assert.False(Package(l).PACKAGE_SCANNED_DATETIMEIsNull));
+                form.Show();
+                TreeView tree = Field<TreeView>(form, "tvPickupShipments");
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                Answered(() => typeof(StopDetails).GetMethod("miFullLoad_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty }));
             }
-            finally
-            {
-                ConfigurationManager.ShipmentType = ConfigurationManager.ShipmentTypeCode.Shipment;
-            }
+            Assert.All(new[] { "P1", "S1", "S2" }, l => Assert.False(Package(l).PACKAGE_SCANNED_DATETIMEIsNull));
         }
 
         [Fact]
@@ -349,17 +342,10 @@ namespace MatrixMobile.Tests
         {
             ConfigurationManager.AllowDepartureWithoutPrompt = false;
             m_Stop.SCHED_DEPART_DATETIME = DateTime.Now.AddHours(2); // on time: the dialog needs no reason
-            try
-            {
-                Arrive();
-                Assert.Contains("Signature Required", Answered(() => Click("btnDepart_Click")));
-                Assert.True(m_Stop.ACTUAL_DEPART_DATETIMEIsNull);
-                Assert.DoesNotContain(Main.QUEUENAME_DEPART_STOP, Queued());
-            }
-            finally
-            {
-                ConfigurationManager.AllowDepartureWithoutPrompt = true;
-            }
+            Arrive();
+            Assert.Contains("Signature Required", Answered(() => Click("btnDepart_Click")));
+            Assert.True(m_Stop.ACTUAL_DEPART_DATETIMEIsNull);
+            Assert.DoesNotContain(Main.QUEUENAME_DEPART_STOP, Queued());
         }
     }
 }
