@@ -51,7 +51,7 @@ namespace Elsazo.CF.MatrixMobile
                 CUSTOMER_IDs = GetCustomerIDsForCurrentStop();
             }
 
-            if (ConfigDoc.ReasonCodes != null)
+            if (ConfigDoc != null && ConfigDoc.ReasonCodes != null)
             {
                 // Test whether to filter by desired customers
                 bool bRestrictByCustomer = false;
@@ -644,6 +644,7 @@ namespace Elsazo.CF.MatrixMobile
             catch (Exception ex)
             {
                 log.Error("Error Initializing Reader: " + ex.Message);
+                TermReader();
                 if (!ConfigurationManager.SupressScannerInitErrors)
                 {
                     MessageBox.Show("Error Initializing Scanner!\n\nPlease verify the following:\n\n* The Symbol SDK is install\n\n* No other applications are running that use the scanner", "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
@@ -682,13 +683,14 @@ namespace Elsazo.CF.MatrixMobile
         }
 
         /// <summary>
-        /// Each call adds the handler again, so every StartRead must be matched by a StopRead.
-        /// Otherwise a single scan would raise the event more than once.
+        /// The handler is taken off before it is added, so a StartRead from the scan handler
+        /// leaves it attached once and a single scan raises the event once.
         /// </summary>
         private void StartRead()
         {
             if (m_Reader != null && m_ReaderData != null)
             {
+                m_Reader.ReadNotify -= ScanEventHandler;
                 m_Reader.ReadNotify += ScanEventHandler;
                 m_Reader.Actions.Read(m_ReaderData);
             }

@@ -24,8 +24,10 @@ namespace Resco.Controls.AdvancedList
         public Row DataRow { get { return m_DataRow; } }
     }
 
-    public class CellEventArgs : EventArgs
+    // The row whose button was clicked.
+    public class CellEventArgs : RowEventArgs
     {
+        internal CellEventArgs(Row row) : base(row) { }
     }
 
     public class CellSource
@@ -275,7 +277,7 @@ namespace Resco.Controls.AdvancedList
             if (onButton)
             {
                 if (ButtonClick != null)
-                    ButtonClick(this, new CellEventArgs());
+                    ButtonClick(this, new CellEventArgs(row));
             }
             else if (RowSelect != null)
                 RowSelect(this, new RowEventArgs(row));

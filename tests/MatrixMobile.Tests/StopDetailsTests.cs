@@ -291,6 +291,7 @@ namespace MatrixMobile.Tests
                     Field<ComboBox>(f, "ddlType").SelectedIndex = 1;
                     Field<ComboBox>(f, "ddlCode").SelectedIndex = 1;
                 });
+                typeof(GoodsCondition).GetMethod("btnOK_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
                 form.Close();
             }
             MBLShipmentGC gc = ship.ShipmentGC.Single();

@@ -152,10 +152,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 				}
 
 
-                // Red marks a time never set or more than one minute ahead of the device clock. An
-                // old time in the past is not flagged.
+                // Red marks a time never set or more than one minute old, a fix gone stale.
                 if (MatrixMobile.LastGPSDeviceUpdateTime == DateTime.MinValue ||
-                    MatrixMobile.LastGPSDeviceUpdateTime > System.DateTime.Now.AddMinutes(1))
+                    MatrixMobile.LastGPSDeviceUpdateTime < System.DateTime.Now.AddMinutes(-1))
                 {
                     txtFixTime.BackColor = System.Drawing.Color.Red;
                 }

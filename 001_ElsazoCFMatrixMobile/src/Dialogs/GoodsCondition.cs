@@ -303,6 +303,10 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
                             allowDelete = "Y";
                         }
+                        else
+                        {
+                            allowDelete = "N";
+                        }
 
                         // FirstOrDefault returns null for an id missing from the trip lists, and
                         // dt.DESCRIPTION then throws. Every stored type and status code id must
@@ -349,6 +353,10 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         if (gcPkg.GOODS_CONDITION_ID == int.MinValue)
                         {
                             allowDelete = "Y";
+                        }
+                        else
+                        {
+                            allowDelete = "N";
                         }
 
                         MBLDiscrepancyType dt = MatrixMobile.Trip.DISCREPANCY_TYPES.FirstOrDefault(t => t.DISCREPANCY_TYPE_ID == gcPkg.DISCREPANCY_TYPE_ID);
@@ -701,9 +709,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         {
             // Rows are found by AutoID, the only key unique to each row. Every note added here
             // takes GOODS_CONDITION_ID from a fresh object, so unsaved notes share one gcId. The
-            // key comes from SelectedRow, not from e, so the delete acts on whichever row is
-            // selected.
-            foreach (DataRow dr in myTable.Select("AutoID =' " + alGoodsCond.SelectedRow["AutoID"] + " ' "))
+            // key comes from the clicked row, and a saved note (AllowDelete "N") stays.
+            if (e.DataRow["AllowDelete"].ToString() != "Y")
+            {
+                return;
+            }
+            foreach (DataRow dr in myTable.Select("AutoID =' " + e.DataRow["AutoID"] + " ' "))
             {
                 dr.Delete();
             }
@@ -718,13 +729,11 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 
         /// <summary>
         /// This handler runs for OK, Cancel and any other close alike, because setting DialogResult
-        /// on a modal form closes it and raises Closing.
+        /// on a modal form closes it and raises Closing. Only OK stores the notes, an empty list too.
         /// </summary>
         private void GoodsCondition_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // With no rows left AddToStop is skipped, so the stop data keeps the notes it held
-            // when the screen opened.
-            if (myTable.Rows.Count > 0)
+            if (this.DialogResult == DialogResult.OK)
             {
                 AddToStop();
             }

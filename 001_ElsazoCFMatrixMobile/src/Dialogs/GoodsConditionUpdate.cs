@@ -519,11 +519,10 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
                             for (int j = 0; j < shp.Packages.Length; j++)
                             {
-                                // Only a non-null, empty GoodsConditions array counts as "no goods
-                                // condition". A package whose array is null is not matched here,
-                                // unlike in ProcessAllGoodsCondition.
-                                if (shp.Packages[j].PACKAGE_SCANNED_DATETIMEIsNull && shp.Packages[j].GoodsConditions != null
-                                    && shp.Packages[j].GoodsConditions.Length == 0)
+                                // A null or empty GoodsConditions array counts as "no goods
+                                // condition", as in ProcessAllGoodsCondition.
+                                if (shp.Packages[j].PACKAGE_SCANNED_DATETIMEIsNull && (shp.Packages[j].GoodsConditions == null
+                                    || shp.Packages[j].GoodsConditions.Length == 0))
                                 {
                                     List<MBLPackageGC> lstPkgGC = new List<MBLPackageGC>();
                                     lstPkgGC.Add(NewPackageGC(shp.Packages[j].EM_SHIPMENT_ID, shp.Packages[j].EM_SHIPMENT_PACKAGE_ID));
@@ -550,7 +549,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
                             for (int j = 0; j < shp1.Packages.Length; j++)
                             {
-                                if (shp1.Packages[j].PACKAGE_SCANNED_DATETIMEIsNull && shp1.Packages[j].GoodsConditions != null && shp1.Packages[j].GoodsConditions.Length == 0)
+                                if (shp1.Packages[j].PACKAGE_SCANNED_DATETIMEIsNull && (shp1.Packages[j].GoodsConditions == null || shp1.Packages[j].GoodsConditions.Length == 0))
                                 {
                                     List<MBLPackageGC> lstPkgGC = new List<MBLPackageGC>();
                                     lstPkgGC.Add(NewPackageGC(shp1.Packages[j].EM_SHIPMENT_ID, shp1.Packages[j].EM_SHIPMENT_PACKAGE_ID));
@@ -582,7 +581,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
                             for (int j = 0; j < shp2.Packages.Length; j++)
                             {
-                                if (shp2.Packages[j].PACKAGE_SCANNED_DATETIMEIsNull && shp2.Packages[j].GoodsConditions != null && shp2.Packages[j].GoodsConditions.Length == 0)
+                                if (shp2.Packages[j].PACKAGE_SCANNED_DATETIMEIsNull && (shp2.Packages[j].GoodsConditions == null || shp2.Packages[j].GoodsConditions.Length == 0))
                                 {
                                     List<MBLPackageGC> lstPkgGC = new List<MBLPackageGC>();
                                     lstPkgGC.Add(NewPackageGC(shp2.Packages[j].EM_SHIPMENT_ID, shp2.Packages[j].EM_SHIPMENT_PACKAGE_ID));

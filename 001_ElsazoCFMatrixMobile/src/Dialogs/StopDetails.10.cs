@@ -335,7 +335,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 {
                     #region Handle Unload if Package Level
                     ShipmentPackage package = new ShipmentPackage();
-                    package = tvPDShipPickup_Loaded.SelectedNode.Tag as ShipmentPackage;
+                    package = tvPDShipPickup_Loaded.SelectedNode == null ? null : tvPDShipPickup_Loaded.SelectedNode.Tag as ShipmentPackage;
 
                     if (package == null)
                     {
@@ -378,7 +378,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 else
                 {
                     #region  Handle Unload if Shipment Level
-                    Shipment shipment = tvPDShipPickup_Loaded.SelectedNode.Tag as Shipment;
+                    Shipment shipment = tvPDShipPickup_Loaded.SelectedNode == null ? null : tvPDShipPickup_Loaded.SelectedNode.Tag as Shipment;
 
                     if (shipment == null)
                     {
@@ -445,12 +445,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     //Select Pickup Package
                     Node node = new Node();
                     node = tvPDShipPickup.SelectedNode;
-                    selectedPackage = node.Tag as ShipmentPackage;
+                    selectedPackage = node == null ? null : node.Tag as ShipmentPackage;
 
                     if (selectedPackage == null)
                     {
                         //Note that here it is a 1 to many relationship, 1 shipment to many packages, so if this is a shipment select one of it's PU packages
-                        selectedShipment = node.Tag as Shipment;
+                        selectedShipment = node == null ? null : node.Tag as Shipment;
                     }
 
                     // A shipment row stands for many packages, so its first package carrying the
@@ -486,6 +486,10 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             if (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment)
                                 this.ProcessLabels(true, true, selectedShipment, selectedPackage);
                         }
+                        else
+                        {
+                            return; // nothing loaded: no count, no audit
+                        }
                     }
 
                     PUScanCnt++;
@@ -509,7 +513,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 else
                 {
                     #region Handle Load if Shipment Level
-                    Shipment selectedShipment = tvPDShipPickup.SelectedNode.Tag as Shipment;
+                    Shipment selectedShipment = tvPDShipPickup.SelectedNode == null ? null : tvPDShipPickup.SelectedNode.Tag as Shipment;
 
                     if (selectedShipment == null)
                     {
@@ -544,8 +548,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     #endregion //Handle Load if Shipment Level
                 }
 
-                // The listing is refreshed and the trip file saved after every load attempt, so
-                // the scan count and audits persist with it.
+                // The listing is refreshed and the trip file saved after every load attempt but a
+                // declined package load, so the scan count and audits persist with it.
                 PopulatePDShipmentPickupPackages();//Update package listing
                 MatrixMobile.SaveTripFile();
                 #endregion //Handle Load

@@ -506,7 +506,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             shipRef.WEIGHT = shipment.WEIGHT;
 
                         List<ShipmentReference> shipRefList = new List<ShipmentReference>();
-                        shipRefList.AddRange(shipment.References);
+                        shipRefList.AddRange(shipment.References ?? new ShipmentReference[0]);
 
                         // Edit only rewrites the numbers of existing references of the same type
                         // and adds none.

@@ -106,7 +106,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
                             retVal = true;
                             imgDelvRP.Visible = true;
-                            string shiptyp = MatrixMobile.Trip.SHIPPING_INSTRUCTION_TYPES.FirstOrDefault(x => x.SHIPPING_INSTRUCTION_TYPE_ID == inst.SHIPPING_INSTRUCTION_TYPE_ID).DESCRIPTION;
+                            string shiptyp = MatrixMobile.Trip.SHIPPING_INSTRUCTION_TYPES.Where(x => x.SHIPPING_INSTRUCTION_TYPE_ID == inst.SHIPPING_INSTRUCTION_TYPE_ID).Select(x => x.DESCRIPTION).FirstOrDefault();
                             ttDelvRP.Text = String.Format("Shipping Instruction Type: {0} \n Comment: {1} ", shiptyp, inst.COMMENTS);
                             // This leaves only the inner loop; a later config entry that matches
                             // again overwrites the tooltip, so it shows the last matching entry.
@@ -179,7 +179,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
                             retVal = true;
                             imgPURP.Visible = true;
-                            string shiptyp = MatrixMobile.Trip.SHIPPING_INSTRUCTION_TYPES.FirstOrDefault(x => x.SHIPPING_INSTRUCTION_TYPE_ID == inst.SHIPPING_INSTRUCTION_TYPE_ID).DESCRIPTION;
+                            string shiptyp = MatrixMobile.Trip.SHIPPING_INSTRUCTION_TYPES.Where(x => x.SHIPPING_INSTRUCTION_TYPE_ID == inst.SHIPPING_INSTRUCTION_TYPE_ID).Select(x => x.DESCRIPTION).FirstOrDefault();
                             ttPURP.Text = String.Format("Shipping Instruction Type: {0} \n Comment: {1} ", shiptyp, inst.COMMENTS);
                             break;
                         }
@@ -473,6 +473,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     }
                 }
 
+                // Every pickup package is unscanned again, so the count starts over.
+                PckScanCount = 0;
             }
             #endregion
             #region full pickup

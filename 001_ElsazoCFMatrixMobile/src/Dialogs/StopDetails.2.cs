@@ -105,7 +105,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 						}
 
 						//Shipment Cube
-						if (MatrixMobile.ShowShipDtls(false, "SC"))
+						if (MatrixMobile.ShowShipDtls(true, "SC"))
 						{
 							parentPUNode["Cube"] = string.Format("Cube: {0}", shipment.CUBEIsNull ? "NA" : MatrixMobile.ConvertCube(shipment.CUBE, false));
 							parentPULdNode["Cube"] = string.Format("Cube: {0}", shipment.CUBEIsNull ? "NA" : MatrixMobile.ConvertCube(shipment.CUBE, false));
@@ -115,7 +115,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 						// own scan time decides the tree. Otherwise each package is placed by its
 						// own scan time, and a partly loaded shipment shows in both trees, each
 						// parent holding only that side's packages.
-						if (MatrixMobile.IsPackageLevelRequired(true) && shipment.Packages.Length > 0 && shipment.Packages != null)
+						if (MatrixMobile.IsPackageLevelRequired(true) && shipment.Packages != null && shipment.Packages.Length > 0)
 						{
 							foreach (ShipmentPackage package in shipment.Packages)
 							{
@@ -297,7 +297,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 							parentPULdNode["Cube"] = string.Format("Cube: {0}", shipment.CUBEIsNull ? "NA" : MatrixMobile.ConvertCube(shipment.CUBE, false));
 						}
 
-						if (MatrixMobile.IsPackageLevelRequired(true) && shipment.Packages.Length > 0 && shipment.Packages != null)
+						if (MatrixMobile.IsPackageLevelRequired(true) && shipment.Packages != null && shipment.Packages.Length > 0)
 						{
 							foreach (ShipmentPackage package in shipment.Packages)
 							{

@@ -37,57 +37,76 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     {
                         type = "Delivery Post-Inspection Survey";
                         surveyTemplate = MatrixMobile.Trip.SURVEY_TEMPLATES.FirstOrDefault(s => s.SCM_SURVEY_TEMPLATE_ID == srvy.DELV_POST_INSPECTION_SURVEY_TEMPLATE_ID);
-                        string t0 = type;
-                        string status1 = string.Format("Status: {0}", GetSurveyStatus(surveyTemplate));
-                        string saveNameDeliveryPostInspection = surveyTemplate.SURVEY_NAME;
-                        // Columns are template id, survey type label, status text and template
-                        // name.
-                        srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, t0, status1, saveNameDeliveryPostInspection });
+                        // A template missing from the trip's list adds no row.
+                        if (surveyTemplate != null)
+                        {
+                            string t0 = type;
+                            string status1 = string.Format("Status: {0}", GetSurveyStatus(surveyTemplate));
+                            string saveNameDeliveryPostInspection = surveyTemplate.SURVEY_NAME;
+                            // Columns are template id, survey type label, status text and template
+                            // name.
+                            srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, t0, status1, saveNameDeliveryPostInspection });
+                        }
                     }
                     if (!srvy.DELV_PRE_INSPECTION_SURVEY_TEMPLATE_IDIsNull)
                     {
                         type = "Delivery Pre-Inspection Survey";
                         surveyTemplate = MatrixMobile.Trip.SURVEY_TEMPLATES.FirstOrDefault(s => s.SCM_SURVEY_TEMPLATE_ID == srvy.DELV_PRE_INSPECTION_SURVEY_TEMPLATE_ID);
-                        string t1 = type;
-                        string status2 = string.Format("Status: {0}", GetSurveyStatus(surveyTemplate));
-                        string saveNameDeliveryPreInspection = surveyTemplate.SURVEY_NAME;
-                        srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, t1, status2, saveNameDeliveryPreInspection });
+                        if (surveyTemplate != null)
+                        {
+                            string t1 = type;
+                            string status2 = string.Format("Status: {0}", GetSurveyStatus(surveyTemplate));
+                            string saveNameDeliveryPreInspection = surveyTemplate.SURVEY_NAME;
+                            srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, t1, status2, saveNameDeliveryPreInspection });
+                        }
                     }
                     if (!srvy.CONSIGNEE_SURVEY_TEMPLATE_IDIsNull)
                     {
                         type = "Consignee Survey";
                         surveyTemplate = MatrixMobile.Trip.SURVEY_TEMPLATES.FirstOrDefault(s => s.SCM_SURVEY_TEMPLATE_ID == srvy.CONSIGNEE_SURVEY_TEMPLATE_ID);
-                        string t2 = type;
-                        string status3 = string.Format("Status: {0}", GetSurveyStatus(surveyTemplate));
-                        string saveNameConsignee = surveyTemplate.SURVEY_NAME;
-                        srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, t2, status3, saveNameConsignee });
+                        if (surveyTemplate != null)
+                        {
+                            string t2 = type;
+                            string status3 = string.Format("Status: {0}", GetSurveyStatus(surveyTemplate));
+                            string saveNameConsignee = surveyTemplate.SURVEY_NAME;
+                            srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, t2, status3, saveNameConsignee });
+                        }
                     }
                     if (!srvy.PU_POST_INSPECTION_SURVEY_TEMPLATE_IDIsNull)
                     {
                         type = "Pickup Post-Inspection Survey";
                         surveyTemplate = MatrixMobile.Trip.SURVEY_TEMPLATES.FirstOrDefault(s => s.SCM_SURVEY_TEMPLATE_ID == srvy.PU_POST_INSPECTION_SURVEY_TEMPLATE_ID);
-                        string t3 = type;
-                        string status4 = string.Format("Status: {0}", GetSurveyStatus(surveyTemplate));
-                        string saveNamePickupPostInspection = surveyTemplate.SURVEY_NAME;
-                        srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, t3, status4, saveNamePickupPostInspection });
+                        if (surveyTemplate != null)
+                        {
+                            string t3 = type;
+                            string status4 = string.Format("Status: {0}", GetSurveyStatus(surveyTemplate));
+                            string saveNamePickupPostInspection = surveyTemplate.SURVEY_NAME;
+                            srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, t3, status4, saveNamePickupPostInspection });
+                        }
                     }
                     if (!srvy.PU_PRE_INSPECTION_SURVEY_TEMPLATE_IDIsNull)
                     {
                         type = "Pickup Pre-Inspection Survey";
                         surveyTemplate = MatrixMobile.Trip.SURVEY_TEMPLATES.FirstOrDefault(s => s.SCM_SURVEY_TEMPLATE_ID == srvy.PU_PRE_INSPECTION_SURVEY_TEMPLATE_ID);
-                        string t4 = type;
-                        string status5 = string.Format("Status: {0}", GetSurveyStatus(surveyTemplate));
-                        string saveNamePickupPreInspection = surveyTemplate.SURVEY_NAME;
-                        srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, t4, status5, saveNamePickupPreInspection });
+                        if (surveyTemplate != null)
+                        {
+                            string t4 = type;
+                            string status5 = string.Format("Status: {0}", GetSurveyStatus(surveyTemplate));
+                            string saveNamePickupPreInspection = surveyTemplate.SURVEY_NAME;
+                            srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, t4, status5, saveNamePickupPreInspection });
+                        }
                     }
                     if (!srvy.CONSIGNOR_SURVEY_TEMPLATE_IDIsNull)
                     {
                         type = "Consignor Survey";
                         surveyTemplate = MatrixMobile.Trip.SURVEY_TEMPLATES.FirstOrDefault(s => s.SCM_SURVEY_TEMPLATE_ID == srvy.CONSIGNOR_SURVEY_TEMPLATE_ID);
-                        string t5 = type;
-                        string status6 = string.Format("Status: {0}", GetSurveyStatus(surveyTemplate));
-                        string saveNameConsignor = surveyTemplate.SURVEY_NAME;
-                        srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, t5, status6, saveNameConsignor });
+                        if (surveyTemplate != null)
+                        {
+                            string t5 = type;
+                            string status6 = string.Format("Status: {0}", GetSurveyStatus(surveyTemplate));
+                            string saveNameConsignor = surveyTemplate.SURVEY_NAME;
+                            srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, t5, status6, saveNameConsignor });
+                        }
                     }
                 }
             }
@@ -220,7 +239,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             instructions = MatrixMobile.GetStopInstructions(Stop.STOP_DETAIL_INSTANCE_ID);
             foreach (ShipmentInstruction instr in instructions)
             {
-                string type = "Type: " + MatrixMobile.Trip.SHIPPING_INSTRUCTION_TYPES.FirstOrDefault(t => t.SHIPPING_INSTRUCTION_TYPE_ID == instr.SHIPPING_INSTRUCTION_TYPE_ID).DESCRIPTION;
+                string type = "Type: " + MatrixMobile.Trip.SHIPPING_INSTRUCTION_TYPES.Where(t => t.SHIPPING_INSTRUCTION_TYPE_ID == instr.SHIPPING_INSTRUCTION_TYPE_ID).Select(t => t.DESCRIPTION).FirstOrDefault();
                 string comments = instr.COMMENTS;
                 string sti = "STI: " + instr.EM_SHIPMENT_ID;
                 string sid = MatrixMobile.GetNonConfigShipmentIdentifier(instr.EM_SHIPMENT_ID);

@@ -38,7 +38,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 						// Checks run from the widest case down: both numbers missing, then
 						// conveyance alone, then power unit alone. Each failure returns before any
 						// arrival data is written. A prompt value of "-1" is treated like REQUIRE.
-						if ((MatrixMobile.UpdConveyanceId() && MatrixMobile.Trip.CONVEYANCE_ID_NUMBERIsNull && MatrixMobile.UpdPowerUnit() && MatrixMobile.Trip.POWER_UNIT_NUMBERIsNull && MatrixMobile.PromptConveyance(true) == "REQUIRE" && MatrixMobile.PromptPowerUnit(true) == "REQUIRE") || (MatrixMobile.PromptConveyance(true) == "-1" && MatrixMobile.PromptPowerUnit(true) == "-1") || (MatrixMobile.PromptConveyance(false) == "REQUIRE" && Stop.IMC_DEPART_STATUS == 7 && MatrixMobile.PromptPowerUnit(false) == "REQUIRE" && Stop.IMC_DEPART_STATUS == 7))
+						if ((MatrixMobile.UpdConveyanceId() && MatrixMobile.Trip.CONVEYANCE_ID_NUMBERIsNull && MatrixMobile.UpdPowerUnit() && MatrixMobile.Trip.POWER_UNIT_NUMBERIsNull && MatrixMobile.PromptConveyance(true) == "REQUIRE" && MatrixMobile.PromptPowerUnit(true) == "REQUIRE") || (MatrixMobile.UpdConveyanceId() && MatrixMobile.Trip.CONVEYANCE_ID_NUMBERIsNull && MatrixMobile.UpdPowerUnit() && MatrixMobile.Trip.POWER_UNIT_NUMBERIsNull && MatrixMobile.PromptConveyance(true) == "-1" && MatrixMobile.PromptPowerUnit(true) == "-1") || (MatrixMobile.PromptConveyance(false) == "REQUIRE" && Stop.IMC_DEPART_STATUS == 7 && MatrixMobile.PromptPowerUnit(false) == "REQUIRE" && Stop.IMC_DEPART_STATUS == 7))
 						{
 							MessageBox.Show("You are required to enter Conveyance Number and Power Unit .", "Conveyance and Power Unit are Missing", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
 							return;
@@ -114,7 +114,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 					// Without either skip setting, or for a stop that is not early, the StopUpdate
 					// dialog must return OK. If it does not, nothing is arrived and the code still
 					// reaches the trip save.
-					if (!ConfigurationManager.AllowArrivalWithoutPrompt && ((!(Stop.SCHED_ARRV_DATETIME > DateTime.Now) || !ConfigurationManager.AllowEarlyStopUpdateWithoutPrompt) && new StopUpdate(Stop, m_MessageQueue, true).ShowDialog() != DialogResult.OK))
+					// The dialog, when shown, is disposed once the arrival is done.
+					StopUpdate stopUpdate = null;
+					if (!ConfigurationManager.AllowArrivalWithoutPrompt && ((!(Stop.SCHED_ARRV_DATETIME > DateTime.Now) || !ConfigurationManager.AllowEarlyStopUpdateWithoutPrompt) && (stopUpdate = new StopUpdate(Stop, m_MessageQueue, true)).ShowDialog() != DialogResult.OK))
 					{
 					}
 					else
@@ -141,10 +143,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 								}
 								if (ConfigurationManager.ValidateConveyance && !Controller.CheckCommunication() && MessageBox.Show("Unable to validate Conveyance Transaction. Continue with Arrive Stop?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.No)
 								{
+									Stop.ACTUAL_ARRV_DATETIMEIsNull = true; // not arrived after all
 									return;
 								}
 								if (ConfigurationManager.ValidateConveyance && !Controller.ValidateConveyanceTransactionForArrive(stopUpdateDoc) && MessageBox.Show("Error in the validation. Continue with Arrive Stop?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.No)
 								{
+									Stop.ACTUAL_ARRV_DATETIMEIsNull = true; // not arrived after all
 									return;
 								}
 								if (!MatrixMobile.Trip.POWER_UNIT_NUMBERIsNull)
@@ -167,6 +171,10 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 						}
 						lblActualArrive.Text = Utilities.FormatDateTime(Stop.ACTUAL_ARRV_DATETIME);
 						btnArrive.Text = "Cancel Arrive";
+					}
+					if (stopUpdate != null)
+					{
+						stopUpdate.Dispose();
 					}
 				}
 				else if (MessageBox.Show("Are you sure you want to cancel the arrival of the stop? This action will clear all scans for this stop and cannot be undone.", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)

@@ -305,9 +305,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             if (!ConfigurationManager.AllowDepartureWithoutPrompt && !(Stop.SCHED_DEPART_DATETIME > DateTime.Now && ConfigurationManager.AllowEarlyStopUpdateWithoutPrompt))
             {
                 KeepSignatures(); // StopUpdate sends the signatures stored for the stop
-                if (new StopUpdate(Stop, m_MessageQueue, false).ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                using (StopUpdate stopUpdate = new StopUpdate(Stop, m_MessageQueue, false))
                 {
-                    return;
+                    if (stopUpdate.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                    {
+                        return;
+                    }
                 }
             }
 

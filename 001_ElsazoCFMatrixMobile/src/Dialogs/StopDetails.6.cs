@@ -223,6 +223,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 			catch (Exception e)
 			{
 				log.Error( "Error Initializing Reader: " + e.Message);
+				TermReader();
 				return false;
 			}
 		}
@@ -249,7 +250,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 		{
 			if ((m_Reader != null) && (m_ReaderData != null))
 			{
-				// Submit a read.
+				// Submit a read; the handler is attached once however often a read is submitted.
+				m_Reader.ReadNotify -= this.ScanEventHandler;
 				m_Reader.ReadNotify += this.ScanEventHandler;
 				m_Reader.Actions.Read(m_ReaderData);
 			}

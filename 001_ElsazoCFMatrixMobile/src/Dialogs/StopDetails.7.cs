@@ -401,6 +401,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     // No early return inside the loops. Every package carrying the master
                     // reference is marked, and the counter rises once for each. For example, a
                     // master covering three packages adds 3.
+                    bool isMasterFound = false;
                     foreach (Shipment shipment in Stop.DELIVERY_SHIPMENTS)
                     {
                         foreach (ShipmentPackage package in shipment.Packages)
@@ -409,6 +410,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             {
                                 if (reference.REFERENCE_TYPE_ID == 100463 && reference.REFERENCE_NUMBER == strBarCode)
                                 {
+                                    isMasterFound = true;
                                     // Set to Scanned flag
                                     if (!package.PACKAGE_SCANNED_DATETIMEIsNull)
                                     {
@@ -449,6 +451,22 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                 }
                             }
                         }
+                    }
+
+                    // The trip is saved once after all matches are marked. A master that no
+                    // package of this stop carries is reported as not found.
+                    if (IsPackageScanned)
+                    {
+                        LoadValues();
+                        MatrixMobile.SaveTripFile();
+                        Utilities.PlaySound(ConfigurationManager.SuccessScanWaveFile);
+                        return;
+                    }
+                    if (!isMasterFound)
+                    {
+                        Utilities.PlaySound(ConfigurationManager.FailScanWaveFile);
+                        MessageBox.Show("The master you scanned \n\n Master: " + strBarCode + "\n\n was not found for this stop.",
+                                    "Invalid Master", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                     }
                     #endregion
                 }

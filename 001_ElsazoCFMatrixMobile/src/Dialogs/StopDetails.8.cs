@@ -193,19 +193,18 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                         pck.PACKAGE_SCANNED_DATETIME = DateTime.Now;
                                         pck.MANUAL_ENTRY = "Y";
 
+                                        if (MatrixMobile.IsManualAudit(true))
+                                        {
+                                            MBLAudit newAudit = new MBLAudit();
+                                            newAudit.ACTION_ID = 470; // load
+                                            newAudit.TMS_ENTITY_ID = pck.EM_SHIPMENT_PACKAGE_ID;
+                                            newAudit.TMS_ENTITY_TYPE_ID = 100005; // package
+                                            newAudit.COMMENTS = string.Format("Label: {0}, Stop Id: {1}, Author: {2}",
+                                                pck.PACKAGE_LABEL, Stop.STOP_DETAIL_INSTANCE_ID, MatrixMobile.CurrentUserName);
+                                            m_Audits.Add(newAudit);
+                                        }
                                     }
 
-                                }
-
-                                if (MatrixMobile.IsManualAudit(true))
-                                {
-                                    MBLAudit newAudit = new MBLAudit();
-                                    newAudit.ACTION_ID = 470; // load
-                                    newAudit.TMS_ENTITY_ID = pck.EM_SHIPMENT_PACKAGE_ID;
-                                    newAudit.TMS_ENTITY_TYPE_ID = 100005; // package
-                                    newAudit.COMMENTS = string.Format("Label: {0}, Stop Id: {1}, Author: {2}",
-                                        pck.PACKAGE_LABEL, Stop.STOP_DETAIL_INSTANCE_ID, MatrixMobile.CurrentUserName);
-                                    m_Audits.Add(newAudit);
                                 }
 
                             }
@@ -252,7 +251,17 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                     // leaves PckScanCount and its label unchanged.
                                     PckScanCount++;
                                     lblPckScan.Text = "Scanned: " + PckScanCount.ToString();
-                                    
+
+                                    if (MatrixMobile.IsManualAudit(true))
+                                    {
+                                        MBLAudit newAudit = new MBLAudit();
+                                        newAudit.ACTION_ID = 470; // load
+                                        newAudit.TMS_ENTITY_ID = pck.EM_SHIPMENT_PACKAGE_ID;
+                                        newAudit.TMS_ENTITY_TYPE_ID = 100005; // package
+                                        newAudit.COMMENTS = string.Format("Label: {0}, Stop Id: {1}, Author: {2}",
+                                            pck.PACKAGE_LABEL, Stop.STOP_DETAIL_INSTANCE_ID, MatrixMobile.CurrentUserName);
+                                        m_Audits.Add(newAudit);
+                                    }
 
                                     PopulateShipmentPickupPackages();
                                     MatrixMobile.SaveTripFile();
@@ -262,17 +271,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                     // block below is skipped.
                                     return;
                                 }
-                            }
-
-                            if (MatrixMobile.IsManualAudit(true))
-                            {
-                                MBLAudit newAudit = new MBLAudit();
-                                newAudit.ACTION_ID = 470; // load
-                                newAudit.TMS_ENTITY_ID = pck.EM_SHIPMENT_PACKAGE_ID;
-                                newAudit.TMS_ENTITY_TYPE_ID = 100005; // package
-                                newAudit.COMMENTS = string.Format("Label: {0}, Stop Id: {1}, Author: {2}",
-                                    pck.PACKAGE_LABEL, Stop.STOP_DETAIL_INSTANCE_ID, MatrixMobile.CurrentUserName);
-                                m_Audits.Add(newAudit);
                             }
                         }
                     }
@@ -500,11 +498,11 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             if (tvPickupShipments.SelectedNode == null)
             {
                 string msg = string.Format("You must select a {0} to load!",
-                    ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Package
+                    ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment
                         ? "shipment"
                         : "package");
                 string caption = string.Format("Select a {0}",
-                    ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Package ? "Shipment" : "Package");
+                    ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment ? "Shipment" : "Package");
 
                 MessageBox.Show(msg, caption, MessageBoxButtons.OK,
                     MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);

@@ -251,7 +251,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 // Same grouping as on the unloaded tab: (no selection or shipment node, with
                 // shipment level required) OR (package level required and the shipment is still to
                 // be unloaded).
-                if ((this.tvPDShipDelv_Unloaded.SelectedCount == 0 ||
+                if ((this.tvPDShipDelv.SelectedCount == 0 ||
                     ((selecteddelvnode != null) && (selecteddelvnode.SelectedTemplateIndex == 1)))
                     && MatrixMobile.IsShipLevelRequired(false)  ||
                    (MatrixMobile.IsPackageLevelRequired(false) && shipToUnLoad != false))
@@ -380,7 +380,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 if (MatrixMobile.IsPackageLevelRequired(false) && MatrixMobile.PackageExist(Stop, false))
                 {
                     ShipmentPackage center = new ShipmentPackage();
-                    center = tvPDShipDelv_Unloaded.SelectedNode.Tag as ShipmentPackage;
+                    center = tvPDShipDelv_Unloaded.SelectedNode == null ? null : tvPDShipDelv_Unloaded.SelectedNode.Tag as ShipmentPackage;
                     if (center == null)
                     {
                         string sMessageText = string.Empty;
@@ -421,7 +421,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 }
                 else
                 {
-                    Elsazo.MatrixMobile.CF.DomainObjects.Shipment parent = tvPDShipDelv_Unloaded.SelectedNode.Tag as Elsazo.MatrixMobile.CF.DomainObjects.Shipment;
+                    Elsazo.MatrixMobile.CF.DomainObjects.Shipment parent = tvPDShipDelv_Unloaded.SelectedNode == null ? null : tvPDShipDelv_Unloaded.SelectedNode.Tag as Elsazo.MatrixMobile.CF.DomainObjects.Shipment;
                     if (parent == null)
                     {
                         string sMessageText = string.Empty;
@@ -460,7 +460,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 if (MatrixMobile.IsPackageLevelRequired(false) && MatrixMobile.PackageExist(Stop, false))
                 {
                     ShipmentPackage selectedPackage = new ShipmentPackage();
-                    selectedPackage = tvPDShipDelv.SelectedNode.Tag as ShipmentPackage;
+                    selectedPackage = tvPDShipDelv.SelectedNode == null ? null : tvPDShipDelv.SelectedNode.Tag as ShipmentPackage;
                     // The lambda tests selectedPackage so that a non-package node yields null here
                     // instead of throwing before the check below.
                     Elsazo.MatrixMobile.CF.DomainObjects.Shipment shipment = Stop.DELIVERY_SHIPMENTS.FirstOrDefault(s => selectedPackage != null && s.EM_SHIPMENT_ID == selectedPackage.EM_SHIPMENT_ID);
@@ -491,6 +491,10 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         }
 
                     }
+                    else
+                    {
+                        return; // nothing unloaded: no count, no audit
+                    }
                     DelvScanCnt = DelvScanCnt + 1;
                     lblDelvShipScanCount.Text = "Scanned: " + DelvScanCnt;
 
@@ -510,7 +514,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 }
                 else
                 {
-                    Elsazo.MatrixMobile.CF.DomainObjects.Shipment shipment = tvPDShipDelv.SelectedNode.Tag as Elsazo.MatrixMobile.CF.DomainObjects.Shipment;
+                    Elsazo.MatrixMobile.CF.DomainObjects.Shipment shipment = tvPDShipDelv.SelectedNode == null ? null : tvPDShipDelv.SelectedNode.Tag as Elsazo.MatrixMobile.CF.DomainObjects.Shipment;
                     if (shipment == null)
                     {
                         string sMessageText = string.Empty;

@@ -294,7 +294,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 // In package mode the counters count package rows; in shipment mode they count
                 // shipments. The same "Count:" label therefore shows a different unit depending on
                 // IsPackageLevelRequired.
-                lblDelvShipScanCount.Text = "Count: " + loadedCount.ToString();
+                lblDelvShipCount.Text = "Count: " + loadedCount.ToString();
                 lblDelvUnlddShipCount.Text = "Count: " + unloadedCount.ToString();
                 
             }
