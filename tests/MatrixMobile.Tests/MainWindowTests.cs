@@ -96,6 +96,26 @@ namespace MatrixMobile.Tests
         }
 
         [Fact]
+        public void EachScannedTripBarcodeRaisesTheScanHandlerOnce()
+        {
+            Main.CurrentUserName = ""; // no fetch: the reader stays armed for the next scan
+            Click("InitReader", false);
+            try
+            {
+                Click("StartRead", false);
+                Symbol.Barcode.Reader reader = (Symbol.Barcode.Reader)typeof(Main).GetField("m_Reader", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_Form);
+                StopDetailsTests.DeviceScan(reader, "T1");
+                StopDetailsTests.DeviceScan(reader, "T2");
+                Assert.Equal("2", Find("txtTripId").Text);
+                Assert.Single(((Delegate)typeof(Symbol.Barcode.Reader).GetField("ReadNotify", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(reader)).GetInvocationList());
+            }
+            finally
+            {
+                Click("TermReader", false);
+            }
+        }
+
+        [Fact]
         public void TheTripFileBringsTheWorkedTripBackAfterARestart()
         {
             m_Form.LoadTrip("1001");
@@ -181,9 +201,9 @@ namespace MatrixMobile.Tests
             Assert.Equal(2, m_ServerLog.ToString().Split('\n').Count(line => line.Contains("GetTrip 1001")));
         }
 
-        private void Click(string handler)
+        private void Click(string handler, bool withArgs = true)
         {
-            typeof(Main).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_Form, new object[] { null, EventArgs.Empty });
+            typeof(Main).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_Form, withArgs ? new object[] { null, EventArgs.Empty } : null);
         }
 
         [Fact]
@@ -281,6 +301,13 @@ namespace MatrixMobile.Tests
             second.IMC_DEPART_STATUS = 7;
             Assert.False(Main.IsStopOutOfOrder(third));
             Main.Trip = null;
+        }
+
+        [Fact]
+        public void ReasonCodesAskedForBeforeTheConfigurationAreNone()
+        {
+            Main.ConfigDoc = null;
+            Assert.Empty(Main.GetReasonCodeIDsForCurrentStop(new List<int>(), true));
         }
 
         [Fact]

@@ -110,6 +110,7 @@ namespace MatrixMobile.Tests
                     {
                         captions.Add(f.Text);
                         if (fill != null) fill(f);
+                        if (f.DialogResult != DialogResult.None) continue; // fill answered it
                         Button b = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text == "Yes" || x.Text == "OK" || x.Text == "Ok");
                         if (b != null) b.PerformClick(); else f.Close();
                     }
@@ -118,6 +119,39 @@ namespace MatrixMobile.Tests
                 action();
             }
             return captions;
+        }
+
+        /// <summary>
+        /// A fill for Answered that answers No to the message box whose text starts so.
+        /// </summary>
+        internal static Action<Form> Decline(string text)
+        {
+            return f =>
+            {
+                FieldInfo message = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                if (message != null && ((string)message.GetValue(f)).StartsWith(text))
+                    f.Controls.OfType<Button>().Single(b => b.Text == "No").PerformClick();
+            };
+        }
+
+        /// <summary>
+        /// A left click on the row shown at index of a Resco list or tree, at x, y within the row.
+        /// </summary>
+        internal static void ClickRow(Control list, int index, int x = 100, int y = 5)
+        {
+            typeof(Resco.Controls.TemplateListControl).GetMethod("ItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { index, new System.Drawing.Point(x, y), MouseButtons.Left });
+        }
+
+        /// <summary>
+        /// What the scanner does for a scan: the read completes with the label and ReadNotify is raised.
+        /// </summary>
+        internal static void DeviceScan(Reader reader, string label)
+        {
+            ReaderData data = new ReaderData(ReaderDataTypes.Text, ReaderDataLengths.DefaultText);
+            typeof(ReaderData).GetProperty("Text").SetValue(data, label);
+            typeof(ReaderData).GetProperty("Result").SetValue(data, Symbol.Results.SUCCESS);
+            ((Queue<ReaderData>)typeof(Reader).GetField("m_Done", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(reader)).Enqueue(data);
+            ((EventHandler)typeof(Reader).GetField("ReadNotify", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(reader))(reader, EventArgs.Empty);
         }
 
         private void Scan(string label)
@@ -347,6 +381,178 @@ namespace MatrixMobile.Tests
             Assert.Contains("Signature Required", Answered(() => Click("btnDepart_Click")));
             Assert.True(m_Stop.ACTUAL_DEPART_DATETIMEIsNull);
             Assert.DoesNotContain(Main.QUEUENAME_DEPART_STOP, Queued());
+        }
+
+        [Fact]
+        public void AnArrivalWhoseValidationIsDeclinedLeavesTheStopNotArrived()
+        {
+            ConfigurationManager.ValidateConveyance = true; // no server answers here
+            Answered(() => Click("btnArrive_Click"), Decline("Unable to validate"));
+            Assert.True(m_Stop.ACTUAL_ARRV_DATETIMEIsNull);
+            Assert.Empty(Queued());
+        }
+
+        [Fact]
+        public void PromptsOfMinusOneRefuseTheArrivalOnlyWhileBothNumbersAreMissing()
+        {
+            PickupDeliveryResponse config = Main.ConfigDoc.ConfigResponse;
+            config.TRIP_UPDATE_CONVEYANCE = config.TRIP_UPDATE_POWER_UNIT = true;
+            config.TRIP_UPDATE_CONVEYANCE_MANUAL_ENTRY = Attr("Y", "PROMPT_ARRIVE_STOP", "-1");
+            config.TRIP_UPDATE_POWER_UNIT_MANUAL_ENTRY = Attr("Y", "PROMPT_ARRIVE_STOP", "-1");
+            Assert.Contains("Conveyance and Power Unit are Missing", Answered(() => Click("btnArrive_Click")));
+            Assert.True(m_Stop.ACTUAL_ARRV_DATETIMEIsNull);
+            Main.Trip.CONVEYANCE_ID_NUMBER = "TRL-1";
+            Main.Trip.POWER_UNIT_NUMBER = "PU-1";
+            Assert.DoesNotContain("Conveyance and Power Unit are Missing", Answered(() => Click("btnArrive_Click")));
+            Assert.False(m_Stop.ACTUAL_ARRV_DATETIMEIsNull);
+        }
+
+        [Fact]
+        public void ADeliveryMasterScanUnloadsItsPackagesAndAnUnknownMasterIsReported()
+        {
+            ConfigurationManager.MasterPreambles = "M";
+            foreach (ShipmentPackage package in m_Stop.DELIVERY_SHIPMENTS[0].Packages)
+                package.References = new[] { new ShipmentPackageReference { REFERENCE_TYPE_ID = 100463, REFERENCE_NUMBER = "M9" } };
+            Arrive();
+            Scan("M9");
+            Assert.False(Package("D1").PACKAGE_SCANNED_DATETIMEIsNull || Package("D2").PACKAGE_SCANNED_DATETIMEIsNull);
+            Resco.Controls.AdvancedTree.AdvancedTree unloaded = Field<Resco.Controls.AdvancedTree.AdvancedTree>(m_Form, "tvPDShipDelv_Unloaded");
+            Assert.Equal(2, Assert.Single(unloaded.Nodes.Cast<Resco.Controls.AdvancedTree.Node>()).Nodes.Count);
+            Assert.Equal(new[] { "Invalid Master" }, Answered(() => Scan("M0")));
+        }
+
+        [Fact]
+        public void ManualLoadsInThePackageTreeAuditOnlyThePackagesTheyLoad()
+        {
+            ConfigurationManager.ShipmentType = ConfigurationManager.ShipmentTypeCode.Package;
+            ConfigurationManager.MasterPreambles = "M";
+            Main.ConfigDoc.ConfigResponse.PICKUPS_MANUAL_ENTRY.ChildAttributeValues.Add(new ConfigurationProcessingAttributeValue { ATTRIBUTE_CODE = "MANUAL_AUDIT", VALUE = "Y" });
+            m_Stop.PICKUP_SHIPMENTS = new[] { Ship(200, "P1", "P2", "P3") };
+            Package("P1").References = new[] { new ShipmentPackageReference { REFERENCE_TYPE_ID = 100463, REFERENCE_NUMBER = "M9" } };
+            m_Stop.ACTUAL_ARRV_DATETIME = DateTime.Now;
+            using (StopDetails form = new StopDetails(m_Stop, m_Queue))
+            {
+                form.Show();
+                TreeView tree = Field<TreeView>(form, "tvPickupShipments");
+                foreach (string label in new[] { "M9", "P3" })
+                {
+                    tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == label);
+                    Answered(() => typeof(StopDetails).GetMethod("miLoadPack_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty }));
+                }
+                Assert.True(Package("P2").PACKAGE_SCANNED_DATETIMEIsNull);
+                Assert.Equal(new[] { 201, 203 }, Field<List<MBLAudit>>(form, "m_Audits").Select(a => a.TMS_ENTITY_ID));
+            }
+        }
+
+        [Fact]
+        public void ADeclinedManualLoadOrUnloadCountsAndAuditsNothing()
+        {
+            Main.ConfigDoc.ConfigResponse.PICKUPS_MANUAL_ENTRY.ChildAttributeValues.Add(new ConfigurationProcessingAttributeValue { ATTRIBUTE_CODE = "MANUAL_AUDIT", VALUE = "Y" });
+            Arrive();
+            ClickRow(Field<Control>(m_Form, "tvPDShipDelv"), 1);
+            Field<ContextMenu>(m_Form, "cmPDDelivery").MenuItems[0].Text = "Unload";
+            Assert.Contains("Manual Unload", Answered(() => Click("miUpdate_Click"), Decline("Are you sure")));
+            ClickRow(Field<Control>(m_Form, "tvPDShipPickup"), 1);
+            Field<ContextMenu>(m_Form, "cmPDPickup").MenuItems[0].Text = "Load";
+            Assert.Contains("Manual Load", Answered(() => Click("miPUUpdate_Click"), Decline("Are you sure")));
+            Assert.Equal(0, Field<int>(m_Form, "DelvScanCnt"));
+            Assert.Equal(0, Field<int>(m_Form, "PUScanCnt"));
+            Assert.Empty(Field<List<MBLAudit>>(m_Form, "m_Audits"));
+        }
+
+        [Fact]
+        public void LoadOrUnloadWithOnlyTheOtherTreeSelectedAsksForASelection()
+        {
+            Arrive();
+            Scan("D1");
+            ClickRow(Field<Control>(m_Form, "tvPDShipDelv"), 1);
+            Field<ContextMenu>(m_Form, "cmPDDelivery").MenuItems[0].Text = "Load";
+            Assert.Equal(new[] { "Select a Shipment" }, Answered(() => Click("miUpdate_Click")));
+            Call("LoadValues");
+            ClickRow(Field<Control>(m_Form, "tvPDShipDelv_Unloaded"), 1);
+            Field<ContextMenu>(m_Form, "cmPDDelivery").MenuItems[0].Text = "Unload";
+            Assert.Equal(new[] { "Select a Shipment" }, Answered(() => Click("miUpdate_Click")));
+            Assert.False(Package("D1").PACKAGE_SCANNED_DATETIMEIsNull);
+        }
+
+        [Fact]
+        public void AStopWithoutPackageArraysInstructionTypesOrSurveyTemplatesStillOpens()
+        {
+            m_Stop.PICKUP_SHIPMENTS[0].Packages = null;
+            m_Stop.PICKUP_SHIPMENTS_SCHED[0].Packages = null;
+            Main.Trip.SHIPMENT_INSTRUCTIONS = new[] { new ShipmentInstruction { EM_SHIPMENT_ID = 100, SHIPPING_INSTRUCTION_TYPE_ID = 77, COMMENTS = "Call ahead" } };
+            Main.Trip.STOP_SURVEY_ASSNS = new[] { new MBLStopSurveyDoc { STOP_DETAIL_INSTANCE_ID = 10, CONSIGNEE_SURVEY_TEMPLATE_ID = 99 } };
+            using (StopDetails form = new StopDetails(m_Stop, m_Queue))
+            {
+                form.Show();
+                System.Data.DataRow instruction = Field<System.Data.DataTable>(form, "instructionsTable").Rows.Cast<System.Data.DataRow>().Single();
+                Assert.Equal(new object[] { "Type: ", "Call ahead" }, new[] { instruction["Type"], instruction["Comments"] });
+                Assert.Equal(0, Field<System.Data.DataTable>(form, "srvyTable").Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void EditingARequiredReferenceOnAShipmentWithoutReferencesAddsNone()
+        {
+            Main.Trip.REFERENCE_QUALIFIERS = new[] { new ReferenceNumberQualifier { TYPE_ID = 5, DESCRIPTION = "BOL" } };
+            m_Stop.DELIVERY_SHIPMENTS[0].References = null;
+            Resco.Controls.AdvancedList.AdvancedList reminders = Field<Resco.Controls.AdvancedList.AdvancedList>(m_Form, "alInstructions");
+            reminders.DataRows.Add(new Resco.Controls.AdvancedList.Row(0, 1, new[] { "Shipment ID: 100", "BOL - Required" }, new Resco.Controls.AdvancedList.Mapping(new[] { "refType", "refNum" })));
+            Answered(() => ClickRow(reminders, reminders.DataRows.Count - 1));
+            Assert.Contains("Reference", Answered(() => Click("remindersEdit_Click"), f => { if (f is ReferenceEntry) Field<ComboBox>(f, "cbRefNum").Text = "B-1"; }).Single());
+            Assert.Empty(m_Stop.DELIVERY_SHIPMENTS[0].References);
+        }
+
+        [Fact]
+        public void EachScanRaisesTheScanHandlerOnce()
+        {
+            Arrive();
+            Reader reader = Field<Reader>(m_Form, "m_Reader");
+            DeviceScan(reader, "D1");
+            DeviceScan(reader, "D2");
+            Assert.False(Package("D1").PACKAGE_SCANNED_DATETIMEIsNull || Package("D2").PACKAGE_SCANNED_DATETIMEIsNull);
+            Assert.Single(((Delegate)typeof(Reader).GetField("ReadNotify", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(reader)).GetInvocationList());
+        }
+
+        [Fact]
+        public void GoodsConditionKeepsItsNotesOnCancelAndDeletesOnlyTheClickedUnsavedNote()
+        {
+            MBLShipmentGC saved = new MBLShipmentGC { GOODS_CONDITION_ID = 7, EM_SHIPMENT_ID = 100, DISCREPANCY_TYPE_ID = 1, DISCREPANCY_STATUS_CODE_ID = 5 };
+            Shipment ship = m_Stop.DELIVERY_SHIPMENTS[0];
+            ship.ShipmentGC = new[] { saved };
+            Action<Form> damaged = f =>
+            {
+                Field<ComboBox>(f, "ddlType").SelectedIndex = 1;
+                Field<ComboBox>(f, "ddlCode").SelectedIndex = 1;
+            };
+            foreach (string close in new[] { "btnCancel_Click", "btnOK_Click" })
+            {
+                using (GoodsCondition form = new GoodsCondition(null, ship, false, true))
+                {
+                    form.Show();
+                    Answered(() => typeof(GoodsCondition).GetMethod("btnAdd_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty }), damaged);
+                    Control list = Field<Control>(form, "alGoodsCond");
+                    if (close == "btnOK_Click")
+                    {
+                        ClickRow(list, 0, 200, 10); // the saved note stays
+                        ClickRow(list, 1, 200, 10); // the new one goes
+                        Assert.Equal(1, Field<System.Data.DataTable>(form, "myTable").Rows.Count);
+                    }
+                    typeof(GoodsCondition).GetMethod(close, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+                    form.Close();
+                }
+                Assert.Equal(7, ship.ShipmentGC.Single().GOODS_CONDITION_ID);
+            }
+            // A list emptied of its unsaved notes is stored empty.
+            ship.ShipmentGC = new[] { new MBLShipmentGC { EM_SHIPMENT_ID = 100, DISCREPANCY_TYPE_ID = 1, DISCREPANCY_STATUS_CODE_ID = 5 } };
+            using (GoodsCondition form = new GoodsCondition(null, ship, false, true))
+            {
+                form.Show();
+                ClickRow(Field<Control>(form, "alGoodsCond"), 0, 200, 10);
+                typeof(GoodsCondition).GetMethod("btnOK_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+                form.Close();
+            }
+            Assert.Empty(ship.ShipmentGC);
         }
     }
 }

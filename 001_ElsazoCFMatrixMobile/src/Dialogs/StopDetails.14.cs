@@ -291,7 +291,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             {
                 TreeNode shipNode = tree.Nodes.Add(MatrixMobile.GetShipmentIdentifier(shipment).ToString());
                 shipNode.Tag = shipment;
-                foreach (ShipmentPackage package in shipment.Packages)
+                foreach (ShipmentPackage package in shipment.Packages ?? new ShipmentPackage[0])
                 {
                     ShipmentPackageReference master = package.References.FirstOrDefault(r => r.REFERENCE_TYPE_ID == 100463);
                     TreeNode parent = master == null ? shipNode : shipNode.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == master.REFERENCE_NUMBER && n.Tag == null) ?? shipNode.Nodes.Add(master.REFERENCE_NUMBER);
