@@ -12,7 +12,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 {
     /// <summary>
     /// Lists, adds and deletes goods-condition notes for one shipment or one package. Edits live
-    /// only in myTable while the form is open; on close AddToStop turns the rows back into note
+    /// only in myTable while the form is open; on OK AddToStop turns the rows back into note
     /// objects and stores them into the stop data.
     /// </summary>
     public class GoodsCondition : Form
