@@ -4,7 +4,7 @@ set -e
 cd "$(dirname "$0")"
 dotnet build MatrixMobile.sln -nologo -v q
 export MONO_IOMAP=all
-app=001_ElsazoCFMatrixMobile/bin/Debug/net48/MatrixMobile.exe
+app=Elsazo.CF.MatrixMobile/bin/Debug/net48/MatrixMobile.exe
 if [ ! -f "$app" ]; then echo "MatrixMobile.exe is not built"; exit 1; fi
 server=stubs/MatrixServer/bin/Debug/net48/MatrixServer.exe
 if [ -f "$server" ]; then
