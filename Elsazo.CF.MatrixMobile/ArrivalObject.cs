@@ -94,10 +94,10 @@ namespace Elsazo.CF.MatrixMobile
             m_StopDetailInstanceId = br.ReadInt32();
             // Only the ticks are stored, so the DateTimeKind comes back as Unspecified.
             m_ArrivalDateTime = new DateTime(br.ReadInt64());
-            bool b = br.ReadBoolean();
+            bool isNull = br.ReadBoolean();
             // A true flag means the author was null and no string follows. The field then keeps
             // whatever value it already had.
-            if (!b)
+            if (!isNull)
             {
                 m_Author = br.ReadString();
             }
@@ -107,8 +107,8 @@ namespace Elsazo.CF.MatrixMobile
             m_CommentsIsNull = br.ReadBoolean();
             // This flag records whether the string itself is null. It is separate from the
             // CommentsIsNull value read just above.
-            b = br.ReadBoolean();
-            if (!b)
+            isNull = br.ReadBoolean();
+            if (!isNull)
             {
                 m_Comments = br.ReadString();
             }
