@@ -44,7 +44,7 @@ namespace Elsazo.CF.MatrixMobile.Dispatchers
         #region IDispatch Members
     
         /// <summary>
-        /// This function process a StopUpdateDoc and performs and updates the stop in SQL Mobile
+        /// This function process a StopUpdateDoc and sends the stop's arrival to the server
         /// </summary>
         /// <param name="data">The serialized MQ data</param>
         public void HandleMessage(byte[] data)

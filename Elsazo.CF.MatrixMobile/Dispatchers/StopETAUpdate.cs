@@ -15,8 +15,7 @@ namespace Elsazo.CF.MatrixMobile.Dispatchers
         public void HandleMessage(byte[] data)
         {
             StopUpdateDoc doc = new StopUpdateDoc();
-            // Fills the freshly created doc in place from the raw message bytes; the call's return
-            // value is not used.
+            // Fills the freshly created doc in place from the raw message bytes.
             SerializationUtility.Deserialize(data, doc);
             Controller.UpdateETA(doc);
         }
