@@ -66,10 +66,10 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         /// Shipment variant: sets m_isShipment, so the dialog labels and stop-level processing work
         /// on shipments rather than packages.
         /// </summary>
-        public GoodsConditionUpdate(MBLShipmentGC pkgGC, bool isStopLevel, bool isShipment)
+        public GoodsConditionUpdate(MBLShipmentGC shipmentGC, bool isStopLevel, bool isShipment)
         {
             InitializeComponent();
-            m_gcShipValue = pkgGC;
+            m_gcShipValue = shipmentGC;
             m_isShipment = isShipment;
             if (isStopLevel)
             {
@@ -640,7 +640,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 if (MatrixMobile.Trip.DISCREPANCY_CODES != null &&
                         MatrixMobile.Trip.DISCREPANCY_CODES.Length > 0)
                 {
-                    List<int> lstGCids = new List<int>();
                     foreach (MBLDiscrepancyTypeStatusCodeAssn assn in MatrixMobile.Trip.DISCREPANCY_TYPE_STATUS_CODE_ASSN)
                     {
                         // Codes are taken from the type-to-code association table. An association
@@ -648,7 +647,6 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         // the list.
                         if (assn.DISCREPANCY_TYPE_ID == int.Parse(((CodeValue)ddlType.SelectedItem).Value))
                         {
-                            lstGCids.Add(assn.DISCREPANCY_STATUS_CODE_ID);
                             MBLDiscrepancyStatusCode code = MatrixMobile.Trip.DISCREPANCY_CODES.FirstOrDefault(p => p.DISCREPANCY_STATUS_CODE_ID == assn.DISCREPANCY_STATUS_CODE_ID);
                             if (code != null)
                             {
@@ -675,12 +673,10 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 if (MatrixMobile.Trip.DISCREPANCY_CODES != null &&
                         MatrixMobile.Trip.DISCREPANCY_CODES.Length > 0)
                 {
-                    List<int> lstGCids = new List<int>();
                     foreach (MBLDiscrepancyTypeStatusCodeAssn assn in MatrixMobile.Trip.DISCREPANCY_TYPE_STATUS_CODE_ASSN)
                     {
                         if (assn.DISCREPANCY_TYPE_ID == int.Parse(((CodeValue)ddType2.SelectedItem).Value))
                         {
-                            lstGCids.Add(assn.DISCREPANCY_STATUS_CODE_ID);
                             MBLDiscrepancyStatusCode code = MatrixMobile.Trip.DISCREPANCY_CODES.FirstOrDefault(p => p.DISCREPANCY_STATUS_CODE_ID == assn.DISCREPANCY_STATUS_CODE_ID);
                             if (code != null)
                             {
