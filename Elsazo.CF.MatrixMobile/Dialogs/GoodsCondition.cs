@@ -296,10 +296,10 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     #region Goods Conditions
 
                     // See if any may be deleted
-                    foreach (MBLShipmentGC gcPkg in m_shipment.ShipmentGC)
+                    foreach (MBLShipmentGC gcShip in m_shipment.ShipmentGC)
                     {
                         // if the goods_condition id is null then allow to be deleted
-                        if (gcPkg.GOODS_CONDITION_ID == int.MinValue)
+                        if (gcShip.GOODS_CONDITION_ID == int.MinValue)
                         {
                             allowDelete = "Y";
                         }
@@ -311,22 +311,22 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         // FirstOrDefault returns null for an id missing from the trip lists, and
                         // dt.DESCRIPTION then throws. Every stored type and status code id must
                         // therefore exist in DISCREPANCY_TYPES and DISCREPANCY_CODES.
-                        MBLDiscrepancyType dt = MatrixMobile.Trip.DISCREPANCY_TYPES.FirstOrDefault(t => t.DISCREPANCY_TYPE_ID == gcPkg.DISCREPANCY_TYPE_ID);
-                        MBLDiscrepancyStatusCode dc = MatrixMobile.Trip.DISCREPANCY_CODES.FirstOrDefault(c => c.DISCREPANCY_STATUS_CODE_ID == gcPkg.DISCREPANCY_STATUS_CODE_ID);
+                        MBLDiscrepancyType dt = MatrixMobile.Trip.DISCREPANCY_TYPES.FirstOrDefault(t => t.DISCREPANCY_TYPE_ID == gcShip.DISCREPANCY_TYPE_ID);
+                        MBLDiscrepancyStatusCode dc = MatrixMobile.Trip.DISCREPANCY_CODES.FirstOrDefault(c => c.DISCREPANCY_STATUS_CODE_ID == gcShip.DISCREPANCY_STATUS_CODE_ID);
 
                         // Values are positional and must follow the column order built in
                         // SetupTable. The leading null lets AutoID take its next auto-increment
                         // value (1, 2, 3 and so on from seed 1), so it is never left empty.
                         myTable.Rows.Add(
                                         null,
-                                        gcPkg.GOODS_CONDITION_ID,
+                                        gcShip.GOODS_CONDITION_ID,
                                         String.Format("Type: {0}", dt.DESCRIPTION),
-                                        gcPkg.DISCREPANCY_TYPE_ID,
+                                        gcShip.DISCREPANCY_TYPE_ID,
                                         String.Format("Code: {0}", dc.DESCRIPTION),
-                                        gcPkg.DISCREPANCY_STATUS_CODE_ID,
-                                        gcPkg.DISCREPANCY_QUANTITYIsNull || gcPkg.DISCREPANCY_QUANTITY == int.MinValue ? "" : String.Format("Qty: {0}", gcPkg.DISCREPANCY_QUANTITY.ToString()),
-                                        gcPkg.DISCREPANCY_QUANTITY,
-                                        gcPkg.COMMENTSIsNull ? String.Empty : gcPkg.COMMENTS,
+                                        gcShip.DISCREPANCY_STATUS_CODE_ID,
+                                        gcShip.DISCREPANCY_QUANTITYIsNull || gcShip.DISCREPANCY_QUANTITY == int.MinValue ? "" : String.Format("Qty: {0}", gcShip.DISCREPANCY_QUANTITY.ToString()),
+                                        gcShip.DISCREPANCY_QUANTITY,
+                                        gcShip.COMMENTSIsNull ? String.Empty : gcShip.COMMENTS,
                                         allowDelete
                                 );
                     }
