@@ -62,7 +62,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             m_given = shipDet;
             m_shipDet = shipDet;
             string[] puDelv = (shipDet.PUDELV ?? string.Empty).Split('|');
-            // The manual loads of StopDetails.8 pass an empty PUDELV; they are pickups.
+            // An empty PUDELV, as the manual loads and unloads of StopDetails pass, counts as a pickup.
             bool isPickup = puDelv[0] != "DELV";
             lblShipment.Text = puDelv.Length > 1 ? puDelv[1] : string.Empty;
             bool metric = Controller.IsMetric();
