@@ -9,6 +9,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
     using Elsazo.MatrixMobile;
     using Elsazo.MatrixMobile.CF;
     using Elsazo.MatrixMobile.CF.DomainObjects;
+    using Elsazo.MatrixMobile.CF.DomainObjects.Constants;
     using Microsoft.WindowsCE.Forms;
     using Resco.Controls.AdvancedList;
     using Resco.Controls.AdvancedTree;
@@ -504,9 +505,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 						// Records the manual unload against the package, so reloading it can
 						// withdraw this entry by package id.
 						MBLAudit obj = new MBLAudit();
-						obj.ACTION_ID = 470;
+						obj.ACTION_ID = TMS_ACTION.UPDATE;
 						obj.TMS_ENTITY_ID = selectedPackage.EM_SHIPMENT_PACKAGE_ID;
-						obj.TMS_ENTITY_TYPE_ID = 100005; // Package
+						obj.TMS_ENTITY_TYPE_ID = TMS_TYPE.SHIPMENT_PACKAGE;
 						obj.COMMENTS = string.Format("Label: {0}, Stop Id: {1}, Author: {2}", selectedPackage.PACKAGE_LABEL, Stop.STOP_DETAIL_INSTANCE_ID, MatrixMobile.CurrentUserName);
 						m_Audits.Add(obj);
 					}

@@ -8,6 +8,7 @@ using Resco.Controls.AdvancedList;
 using Resco.Controls.OutlookControls;
 using Resco.Controls.CommonControls;
 using Elsazo.MatrixMobile.CF.DomainObjects;
+using Elsazo.MatrixMobile.CF.DomainObjects.Constants;
 using System.Linq;
 
 
@@ -244,7 +245,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 Resco.Controls.AdvancedList.Row row = this.alSurveys.SelectedRow;
 
                 // A stop with no arrival time still counts as arrived when IMC_ARRIVE_STATUS is 7.
-                if (Stop.ACTUAL_ARRV_DATETIMEIsNull && Stop.IMC_ARRIVE_STATUS != 7)
+                if (Stop.ACTUAL_ARRV_DATETIMEIsNull && Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
                 {
                     MessageBox.Show("You must arrive the stop before you can start a survey.", "Stop Not Arrived", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                     return;
@@ -321,7 +322,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         private void btnAddReturn_Click(object sender, EventArgs e)
         {
             // Don't allow return until stop is arrived
-            if (Stop.ACTUAL_ARRV_DATETIMEIsNull && Stop.IMC_ARRIVE_STATUS != 7)
+            if (Stop.ACTUAL_ARRV_DATETIMEIsNull && Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
             {
                 MessageBox.Show("You must arrive the stop before you can scan a return.", "Stop Not Arrived", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                 return;
@@ -559,11 +560,11 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 
                 foreach(MBLStopAudit row in MatrixMobile.m_stopAudit)
                 {
-                    if (row.STOP_DETAIL_INSTANCE_ID == Stop.STOP_DETAIL_INSTANCE_ID && row.ACTION_ID == 444)
+                    if (row.STOP_DETAIL_INSTANCE_ID == Stop.STOP_DETAIL_INSTANCE_ID && row.ACTION_ID == SHIPMENT_ACTION.FULL_LOAD_ALL)
                     {
                         // The break right after Remove ends the loop before the enumeration moves
-                        // on over the changed collection. Only the first 444 entry for this stop
-                        // is removed.
+                        // on over the changed collection. Only the first FULL_LOAD_ALL entry for this
+                        // stop is removed.
                         MatrixMobile.m_stopAudit.Remove(row);
                         break;
                     }
@@ -611,12 +612,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     }
 
                     // This audit row marks the full load for this stop. Undo finds it by stop
-                    // instance and ACTION_ID 444.
+                    // instance and FULL_LOAD_ALL.
                     MBLStopAudit auditRow = new MBLStopAudit();
                     auditRow.STOP_DETAIL_INSTANCE_ID = Stop.STOP_DETAIL_INSTANCE_ID;
                     auditRow.SOURCE = MatrixMobile.GetTripDriverId();
-                    auditRow.ACTION_ID = 444;
-                    auditRow.CATEGORY_ID = 1;
+                    auditRow.ACTION_ID = SHIPMENT_ACTION.FULL_LOAD_ALL;
+                    auditRow.CATEGORY_ID = STOP_CATEGORIES.SHIPMENT;
                     MatrixMobile.m_stopAudit.Add(auditRow);
                 }
             }
@@ -652,11 +653,11 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 
                 foreach (MBLStopAudit row in MatrixMobile.m_stopAudit)
                 {
-                    if (row.STOP_DETAIL_INSTANCE_ID == Stop.STOP_DETAIL_INSTANCE_ID && row.ACTION_ID == 445)
+                    if (row.STOP_DETAIL_INSTANCE_ID == Stop.STOP_DETAIL_INSTANCE_ID && row.ACTION_ID == SHIPMENT_ACTION.FULL_UNLOAD_ALL)
                     {
                         // The break right after Remove ends the loop before the enumeration moves
-                        // on over the changed collection. Only the first 445 entry for this stop
-                        // is removed.
+                        // on over the changed collection. Only the first FULL_UNLOAD_ALL entry for this
+                        // stop is removed.
                         MatrixMobile.m_stopAudit.Remove(row);
                         break;
                     }
@@ -696,12 +697,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     }
 
                     // This audit row marks the full unload for this stop. Undo finds it by stop
-                    // instance and ACTION_ID 445.
+                    // instance and FULL_UNLOAD_ALL.
                     MBLStopAudit auditRow = new MBLStopAudit();
                     auditRow.STOP_DETAIL_INSTANCE_ID = Stop.STOP_DETAIL_INSTANCE_ID;
                     auditRow.SOURCE = MatrixMobile.GetTripDriverId();
-                    auditRow.ACTION_ID = 445;
-                    auditRow.CATEGORY_ID = 1;
+                    auditRow.ACTION_ID = SHIPMENT_ACTION.FULL_UNLOAD_ALL;
+                    auditRow.CATEGORY_ID = STOP_CATEGORIES.SHIPMENT;
                     MatrixMobile.m_stopAudit.Add(auditRow);
                 }
             }

@@ -5,6 +5,7 @@ using System.Linq;
 using Elsazo.CF;
 using Elsazo.MatrixMobile.CF;
 using Elsazo.MatrixMobile.CF.DomainObjects;
+using Elsazo.MatrixMobile.CF.DomainObjects.Constants;
 using log4net;
 
 using Resco.Controls.AdvancedTree;
@@ -71,7 +72,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         {
             // Unlike pickup loading and pickup imaging, an IMC_ARRIVE_STATUS of 7 lets capture go
             // ahead without IsStopArrived.
-            if (!IsStopArrived() && Stop.IMC_ARRIVE_STATUS != 7)
+            if (!IsStopArrived() && Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
             {
                 MessageBox.Show("You cannot capture images until you have arrived the stop!",
                     "Stop Not Arrived",
@@ -116,7 +117,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             {
                 #region Use Shipment Package Id
                 package = ((ShipmentPackage)node.Tag);
-                using (SCMDocCapture cs = new SCMDocCapture(m_MessageQueue, package.EM_SHIPMENT_PACKAGE_ID, 100005, Stop.STOP_DETAIL_INSTANCE_ID))
+                using (SCMDocCapture cs = new SCMDocCapture(m_MessageQueue, package.EM_SHIPMENT_PACKAGE_ID, TMS_TYPE.SHIPMENT_PACKAGE, Stop.STOP_DETAIL_INSTANCE_ID))
                 {
                     cs.ShowDialog();
                 }
@@ -238,7 +239,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             // and load-all are locked when the stop is both arrived and departed, or when neither
             // time is set and neither status is 7.
             if((!Stop.ACTUAL_DEPART_DATETIMEIsNull && !Stop.ACTUAL_ARRV_DATETIMEIsNull) || 
-                (Stop.ACTUAL_ARRV_DATETIMEIsNull && Stop.ACTUAL_DEPART_DATETIMEIsNull && Stop.IMC_ARRIVE_STATUS != 7 && Stop.IMC_DEPART_STATUS != 7))
+                (Stop.ACTUAL_ARRV_DATETIMEIsNull && Stop.ACTUAL_DEPART_DATETIMEIsNull && Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE && Stop.IMC_DEPART_STATUS != (int)CrossXArriveStatus.ARRIVE))
             {
                 this.cmPDPickup.MenuItems[0].Enabled = false;//Load/unload
                 this.cmPDPickup.MenuItems[3].Enabled = false;//goodsCondition
@@ -502,9 +503,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         // uses for packages. The unload branch removes these entries by
                         // TMS_ENTITY_ID.
                         MBLAudit aud = new MBLAudit();
-                        aud.ACTION_ID = 470;//Manually-update
+                        aud.ACTION_ID = TMS_ACTION.UPDATE;
                         aud.TMS_ENTITY_ID = selectedPackage.EM_SHIPMENT_PACKAGE_ID;
-                        aud.TMS_ENTITY_TYPE_ID = 100005;
+                        aud.TMS_ENTITY_TYPE_ID = TMS_TYPE.SHIPMENT_PACKAGE;
                         aud.COMMENTS = string.Format("Label: {0}, Stop Id: {1}, Author: {2}", selectedPackage.PACKAGE_LABEL, Stop.STOP_DETAIL_INSTANCE_ID, MatrixMobile.CurrentUserName);
                         m_Audits.Add(aud);
                     }

@@ -11,6 +11,7 @@ using Elsazo.CF.Controls;
 using Elsazo.CF.MatrixMobile.Properties;
 using Elsazo.CF.MessageQueueManager;
 using Elsazo.MatrixMobile.CF.DomainObjects;
+using Elsazo.MatrixMobile.CF.DomainObjects.Constants;
 
 
 namespace Elsazo.CF.MatrixMobile.Dialogs
@@ -126,7 +127,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         {
             // A stop whose IMC_ARRIVE_STATUS is 7 may be loaded even without an actual arrival
             // time.
-            if (!IsStopArrived() && Stop.IMC_ARRIVE_STATUS != 7)
+            if (!IsStopArrived() && Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
             {
                 MessageBox.Show("You must arrive the stop first!", "Stop Not Arrived",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
@@ -196,9 +197,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                         if (MatrixMobile.IsManualAudit(true))
                                         {
                                             MBLAudit newAudit = new MBLAudit();
-                                            newAudit.ACTION_ID = 470; // load
+                                            newAudit.ACTION_ID = TMS_ACTION.UPDATE; // load
                                             newAudit.TMS_ENTITY_ID = pck.EM_SHIPMENT_PACKAGE_ID;
-                                            newAudit.TMS_ENTITY_TYPE_ID = 100005; // package
+                                            newAudit.TMS_ENTITY_TYPE_ID = TMS_TYPE.SHIPMENT_PACKAGE;
                                             newAudit.COMMENTS = string.Format("Label: {0}, Stop Id: {1}, Author: {2}",
                                                 pck.PACKAGE_LABEL, Stop.STOP_DETAIL_INSTANCE_ID, MatrixMobile.CurrentUserName);
                                             m_Audits.Add(newAudit);
@@ -255,9 +256,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                     if (MatrixMobile.IsManualAudit(true))
                                     {
                                         MBLAudit newAudit = new MBLAudit();
-                                        newAudit.ACTION_ID = 470; // load
+                                        newAudit.ACTION_ID = TMS_ACTION.UPDATE; // load
                                         newAudit.TMS_ENTITY_ID = pck.EM_SHIPMENT_PACKAGE_ID;
-                                        newAudit.TMS_ENTITY_TYPE_ID = 100005; // package
+                                        newAudit.TMS_ENTITY_TYPE_ID = TMS_TYPE.SHIPMENT_PACKAGE;
                                         newAudit.COMMENTS = string.Format("Label: {0}, Stop Id: {1}, Author: {2}",
                                             pck.PACKAGE_LABEL, Stop.STOP_DETAIL_INSTANCE_ID, MatrixMobile.CurrentUserName);
                                         m_Audits.Add(newAudit);
@@ -488,7 +489,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         /// </summary>
         private void miPUGC_Click(object sender, EventArgs e)
         {
-            if (!IsStopArrived() && Stop.IMC_ARRIVE_STATUS != 7)
+            if (!IsStopArrived() && Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
             {
                 MessageBox.Show("You must arrive the stop first!", "Stop Not Arrived",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
