@@ -27,7 +27,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             // ETA cannot be changed once an actual arrival is recorded.
             if (!Stop.ACTUAL_ARRV_DATETIMEIsNull)
             {
-                DialogResult result1 = MessageBox.Show("This stop has already Arrived.", "Stop Arrived", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                MessageBox.Show("This stop has already Arrived.", "Stop Arrived", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                 return;
             }
 
@@ -76,8 +76,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     stopUpdateDoc.BUSINESS_UNIT_ID = ConfigurationManager.BusinessUnitId.Value;
                     stopUpdateDoc.AUTHOR = MatrixMobile.CurrentUserName;
 
-                    string serialnumber = (Utilities.GetDeviceId());
-                    if (!(serialnumber == null))
+                    string serialnumber = Utilities.GetDeviceId();
+                    if (serialnumber != null)
                     {
 	                    // Four pipe-separated fields: platform tag, device serial, a fixed string
 	                    // and the app version. The field is left unset when no device id is
@@ -101,7 +101,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             // ETD cannot be changed once an actual departure is recorded.
             if (!Stop.ACTUAL_DEPART_DATETIMEIsNull)
             {
-                DialogResult result1 = MessageBox.Show("This stop has already Departed.", "Stop Departed", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                MessageBox.Show("This stop has already Departed.", "Stop Departed", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                 return;
             }
             
@@ -141,8 +141,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     stopUpdateDoc.BUSINESS_UNIT_ID = ConfigurationManager.BusinessUnitId.Value;
                     stopUpdateDoc.AUTHOR = MatrixMobile.CurrentUserName;
 
-                    string serialnumber = (Utilities.GetDeviceId());
-                    if (!(serialnumber == null))
+                    string serialnumber = Utilities.GetDeviceId();
+                    if (serialnumber != null)
                     {
 	                    // Same four-field equipment id as for ETA, skipped when there is no device
 	                    // id.
@@ -161,7 +161,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             // is ARRIVE.
             if (!IsStopArrived() && Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
             {
-                DialogResult result1 = MessageBox.Show("You must arrive the stop first!", "Stop Not Arrived", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                MessageBox.Show("You must arrive the stop first!", "Stop Not Arrived", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                 return;
             }
 
@@ -193,8 +193,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 bool shipToUnLoad=false;
                 if (selecteddelvnode != null && selecteddelvnode.SelectedTemplateIndex == 1) 
                 {
-                   Elsazo.MatrixMobile.CF.DomainObjects.Shipment _Shipment=selecteddelvnode.Tag as Elsazo.MatrixMobile.CF.DomainObjects.Shipment;
-                   shipToUnLoad=MatrixMobile.IsShipmentToUnLoad(_Shipment);
+                   Elsazo.MatrixMobile.CF.DomainObjects.Shipment shipment=selecteddelvnode.Tag as Elsazo.MatrixMobile.CF.DomainObjects.Shipment;
+                   shipToUnLoad=MatrixMobile.IsShipmentToUnLoad(shipment);
                 }
 
                 // && binds tighter than ||, so this reads as (nothing selected or a shipment node
@@ -245,8 +245,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 bool shipToUnLoad = false;
                 if (selecteddelvnode != null && selecteddelvnode.SelectedTemplateIndex == 1)
                 {
-                    Elsazo.MatrixMobile.CF.DomainObjects.Shipment _Shipment = selecteddelvnode.Tag as Elsazo.MatrixMobile.CF.DomainObjects.Shipment;
-                    shipToUnLoad = MatrixMobile.IsShipmentToUnLoad(_Shipment);
+                    Elsazo.MatrixMobile.CF.DomainObjects.Shipment shipment = selecteddelvnode.Tag as Elsazo.MatrixMobile.CF.DomainObjects.Shipment;
+                    shipToUnLoad = MatrixMobile.IsShipmentToUnLoad(shipment);
                 }
 
                 // Same grouping as on the unloaded tab: (no selection or shipment node, with
@@ -325,7 +325,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 {
                     sMessageText = "You must select a package to unload!";
                 }
-                DialogResult result = MessageBox.Show(sMessageText, "Select a " + (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment ? "Shipment" : "Package"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                MessageBox.Show(sMessageText, "Select a " + (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment ? "Shipment" : "Package"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                 return;
             }
             if (cmPDDelivery.MenuItems[0].Text == "Update")
@@ -342,14 +342,14 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     {
                         sMessageText = "You must select a package to Update!";
                     }
-                    DialogResult result = MessageBox.Show(sMessageText, "Select a " + (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment ? "Shipment" : "Package"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(sMessageText, "Select a " + (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment ? "Shipment" : "Package"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                     return;
                 }
              
-                DialogResult result1 = MessageBox.Show("Are you sure you want to Update this shipment?", "Update Shipment", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+                DialogResult result = MessageBox.Show("Are you sure you want to Update this shipment?", "Update Shipment", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                 // The quantity dialog appears only after a Yes. It also requires shipment mode, or
                 // package-level pieces or weight with a shipment that has no packages.
-                if (result1 == DialogResult.Yes && (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment
+                if (result == DialogResult.Yes && (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment
                     || (MatrixMobile.IsPackageLevelRequired(false) && shipment.Packages.Length == 0)
                     || (MatrixMobile.IsPackageLevelWeight(false) && shipment.Packages.Length == 0)))
                 {
@@ -380,9 +380,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             {
                 if (MatrixMobile.IsPackageLevelRequired(false) && MatrixMobile.PackageExist(Stop, false))
                 {
-                    ShipmentPackage center = new ShipmentPackage();
-                    center = tvPDShipDelv_Unloaded.SelectedNode == null ? null : tvPDShipDelv_Unloaded.SelectedNode.Tag as ShipmentPackage;
-                    if (center == null)
+                    ShipmentPackage package = new ShipmentPackage();
+                    package = tvPDShipDelv_Unloaded.SelectedNode == null ? null : tvPDShipDelv_Unloaded.SelectedNode.Tag as ShipmentPackage;
+                    if (package == null)
                     {
                         string sMessageText = string.Empty;
 						if (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment)
@@ -393,15 +393,15 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
                             sMessageText = "You must select a package to load!";
                         }
-                        DialogResult result = MessageBox.Show(sMessageText, "Select a " + (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment ? "Shipment" : "Package"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                        MessageBox.Show(sMessageText, "Select a " + (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment ? "Shipment" : "Package"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                         return;
                     }
                     // Zeroing the actuals and nulling the scan time marks the package as not
                     // unloaded again.
-                    center.ACTUAL_CUBE = 0;
-                    center.ACTUAL_PIECES = 0;
-                    center.ACTUAL_WEIGHT = 0;
-                    center.PACKAGE_SCANNED_DATETIMEIsNull = true;
+                    package.ACTUAL_CUBE = 0;
+                    package.ACTUAL_PIECES = 0;
+                    package.ACTUAL_WEIGHT = 0;
+                    package.PACKAGE_SCANNED_DATETIMEIsNull = true;
 
                     this.DelvUnlddScanCnt = this.DelvUnlddScanCnt + 1;
                     lblDelvUnlddShipScanCount.Text = "Scanned: " + DelvUnlddScanCnt;
@@ -413,7 +413,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     {
                         for (int i = m_Audits.Count - 1; i >= 0;i-- )
                         {
-                            if (m_Audits[i].TMS_ENTITY_ID == center.EM_SHIPMENT_PACKAGE_ID)
+                            if (m_Audits[i].TMS_ENTITY_ID == package.EM_SHIPMENT_PACKAGE_ID)
                             {
                                 m_Audits.Remove(m_Audits[i]);
                             }
@@ -434,7 +434,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
                             sMessageText = "You must select a package to load!";
                         }
-                        DialogResult result = MessageBox.Show(sMessageText, "Select a " + (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment ? "Shipment" : "Package"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                        MessageBox.Show(sMessageText, "Select a " + (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment ? "Shipment" : "Package"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                         return;
                     }
                     // Without packages at the stop, the shipment itself is the counted unit.
@@ -455,7 +455,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 // alone is not enough.
                 if (!IsStopArrived())
                 {
-                    DialogResult result1 = MessageBox.Show("You cannot unload until you have arrived the stop!", "Stop Not Arrived", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show("You cannot unload until you have arrived the stop!", "Stop Not Arrived", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                     return;
                 }
                 if (MatrixMobile.IsPackageLevelRequired(false) && MatrixMobile.PackageExist(Stop, false))
@@ -478,7 +478,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
                             sMessageText = "You must select a package to unload!";
                         }
-                        DialogResult result = MessageBox.Show(sMessageText, "Select a " + (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment ? "Shipment" : "Package"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                        MessageBox.Show(sMessageText, "Select a " + (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment ? "Shipment" : "Package"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                         return;
                     }
 
@@ -504,12 +504,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 					{
 						// Records the manual unload against the package, so reloading it can
 						// withdraw this entry by package id.
-						MBLAudit obj = new MBLAudit();
-						obj.ACTION_ID = TMS_ACTION.UPDATE;
-						obj.TMS_ENTITY_ID = selectedPackage.EM_SHIPMENT_PACKAGE_ID;
-						obj.TMS_ENTITY_TYPE_ID = TMS_TYPE.SHIPMENT_PACKAGE;
-						obj.COMMENTS = string.Format("Label: {0}, Stop Id: {1}, Author: {2}", selectedPackage.PACKAGE_LABEL, Stop.STOP_DETAIL_INSTANCE_ID, MatrixMobile.CurrentUserName);
-						m_Audits.Add(obj);
+						MBLAudit audit = new MBLAudit();
+						audit.ACTION_ID = TMS_ACTION.UPDATE;
+						audit.TMS_ENTITY_ID = selectedPackage.EM_SHIPMENT_PACKAGE_ID;
+						audit.TMS_ENTITY_TYPE_ID = TMS_TYPE.SHIPMENT_PACKAGE;
+						audit.COMMENTS = string.Format("Label: {0}, Stop Id: {1}, Author: {2}", selectedPackage.PACKAGE_LABEL, Stop.STOP_DETAIL_INSTANCE_ID, MatrixMobile.CurrentUserName);
+						m_Audits.Add(audit);
 					}
 
                 }
@@ -527,7 +527,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
                             sMessageText = "You must select a package to unload!";
                         }
-                        DialogResult result = MessageBox.Show(sMessageText, "Select a " + (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment ? "Shipment" : "Package"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                        MessageBox.Show(sMessageText, "Select a " + (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment ? "Shipment" : "Package"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                         return;
                     }
 
@@ -590,7 +590,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             message += item.REFERENCE_NUMBER + "\n";
                         }
                     }
-                    DialogResult result = MessageBox.Show(message, "Package Details:                 ");
+                    MessageBox.Show(message, "Package Details:                 ");
                 }
 
                 if (shipment != null)
