@@ -46,7 +46,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     shipDet.CUBE = package.PACKAGE_CUBEIsNull ? new decimal(0.0) : package.PACKAGE_CUBE;                    
                     // The direction and the shipment identifier travel to the quantity dialog in
                     // one string, separated by '|', for example "PU|" followed by the identifier.
-                    shipDet.PUDELV = shipDet.PUDELV + '|' + MatrixMobile.GetShipmentIdentifier(shipment).ToString();
+                    shipDet.PUDELV = shipDet.PUDELV + '|' + MatrixMobile.GetShipmentIdentifier(shipment);
 
                     // On load all or unload all, the package quantities stay as they are. Only the
                     // scan time and manual flag are set, and the references take whatever actual
@@ -129,7 +129,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     shipDet.PIECES = shipment.PIECESIsNull ? 0 : shipment.PIECES;
                     shipDet.WEIGHT = shipment.WEIGHTIsNull ? new decimal(0.0) : shipment.WEIGHT;
                     shipDet.CUBE = shipment.CUBEIsNull ? new decimal(0.0) : shipment.CUBE;
-                    shipDet.PUDELV = shipDet.PUDELV + '|' + MatrixMobile.GetShipmentIdentifier(shipment).ToString();
+                    shipDet.PUDELV = shipDet.PUDELV + '|' + MatrixMobile.GetShipmentIdentifier(shipment);
 
                     using (ShipmentQty frmShipQty = new ShipmentQty(shipDet, null))
                     {
@@ -147,9 +147,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             {
                                 if (shipment.Packages != null && shipment.Packages.Length > 0)
                                 {
-                                    foreach (ShipmentPackage parentPkg in shipment.Packages)
+                                    foreach (ShipmentPackage pkg in shipment.Packages)
                                     {
-                                        parentPkg.PACKAGE_SCANNED_DATETIME = System.DateTime.Now;
+                                        pkg.PACKAGE_SCANNED_DATETIME = System.DateTime.Now;
                                     }
                                 }
                             }
@@ -192,39 +192,39 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             if (selNode == null || selNode.Tag == null)
                 return;
 
-            Shipment parentPkgSelShipment = null;
-            ShipmentPackage parentPkg = null;
+            Shipment shipment = null;
+            ShipmentPackage package = null;
 
             // The selected node's Tag holds either a Shipment or a ShipmentPackage. For a package,
             // the parent shipment is looked up first among pickups and then among scheduled
             // pickups.
-            parentPkgSelShipment = selNode.Tag as Shipment;
+            shipment = selNode.Tag as Shipment;
 
-            if (parentPkgSelShipment == null)
+            if (shipment == null)
             {
-                parentPkg = selNode.Tag as ShipmentPackage;
-                parentPkgSelShipment = Stop.PICKUP_SHIPMENTS.FirstOrDefault(s => s.EM_SHIPMENT_ID == parentPkg.EM_SHIPMENT_ID);
+                package = selNode.Tag as ShipmentPackage;
+                shipment = Stop.PICKUP_SHIPMENTS.FirstOrDefault(s => s.EM_SHIPMENT_ID == package.EM_SHIPMENT_ID);
 
-                if (parentPkgSelShipment == null)
-                    parentPkgSelShipment = Stop.PICKUP_SHIPMENTS_SCHED.FirstOrDefault(s => s.EM_SHIPMENT_ID == parentPkg.EM_SHIPMENT_ID);
+                if (shipment == null)
+                    shipment = Stop.PICKUP_SHIPMENTS_SCHED.FirstOrDefault(s => s.EM_SHIPMENT_ID == package.EM_SHIPMENT_ID);
             }
 
             // The shipment-level dialog comes first; a selected package then gets its own dialog.
             if (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment ||
-                ((MatrixMobile.IsPackageLevelRequired(true) && parentPkgSelShipment.Packages.Length == 0) ||
-                (MatrixMobile.IsPackageLevelWeight(true) && parentPkgSelShipment.Packages.Length == 0)))
+                ((MatrixMobile.IsPackageLevelRequired(true) && shipment.Packages.Length == 0) ||
+                (MatrixMobile.IsPackageLevelWeight(true) && shipment.Packages.Length == 0)))
             {
-                using (GoodsCondition miPUGoodsConditionCode = new GoodsCondition(parentPkg, parentPkgSelShipment, true, true))
+                using (GoodsCondition gc = new GoodsCondition(package, shipment, true, true))
                 {
-                    miPUGoodsConditionCode.ShowDialog();
+                    gc.ShowDialog();
                 }
             }
 
-            if (parentPkg != null && parentPkgSelShipment != null)
+            if (package != null && shipment != null)
             {
-                using (GoodsCondition miPUGoodsConditionCode = new GoodsCondition(parentPkg, parentPkgSelShipment, true))
+                using (GoodsCondition gc = new GoodsCondition(package, shipment, true))
                 {
-                    miPUGoodsConditionCode.ShowDialog();
+                    gc.ShowDialog();
                 }
             }
         }
@@ -406,13 +406,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         // The shipment ID is the text after the first ':' of refType, and the
                         // qualifier description is the text before the first '-' of refNum. For
                         // example, "Shipment: 1234" gives "1234" and "BOL - Required" gives "BOL".
-                        string[] temp = row["refType"].ToString().Split(':');
-                        string[] temp1 = row["refNum"].ToString().Split('-');
-                        string temp2 = row["refNum"].ToString();
+                        string[] refTypeParts = row["refType"].ToString().Split(':');
+                        string[] refNumParts = row["refNum"].ToString().Split('-');
 
-                        int shipID = Convert.ToInt32(temp[1].Trim());
-                        shipment = MatrixMobile.GetShipment(temp[1].Trim());
-                        refType = MatrixMobile.Trip.REFERENCE_QUALIFIERS.FirstOrDefault(p => p.DESCRIPTION == temp1[0].ToString().Trim());
+                        int shipID = Convert.ToInt32(refTypeParts[1].Trim());
+                        shipment = MatrixMobile.GetShipment(refTypeParts[1].Trim());
+                        refType = MatrixMobile.Trip.REFERENCE_QUALIFIERS.FirstOrDefault(p => p.DESCRIPTION == refNumParts[0].Trim());
                         break;
                     }
                 }
@@ -476,11 +475,11 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     if (row["refNum"].ToString().Contains("Optional") || row["refNum"].ToString().Contains("Required"))
                     {
                         edited = true;
-                        string[] temp = row["refType"].ToString().Split(':');
-                        string[] temp1 = row["refNum"].ToString().Split('-');
+                        string[] refTypeParts = row["refType"].ToString().Split(':');
+                        string[] refNumParts = row["refNum"].ToString().Split('-');
 
-                        shipment = MatrixMobile.GetShipment(temp[1].Trim());
-                        refType = MatrixMobile.Trip.REFERENCE_QUALIFIERS.FirstOrDefault(p => p.DESCRIPTION == temp1[0].Trim());
+                        shipment = MatrixMobile.GetShipment(refTypeParts[1].Trim());
+                        refType = MatrixMobile.Trip.REFERENCE_QUALIFIERS.FirstOrDefault(p => p.DESCRIPTION == refNumParts[0].Trim());
                         break;
                     }
                 }
