@@ -48,18 +48,18 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             {
                 foreach (Shipment s in Stop.DELIVERY_SHIPMENTS)
                 {
-                    foreach (ShipmentDetail shipdet in s.Details)
+                    foreach (ShipmentDetail detail in s.Details)
                     {
-                        if (shipdet.EM_SHIPMENT_DETAIL_ID == shipDet.EM_SHIPMENT_DETAIL_ID)
+                        if (detail.EM_SHIPMENT_DETAIL_ID == shipDet.EM_SHIPMENT_DETAIL_ID)
                         {
-                            if (shipdet.SCANNED_DATETIMEIsNull)
+                            if (detail.SCANNED_DATETIMEIsNull)
                             {
-                                shipdet.SCANNED_DATETIME = DateTime.Now;
-                                shipdet.MANUAL_ENTRY = "Y";
+                                detail.SCANNED_DATETIME = DateTime.Now;
+                                detail.MANUAL_ENTRY = "Y";
                             }
                             else
                             {
-                                shipdet.SCANNED_DATETIMEIsNull = true;
+                                detail.SCANNED_DATETIMEIsNull = true;
                             }
                             // The list is rebuilt before the trip file is saved, so the screen
                             // shows the new state even if saving takes a while.
@@ -353,25 +353,25 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             }
 
             Shipment ship = null;
-            ShipmentPackage pckDet = null;
+            ShipmentPackage package = null;
 
             // check if selected node is a shipment
             ship = item.Tag as Shipment;
             if (ship == null)
             {
-                pckDet = item.Tag as ShipmentPackage;
+                package = item.Tag as ShipmentPackage;
             }
 
-            if (pckDet != null)
+            if (package != null)
             {
                 string strMessage = "";
 
-                strMessage += "Shipment Tracking Id: " + pckDet.EM_SHIPMENT_ID + "\n";
-                strMessage += "Package Id:" + pckDet.EM_SHIPMENT_PACKAGE_ID + "\n\n";
+                strMessage += "Shipment Tracking Id: " + package.EM_SHIPMENT_ID + "\n";
+                strMessage += "Package Id:" + package.EM_SHIPMENT_PACKAGE_ID + "\n\n";
 
-                foreach (ShipmentPackageReference pckDetRef in pckDet.References)
+                foreach (ShipmentPackageReference pckRef in package.References)
                 {
-                    strMessage += pckDetRef.REFERENCE_NUMBER + "\n";
+                    strMessage += pckRef.REFERENCE_NUMBER + "\n";
                 }
 
                 MessageBox.Show(strMessage, "Package Details:                 ");
@@ -385,7 +385,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 // replaces the plain SHIPMENT_ID_NUMBER line.
                 if (MatrixMobile.ConfigDoc.ConfigResponse.SHIPMENT_IDENTIFICATION == "SID" && MatrixMobile.ConfigDoc.ExtendedText != null && MatrixMobile.ConfigDoc.ExtendedText.Length > 0)
                 {
-                    strMessage += MatrixMobile.GetShipmentIdentifier(ship).ToString() + "\n\n";
+                    strMessage += MatrixMobile.GetShipmentIdentifier(ship) + "\n\n";
                 }
                 else
                 {
@@ -454,7 +454,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             }
 
             Shipment ship = null;
-            ShipmentPackage pckDet = null;
+            ShipmentPackage package = null;
 
             // check if selected node is a shipment
             ship = item.Tag as Shipment;
@@ -470,8 +470,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             {
                 // Any Tag that is not a Shipment is treated as a package, so an unexpected Tag
                 // type makes this cast throw.
-                pckDet = (ShipmentPackage)item.Tag;
-                using (Imaging frm = new Imaging(m_MessageQueue, pckDet.EM_SHIPMENT_ID, null, pckDet.EM_SHIPMENT_PACKAGE_ID))
+                package = (ShipmentPackage)item.Tag;
+                using (Imaging frm = new Imaging(m_MessageQueue, package.EM_SHIPMENT_ID, null, package.EM_SHIPMENT_PACKAGE_ID))
                 {
                     frm.ShowDialog();
                 }
