@@ -59,8 +59,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             if (retVal && response.SIGNATURE_CAPTURE_CONSIGNEE_RESPONSIBLE_PARTY_SHIPPING_INSTRUCTION_TYPE(
                 response.SIGNATURE_CAPTURE_CONSIGNEE_RESPONSIBLE_PARTY_MANUAL_ENTRY).Count > 0)
             {
-                List<ShipmentEx> Ex = new List<ShipmentEx>();
-                List<ShipmentInstruction> ShpInsts = new List<ShipmentInstruction>();
+                List<ShipmentEx> shipExs = new List<ShipmentEx>();
+                List<ShipmentInstruction> instructions = new List<ShipmentInstruction>();
                 // With a type list configured, only a matching instruction turns the result back
                 // to true.
                 retVal = false;
@@ -70,26 +70,26 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     // EM_SHIPMENT_ID.
                     foreach (ShipmentEx shipEx in MatrixMobile.Trip.SHIPMENT_EX)
                     {
-                        foreach (Shipment Ship in StopDetails.Stop.DELIVERY_SHIPMENTS)
+                        foreach (Shipment ship in StopDetails.Stop.DELIVERY_SHIPMENTS)
                         {
-                            if (shipEx.EM_SHIPMENT_ID == Ship.EM_SHIPMENT_ID)
-                                Ex.Add(shipEx);
+                            if (shipEx.EM_SHIPMENT_ID == ship.EM_SHIPMENT_ID)
+                                shipExs.Add(shipEx);
                         }
                     }
                 }
 
-                if (Ex.Count > 0)
+                if (shipExs.Count > 0)
                 {
-                    foreach (ShipmentEx eX in Ex)
+                    foreach (ShipmentEx shipEx in shipExs)
                     {
                         // Instructions are gathered only when the trip has its type table, which
                         // the description lookup below reads.
-                        if (eX.ShipmentInstructions != null && eX.ShipmentInstructions.Length > 0 &&
+                        if (shipEx.ShipmentInstructions != null && shipEx.ShipmentInstructions.Length > 0 &&
                             MatrixMobile.Trip.SHIPPING_INSTRUCTION_TYPES != null)
                         {
-                            foreach (ShipmentInstruction inst in eX.ShipmentInstructions)
+                            foreach (ShipmentInstruction inst in shipEx.ShipmentInstructions)
                             {
-                                ShpInsts.Add(inst);
+                                instructions.Add(inst);
                             }
                         }
                     }
@@ -98,7 +98,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 foreach (var item in response.SIGNATURE_CAPTURE_CONSIGNEE_RESPONSIBLE_PARTY_SHIPPING_INSTRUCTION_TYPE_DATA_SET(
                                 response.SIGNATURE_CAPTURE_CONSIGNEE_RESPONSIBLE_PARTY_MANUAL_ENTRY))
                 {
-                    foreach (ShipmentInstruction inst in ShpInsts)
+                    foreach (ShipmentInstruction inst in instructions)
                     {
                         // The config value is text, compared with the type id as text: a value of
                         // "12" matches id 12.
@@ -106,8 +106,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
                             retVal = true;
                             imgDelvRP.Visible = true;
-                            string shiptyp = MatrixMobile.Trip.SHIPPING_INSTRUCTION_TYPES.Where(x => x.SHIPPING_INSTRUCTION_TYPE_ID == inst.SHIPPING_INSTRUCTION_TYPE_ID).Select(x => x.DESCRIPTION).FirstOrDefault();
-                            ttDelvRP.Text = String.Format("Shipping Instruction Type: {0} \n Comment: {1} ", shiptyp, inst.COMMENTS);
+                            string typeDescription = MatrixMobile.Trip.SHIPPING_INSTRUCTION_TYPES.Where(x => x.SHIPPING_INSTRUCTION_TYPE_ID == inst.SHIPPING_INSTRUCTION_TYPE_ID).Select(x => x.DESCRIPTION).FirstOrDefault();
+                            ttDelvRP.Text = String.Format("Shipping Instruction Type: {0} \n Comment: {1} ", typeDescription, inst.COMMENTS);
                             // This leaves only the inner loop; a later config entry that matches
                             // again overwrites the tooltip, so it shows the last matching entry.
                             break;
@@ -135,36 +135,36 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             if (retVal && response.SIGNATURE_CAPTURE_CONSIGNOR_RESPONSIBLE_PARTY_SHIPPING_INSTRUCTION_TYPE(
                 response.SIGNATURE_CAPTURE_CONSIGNOR_RESPONSIBLE_PARTY_MANUAL_ENTRY).Count > 0)
             {
-                List<ShipmentEx> Ex = new List<ShipmentEx>();
-                List<ShipmentInstruction> ShpInsts = new List<ShipmentInstruction>();
+                List<ShipmentEx> shipExs = new List<ShipmentEx>();
+                List<ShipmentInstruction> instructions = new List<ShipmentInstruction>();
                 retVal = false;
                 if (MatrixMobile.Trip.SHIPMENT_EX != null && MatrixMobile.Trip.SHIPMENT_EX.Length > 0)
                 {
                     foreach (ShipmentEx shipEx in MatrixMobile.Trip.SHIPMENT_EX)
                     {
-                        foreach (Shipment Ship in StopDetails.Stop.PICKUP_SHIPMENTS)
+                        foreach (Shipment ship in StopDetails.Stop.PICKUP_SHIPMENTS)
                         {
-                            if (shipEx.EM_SHIPMENT_ID == Ship.EM_SHIPMENT_ID)
-                                Ex.Add(shipEx);
+                            if (shipEx.EM_SHIPMENT_ID == ship.EM_SHIPMENT_ID)
+                                shipExs.Add(shipEx);
                         }
-                        foreach (Shipment Ship in StopDetails.Stop.PICKUP_SHIPMENTS_SCHED)
+                        foreach (Shipment ship in StopDetails.Stop.PICKUP_SHIPMENTS_SCHED)
                         {
-                            if (shipEx.EM_SHIPMENT_ID == Ship.EM_SHIPMENT_ID)
-                                Ex.Add(shipEx);
+                            if (shipEx.EM_SHIPMENT_ID == ship.EM_SHIPMENT_ID)
+                                shipExs.Add(shipEx);
                         }
                     }
                 }
 
-                if (Ex.Count > 0)
+                if (shipExs.Count > 0)
                 {
-                    foreach (ShipmentEx eX in Ex)
+                    foreach (ShipmentEx shipEx in shipExs)
                     {
-                        if (eX.ShipmentInstructions != null && eX.ShipmentInstructions.Length > 0 &&
+                        if (shipEx.ShipmentInstructions != null && shipEx.ShipmentInstructions.Length > 0 &&
                             MatrixMobile.Trip.SHIPPING_INSTRUCTION_TYPES != null)
                         {
-                            foreach (ShipmentInstruction inst in eX.ShipmentInstructions)
+                            foreach (ShipmentInstruction inst in shipEx.ShipmentInstructions)
                             {
-                                ShpInsts.Add(inst);
+                                instructions.Add(inst);
                             }
                         }
                     }
@@ -173,14 +173,14 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 foreach (var item in response.SIGNATURE_CAPTURE_CONSIGNOR_RESPONSIBLE_PARTY_SHIPPING_INSTRUCTION_TYPE_DATA_SET(
                                 response.SIGNATURE_CAPTURE_CONSIGNOR_RESPONSIBLE_PARTY_MANUAL_ENTRY))
                 {
-                    foreach (ShipmentInstruction inst in ShpInsts)
+                    foreach (ShipmentInstruction inst in instructions)
                     {
                         if (item.VALUE == inst.SHIPPING_INSTRUCTION_TYPE_ID.ToString())
                         {
                             retVal = true;
                             imgPURP.Visible = true;
-                            string shiptyp = MatrixMobile.Trip.SHIPPING_INSTRUCTION_TYPES.Where(x => x.SHIPPING_INSTRUCTION_TYPE_ID == inst.SHIPPING_INSTRUCTION_TYPE_ID).Select(x => x.DESCRIPTION).FirstOrDefault();
-                            ttPURP.Text = String.Format("Shipping Instruction Type: {0} \n Comment: {1} ", shiptyp, inst.COMMENTS);
+                            string typeDescription = MatrixMobile.Trip.SHIPPING_INSTRUCTION_TYPES.Where(x => x.SHIPPING_INSTRUCTION_TYPE_ID == inst.SHIPPING_INSTRUCTION_TYPE_ID).Select(x => x.DESCRIPTION).FirstOrDefault();
+                            ttPURP.Text = String.Format("Shipping Instruction Type: {0} \n Comment: {1} ", typeDescription, inst.COMMENTS);
                             break;
                         }
                     }
