@@ -42,8 +42,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     // Null planned values show as 0 in the dialog instead of failing the
                     // conversion.
                     shipDet.PIECES = package.PIECES_QUANTITYIsNull ? 0 : Convert.ToInt32(package.PIECES_QUANTITY);
-                    shipDet.WEIGHT = package.PACKAGE_WEIGHTIsNull ? new decimal(0.0) : package.PACKAGE_WEIGHT;
-                    shipDet.CUBE = package.PACKAGE_CUBEIsNull ? new decimal(0.0) : package.PACKAGE_CUBE;                    
+                    shipDet.WEIGHT = package.PACKAGE_WEIGHTIsNull ? 0m : package.PACKAGE_WEIGHT;
+                    shipDet.CUBE = package.PACKAGE_CUBEIsNull ? 0m : package.PACKAGE_CUBE;                    
                     // The direction and the shipment identifier travel to the quantity dialog in
                     // one string, separated by '|', for example "PU|" followed by the identifier.
                     shipDet.PUDELV = shipDet.PUDELV + '|' + MatrixMobile.GetShipmentIdentifier(shipment);
@@ -127,8 +127,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     // The shipment-level dialog opens with the planned pieces, weight and cube. On
                     // OK the entered values overwrite the actuals rather than adding to them.
                     shipDet.PIECES = shipment.PIECESIsNull ? 0 : shipment.PIECES;
-                    shipDet.WEIGHT = shipment.WEIGHTIsNull ? new decimal(0.0) : shipment.WEIGHT;
-                    shipDet.CUBE = shipment.CUBEIsNull ? new decimal(0.0) : shipment.CUBE;
+                    shipDet.WEIGHT = shipment.WEIGHTIsNull ? 0m : shipment.WEIGHT;
+                    shipDet.CUBE = shipment.CUBEIsNull ? 0m : shipment.CUBE;
                     shipDet.PUDELV = shipDet.PUDELV + '|' + MatrixMobile.GetShipmentIdentifier(shipment);
 
                     using (ShipmentQty frmShipQty = new ShipmentQty(shipDet, null))
@@ -549,9 +549,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         shipment.SHIPMENT_SCANNED_DATETIMEIsNull = true;
                         foreach (ShipmentPackage package in shipment.Packages)
                         {
-                            package.ACTUAL_CUBE = new decimal(0.0);
+                            package.ACTUAL_CUBE = 0m;
                             package.ACTUAL_PIECES = 0;
-                            package.ACTUAL_WEIGHT = new decimal(0.0);
+                            package.ACTUAL_WEIGHT = 0m;
                             package.PACKAGE_SCANNED_DATETIMEIsNull = true;
                         }
                     }
@@ -642,9 +642,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         shipment.SHIPMENT_SCANNED_DATETIMEIsNull = true;
                         foreach (ShipmentPackage package in shipment.Packages)
                         {
-                            package.ACTUAL_CUBE = new decimal(0.0);
+                            package.ACTUAL_CUBE = 0m;
                             package.ACTUAL_PIECES = 0;
-                            package.ACTUAL_WEIGHT = new decimal(0.0);
+                            package.ACTUAL_WEIGHT = 0m;
                             package.PACKAGE_SCANNED_DATETIMEIsNull = true;
                         }
                     }
