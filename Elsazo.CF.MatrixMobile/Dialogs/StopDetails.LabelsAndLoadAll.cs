@@ -8,6 +8,7 @@ using Resco.Controls.AdvancedList;
 using Resco.Controls.OutlookControls;
 using Resco.Controls.CommonControls;
 using Elsazo.MatrixMobile.CF.DomainObjects;
+using Elsazo.MatrixMobile.CF.DomainObjects.Constants;
 using System.Linq;
 
 
@@ -41,11 +42,11 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     // Null planned values show as 0 in the dialog instead of failing the
                     // conversion.
                     shipDet.PIECES = package.PIECES_QUANTITYIsNull ? 0 : Convert.ToInt32(package.PIECES_QUANTITY);
-                    shipDet.WEIGHT = package.PACKAGE_WEIGHTIsNull ? new decimal(0.0) : package.PACKAGE_WEIGHT;
-                    shipDet.CUBE = package.PACKAGE_CUBEIsNull ? new decimal(0.0) : package.PACKAGE_CUBE;                    
+                    shipDet.WEIGHT = package.PACKAGE_WEIGHTIsNull ? 0m : package.PACKAGE_WEIGHT;
+                    shipDet.CUBE = package.PACKAGE_CUBEIsNull ? 0m : package.PACKAGE_CUBE;                    
                     // The direction and the shipment identifier travel to the quantity dialog in
                     // one string, separated by '|', for example "PU|" followed by the identifier.
-                    shipDet.PUDELV = shipDet.PUDELV + '|' + MatrixMobile.GetShipmentIdentifier(shipment).ToString();
+                    shipDet.PUDELV = shipDet.PUDELV + '|' + MatrixMobile.GetShipmentIdentifier(shipment);
 
                     // On load all or unload all, the package quantities stay as they are. Only the
                     // scan time and manual flag are set, and the references take whatever actual
@@ -126,9 +127,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     // The shipment-level dialog opens with the planned pieces, weight and cube. On
                     // OK the entered values overwrite the actuals rather than adding to them.
                     shipDet.PIECES = shipment.PIECESIsNull ? 0 : shipment.PIECES;
-                    shipDet.WEIGHT = shipment.WEIGHTIsNull ? new decimal(0.0) : shipment.WEIGHT;
-                    shipDet.CUBE = shipment.CUBEIsNull ? new decimal(0.0) : shipment.CUBE;
-                    shipDet.PUDELV = shipDet.PUDELV + '|' + MatrixMobile.GetShipmentIdentifier(shipment).ToString();
+                    shipDet.WEIGHT = shipment.WEIGHTIsNull ? 0m : shipment.WEIGHT;
+                    shipDet.CUBE = shipment.CUBEIsNull ? 0m : shipment.CUBE;
+                    shipDet.PUDELV = shipDet.PUDELV + '|' + MatrixMobile.GetShipmentIdentifier(shipment);
 
                     using (ShipmentQty frmShipQty = new ShipmentQty(shipDet, null))
                     {
@@ -146,9 +147,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             {
                                 if (shipment.Packages != null && shipment.Packages.Length > 0)
                                 {
-                                    foreach (ShipmentPackage parentPkg in shipment.Packages)
+                                    foreach (ShipmentPackage pkg in shipment.Packages)
                                     {
-                                        parentPkg.PACKAGE_SCANNED_DATETIME = System.DateTime.Now;
+                                        pkg.PACKAGE_SCANNED_DATETIME = System.DateTime.Now;
                                     }
                                 }
                             }
@@ -191,39 +192,39 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             if (selNode == null || selNode.Tag == null)
                 return;
 
-            Shipment parentPkgSelShipment = null;
-            ShipmentPackage parentPkg = null;
+            Shipment shipment = null;
+            ShipmentPackage package = null;
 
             // The selected node's Tag holds either a Shipment or a ShipmentPackage. For a package,
             // the parent shipment is looked up first among pickups and then among scheduled
             // pickups.
-            parentPkgSelShipment = selNode.Tag as Shipment;
+            shipment = selNode.Tag as Shipment;
 
-            if (parentPkgSelShipment == null)
+            if (shipment == null)
             {
-                parentPkg = selNode.Tag as ShipmentPackage;
-                parentPkgSelShipment = Stop.PICKUP_SHIPMENTS.FirstOrDefault(s => s.EM_SHIPMENT_ID == parentPkg.EM_SHIPMENT_ID);
+                package = selNode.Tag as ShipmentPackage;
+                shipment = Stop.PICKUP_SHIPMENTS.FirstOrDefault(s => s.EM_SHIPMENT_ID == package.EM_SHIPMENT_ID);
 
-                if (parentPkgSelShipment == null)
-                    parentPkgSelShipment = Stop.PICKUP_SHIPMENTS_SCHED.FirstOrDefault(s => s.EM_SHIPMENT_ID == parentPkg.EM_SHIPMENT_ID);
+                if (shipment == null)
+                    shipment = Stop.PICKUP_SHIPMENTS_SCHED.FirstOrDefault(s => s.EM_SHIPMENT_ID == package.EM_SHIPMENT_ID);
             }
 
             // The shipment-level dialog comes first; a selected package then gets its own dialog.
             if (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Shipment ||
-                ((MatrixMobile.IsPackageLevelRequired(true) && parentPkgSelShipment.Packages.Length == 0) ||
-                (MatrixMobile.IsPackageLevelWeight(true) && parentPkgSelShipment.Packages.Length == 0)))
+                ((MatrixMobile.IsPackageLevelRequired(true) && shipment.Packages.Length == 0) ||
+                (MatrixMobile.IsPackageLevelWeight(true) && shipment.Packages.Length == 0)))
             {
-                using (GoodsCondition miPUGoodsConditionCode = new GoodsCondition(parentPkg, parentPkgSelShipment, true, true))
+                using (GoodsCondition gc = new GoodsCondition(package, shipment, true, true))
                 {
-                    miPUGoodsConditionCode.ShowDialog();
+                    gc.ShowDialog();
                 }
             }
 
-            if (parentPkg != null && parentPkgSelShipment != null)
+            if (package != null && shipment != null)
             {
-                using (GoodsCondition miPUGoodsConditionCode = new GoodsCondition(parentPkg, parentPkgSelShipment, true))
+                using (GoodsCondition gc = new GoodsCondition(package, shipment, true))
                 {
-                    miPUGoodsConditionCode.ShowDialog();
+                    gc.ShowDialog();
                 }
             }
         }
@@ -244,7 +245,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 Resco.Controls.AdvancedList.Row row = this.alSurveys.SelectedRow;
 
                 // A stop with no arrival time still counts as arrived when IMC_ARRIVE_STATUS is 7.
-                if (Stop.ACTUAL_ARRV_DATETIMEIsNull && Stop.IMC_ARRIVE_STATUS != 7)
+                if (Stop.ACTUAL_ARRV_DATETIMEIsNull && Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
                 {
                     MessageBox.Show("You must arrive the stop before you can start a survey.", "Stop Not Arrived", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                     return;
@@ -321,7 +322,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         private void btnAddReturn_Click(object sender, EventArgs e)
         {
             // Don't allow return until stop is arrived
-            if (Stop.ACTUAL_ARRV_DATETIMEIsNull && Stop.IMC_ARRIVE_STATUS != 7)
+            if (Stop.ACTUAL_ARRV_DATETIMEIsNull && Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
             {
                 MessageBox.Show("You must arrive the stop before you can scan a return.", "Stop Not Arrived", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                 return;
@@ -405,13 +406,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         // The shipment ID is the text after the first ':' of refType, and the
                         // qualifier description is the text before the first '-' of refNum. For
                         // example, "Shipment: 1234" gives "1234" and "BOL - Required" gives "BOL".
-                        string[] temp = row["refType"].ToString().Split(':');
-                        string[] temp1 = row["refNum"].ToString().Split('-');
-                        string temp2 = row["refNum"].ToString();
+                        string[] refTypeParts = row["refType"].ToString().Split(':');
+                        string[] refNumParts = row["refNum"].ToString().Split('-');
 
-                        int shipID = Convert.ToInt32(temp[1].Trim());
-                        shipment = MatrixMobile.GetShipment(temp[1].Trim());
-                        refType = MatrixMobile.Trip.REFERENCE_QUALIFIERS.FirstOrDefault(p => p.DESCRIPTION == temp1[0].ToString().Trim());
+                        int shipID = Convert.ToInt32(refTypeParts[1].Trim());
+                        shipment = MatrixMobile.GetShipment(refTypeParts[1].Trim());
+                        refType = MatrixMobile.Trip.REFERENCE_QUALIFIERS.FirstOrDefault(p => p.DESCRIPTION == refNumParts[0].Trim());
                         break;
                     }
                 }
@@ -475,11 +475,11 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     if (row["refNum"].ToString().Contains("Optional") || row["refNum"].ToString().Contains("Required"))
                     {
                         edited = true;
-                        string[] temp = row["refType"].ToString().Split(':');
-                        string[] temp1 = row["refNum"].ToString().Split('-');
+                        string[] refTypeParts = row["refType"].ToString().Split(':');
+                        string[] refNumParts = row["refNum"].ToString().Split('-');
 
-                        shipment = MatrixMobile.GetShipment(temp[1].Trim());
-                        refType = MatrixMobile.Trip.REFERENCE_QUALIFIERS.FirstOrDefault(p => p.DESCRIPTION == temp1[0].Trim());
+                        shipment = MatrixMobile.GetShipment(refTypeParts[1].Trim());
+                        refType = MatrixMobile.Trip.REFERENCE_QUALIFIERS.FirstOrDefault(p => p.DESCRIPTION == refNumParts[0].Trim());
                         break;
                     }
                 }
@@ -549,9 +549,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         shipment.SHIPMENT_SCANNED_DATETIMEIsNull = true;
                         foreach (ShipmentPackage package in shipment.Packages)
                         {
-                            package.ACTUAL_CUBE = new decimal(0.0);
+                            package.ACTUAL_CUBE = 0m;
                             package.ACTUAL_PIECES = 0;
-                            package.ACTUAL_WEIGHT = new decimal(0.0);
+                            package.ACTUAL_WEIGHT = 0m;
                             package.PACKAGE_SCANNED_DATETIMEIsNull = true;
                         }
                     }
@@ -559,11 +559,11 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 
                 foreach(MBLStopAudit row in MatrixMobile.m_stopAudit)
                 {
-                    if (row.STOP_DETAIL_INSTANCE_ID == Stop.STOP_DETAIL_INSTANCE_ID && row.ACTION_ID == 444)
+                    if (row.STOP_DETAIL_INSTANCE_ID == Stop.STOP_DETAIL_INSTANCE_ID && row.ACTION_ID == SHIPMENT_ACTION.FULL_LOAD_ALL)
                     {
                         // The break right after Remove ends the loop before the enumeration moves
-                        // on over the changed collection. Only the first 444 entry for this stop
-                        // is removed.
+                        // on over the changed collection. Only the first FULL_LOAD_ALL entry for this
+                        // stop is removed.
                         MatrixMobile.m_stopAudit.Remove(row);
                         break;
                     }
@@ -611,12 +611,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     }
 
                     // This audit row marks the full load for this stop. Undo finds it by stop
-                    // instance and ACTION_ID 444.
+                    // instance and FULL_LOAD_ALL.
                     MBLStopAudit auditRow = new MBLStopAudit();
                     auditRow.STOP_DETAIL_INSTANCE_ID = Stop.STOP_DETAIL_INSTANCE_ID;
                     auditRow.SOURCE = MatrixMobile.GetTripDriverId();
-                    auditRow.ACTION_ID = 444;
-                    auditRow.CATEGORY_ID = 1;
+                    auditRow.ACTION_ID = SHIPMENT_ACTION.FULL_LOAD_ALL;
+                    auditRow.CATEGORY_ID = STOP_CATEGORIES.SHIPMENT;
                     MatrixMobile.m_stopAudit.Add(auditRow);
                 }
             }
@@ -642,9 +642,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         shipment.SHIPMENT_SCANNED_DATETIMEIsNull = true;
                         foreach (ShipmentPackage package in shipment.Packages)
                         {
-                            package.ACTUAL_CUBE = new decimal(0.0);
+                            package.ACTUAL_CUBE = 0m;
                             package.ACTUAL_PIECES = 0;
-                            package.ACTUAL_WEIGHT = new decimal(0.0);
+                            package.ACTUAL_WEIGHT = 0m;
                             package.PACKAGE_SCANNED_DATETIMEIsNull = true;
                         }
                     }
@@ -652,11 +652,11 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 
                 foreach (MBLStopAudit row in MatrixMobile.m_stopAudit)
                 {
-                    if (row.STOP_DETAIL_INSTANCE_ID == Stop.STOP_DETAIL_INSTANCE_ID && row.ACTION_ID == 445)
+                    if (row.STOP_DETAIL_INSTANCE_ID == Stop.STOP_DETAIL_INSTANCE_ID && row.ACTION_ID == SHIPMENT_ACTION.FULL_UNLOAD_ALL)
                     {
                         // The break right after Remove ends the loop before the enumeration moves
-                        // on over the changed collection. Only the first 445 entry for this stop
-                        // is removed.
+                        // on over the changed collection. Only the first FULL_UNLOAD_ALL entry for this
+                        // stop is removed.
                         MatrixMobile.m_stopAudit.Remove(row);
                         break;
                     }
@@ -696,12 +696,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     }
 
                     // This audit row marks the full unload for this stop. Undo finds it by stop
-                    // instance and ACTION_ID 445.
+                    // instance and FULL_UNLOAD_ALL.
                     MBLStopAudit auditRow = new MBLStopAudit();
                     auditRow.STOP_DETAIL_INSTANCE_ID = Stop.STOP_DETAIL_INSTANCE_ID;
                     auditRow.SOURCE = MatrixMobile.GetTripDriverId();
-                    auditRow.ACTION_ID = 445;
-                    auditRow.CATEGORY_ID = 1;
+                    auditRow.ACTION_ID = SHIPMENT_ACTION.FULL_UNLOAD_ALL;
+                    auditRow.CATEGORY_ID = STOP_CATEGORIES.SHIPMENT;
                     MatrixMobile.m_stopAudit.Add(auditRow);
                 }
             }

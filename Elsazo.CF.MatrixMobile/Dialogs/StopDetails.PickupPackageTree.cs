@@ -11,6 +11,7 @@ using Elsazo.CF.Controls;
 using Elsazo.CF.MatrixMobile.Properties;
 using Elsazo.CF.MessageQueueManager;
 using Elsazo.MatrixMobile.CF.DomainObjects;
+using Elsazo.MatrixMobile.CF.DomainObjects.Constants;
 
 
 namespace Elsazo.CF.MatrixMobile.Dialogs
@@ -47,18 +48,18 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             {
                 foreach (Shipment s in Stop.DELIVERY_SHIPMENTS)
                 {
-                    foreach (ShipmentDetail shipdet in s.Details)
+                    foreach (ShipmentDetail detail in s.Details)
                     {
-                        if (shipdet.EM_SHIPMENT_DETAIL_ID == shipDet.EM_SHIPMENT_DETAIL_ID)
+                        if (detail.EM_SHIPMENT_DETAIL_ID == shipDet.EM_SHIPMENT_DETAIL_ID)
                         {
-                            if (shipdet.SCANNED_DATETIMEIsNull)
+                            if (detail.SCANNED_DATETIMEIsNull)
                             {
-                                shipdet.SCANNED_DATETIME = DateTime.Now;
-                                shipdet.MANUAL_ENTRY = "Y";
+                                detail.SCANNED_DATETIME = DateTime.Now;
+                                detail.MANUAL_ENTRY = "Y";
                             }
                             else
                             {
-                                shipdet.SCANNED_DATETIMEIsNull = true;
+                                detail.SCANNED_DATETIMEIsNull = true;
                             }
                             // The list is rebuilt before the trip file is saved, so the screen
                             // shows the new state even if saving takes a while.
@@ -126,7 +127,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         {
             // A stop whose IMC_ARRIVE_STATUS is 7 may be loaded even without an actual arrival
             // time.
-            if (!IsStopArrived() && Stop.IMC_ARRIVE_STATUS != 7)
+            if (!IsStopArrived() && Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
             {
                 MessageBox.Show("You must arrive the stop first!", "Stop Not Arrived",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
@@ -196,9 +197,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                         if (MatrixMobile.IsManualAudit(true))
                                         {
                                             MBLAudit newAudit = new MBLAudit();
-                                            newAudit.ACTION_ID = 470; // load
+                                            newAudit.ACTION_ID = TMS_ACTION.UPDATE; // load
                                             newAudit.TMS_ENTITY_ID = pck.EM_SHIPMENT_PACKAGE_ID;
-                                            newAudit.TMS_ENTITY_TYPE_ID = 100005; // package
+                                            newAudit.TMS_ENTITY_TYPE_ID = TMS_TYPE.SHIPMENT_PACKAGE;
                                             newAudit.COMMENTS = string.Format("Label: {0}, Stop Id: {1}, Author: {2}",
                                                 pck.PACKAGE_LABEL, Stop.STOP_DETAIL_INSTANCE_ID, MatrixMobile.CurrentUserName);
                                             m_Audits.Add(newAudit);
@@ -255,9 +256,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                     if (MatrixMobile.IsManualAudit(true))
                                     {
                                         MBLAudit newAudit = new MBLAudit();
-                                        newAudit.ACTION_ID = 470; // load
+                                        newAudit.ACTION_ID = TMS_ACTION.UPDATE; // load
                                         newAudit.TMS_ENTITY_ID = pck.EM_SHIPMENT_PACKAGE_ID;
-                                        newAudit.TMS_ENTITY_TYPE_ID = 100005; // package
+                                        newAudit.TMS_ENTITY_TYPE_ID = TMS_TYPE.SHIPMENT_PACKAGE;
                                         newAudit.COMMENTS = string.Format("Label: {0}, Stop Id: {1}, Author: {2}",
                                             pck.PACKAGE_LABEL, Stop.STOP_DETAIL_INSTANCE_ID, MatrixMobile.CurrentUserName);
                                         m_Audits.Add(newAudit);
@@ -352,25 +353,25 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             }
 
             Shipment ship = null;
-            ShipmentPackage pckDet = null;
+            ShipmentPackage package = null;
 
             // check if selected node is a shipment
             ship = item.Tag as Shipment;
             if (ship == null)
             {
-                pckDet = item.Tag as ShipmentPackage;
+                package = item.Tag as ShipmentPackage;
             }
 
-            if (pckDet != null)
+            if (package != null)
             {
                 string strMessage = "";
 
-                strMessage += "Shipment Tracking Id: " + pckDet.EM_SHIPMENT_ID + "\n";
-                strMessage += "Package Id:" + pckDet.EM_SHIPMENT_PACKAGE_ID + "\n\n";
+                strMessage += "Shipment Tracking Id: " + package.EM_SHIPMENT_ID + "\n";
+                strMessage += "Package Id:" + package.EM_SHIPMENT_PACKAGE_ID + "\n\n";
 
-                foreach (ShipmentPackageReference pckDetRef in pckDet.References)
+                foreach (ShipmentPackageReference pckRef in package.References)
                 {
-                    strMessage += pckDetRef.REFERENCE_NUMBER + "\n";
+                    strMessage += pckRef.REFERENCE_NUMBER + "\n";
                 }
 
                 MessageBox.Show(strMessage, "Package Details:                 ");
@@ -384,7 +385,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 // replaces the plain SHIPMENT_ID_NUMBER line.
                 if (MatrixMobile.ConfigDoc.ConfigResponse.SHIPMENT_IDENTIFICATION == "SID" && MatrixMobile.ConfigDoc.ExtendedText != null && MatrixMobile.ConfigDoc.ExtendedText.Length > 0)
                 {
-                    strMessage += MatrixMobile.GetShipmentIdentifier(ship).ToString() + "\n\n";
+                    strMessage += MatrixMobile.GetShipmentIdentifier(ship) + "\n\n";
                 }
                 else
                 {
@@ -453,7 +454,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             }
 
             Shipment ship = null;
-            ShipmentPackage pckDet = null;
+            ShipmentPackage package = null;
 
             // check if selected node is a shipment
             ship = item.Tag as Shipment;
@@ -469,8 +470,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             {
                 // Any Tag that is not a Shipment is treated as a package, so an unexpected Tag
                 // type makes this cast throw.
-                pckDet = (ShipmentPackage)item.Tag;
-                using (Imaging frm = new Imaging(m_MessageQueue, pckDet.EM_SHIPMENT_ID, null, pckDet.EM_SHIPMENT_PACKAGE_ID))
+                package = (ShipmentPackage)item.Tag;
+                using (Imaging frm = new Imaging(m_MessageQueue, package.EM_SHIPMENT_ID, null, package.EM_SHIPMENT_PACKAGE_ID))
                 {
                     frm.ShowDialog();
                 }
@@ -488,7 +489,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         /// </summary>
         private void miPUGC_Click(object sender, EventArgs e)
         {
-            if (!IsStopArrived() && Stop.IMC_ARRIVE_STATUS != 7)
+            if (!IsStopArrived() && Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
             {
                 MessageBox.Show("You must arrive the stop first!", "Stop Not Arrived",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
