@@ -1164,7 +1164,7 @@ namespace Elsazo.CF.MatrixMobile
                     result = true;
                 }
                 //Stop
-                if (100002 == assn.TMS_ENTITY_TYPE_ID && IsStopOnCurrentTrip(assn.TMS_ENTITY_ID))
+                if ((int)TradingPartner.EntityTypeIDs.Stop == assn.TMS_ENTITY_TYPE_ID && IsStopOnCurrentTrip(assn.TMS_ENTITY_ID))
                 {
                     result = true;
                 }

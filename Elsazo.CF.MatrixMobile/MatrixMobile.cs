@@ -408,7 +408,7 @@ namespace Elsazo.CF.MatrixMobile
         /// </summary>
         internal static bool IsStopWorked(Stop stop)
         {
-            return !stop.ACTUAL_DEPART_DATETIMEIsNull || stop.IMC_DEPART_STATUS == 7;
+            return !stop.ACTUAL_DEPART_DATETIMEIsNull || stop.IMC_DEPART_STATUS == (int)CrossXArriveStatus.ARRIVE;
         }
 
         /// <summary>

@@ -114,14 +114,14 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             {
                 m_Stop.ACTUAL_ARRV_DATETIME = dtpTime.Value;
                 StopUpdateDoc arrival = BuildDoc();
-                if (m_Stop.IMC_DEPART_STATUS == 7 || ConfigurationManager.ArriveStopMessagePublishing == "IMMEDIATE")
+                if (m_Stop.IMC_DEPART_STATUS == (int)CrossXArriveStatus.ARRIVE || ConfigurationManager.ArriveStopMessagePublishing == "IMMEDIATE")
                     m_MessageQueue.QueueMessage(MatrixMobile.QUEUENAME_ARRIVE_STOP, SerializationUtility.Serialize(arrival));
                 else
                     MatrixMobile.CachedArrival = arrival;
                 return;
             }
             m_Stop.ACTUAL_DEPART_DATETIME = dtpTime.Value;
-            if (m_Stop.IMC_ARRIVE_STATUS != 7)
+            if (m_Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
             {
                 StopUpdateDoc arrival = MatrixMobile.CachedArrival;
                 if (arrival != null && arrival.STOP_DETAIL_INSTANCE_ID == m_Stop.STOP_DETAIL_INSTANCE_ID)
