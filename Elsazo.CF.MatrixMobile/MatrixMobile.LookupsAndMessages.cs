@@ -87,7 +87,7 @@ namespace Elsazo.CF.MatrixMobile
                     }
                 }
 
-                // Iterate over ReasonCodesToReturn
+                // Iterate over the configured reason codes
                 foreach (ReasonCode overallRC in ConfigDoc.ReasonCodes)
                 {
                     // Test whether code is in the requested category
@@ -99,7 +99,7 @@ namespace Elsazo.CF.MatrixMobile
                         // narrowed to the codes they share.
                         if (bRestrictByCustomer)
                         {
-                            // If bRestrictByCustomer, search for a MBLCustomerRC that matches the desired CUSTOMER_ID and the current ReasonCodeToReturn.REASON_CODE_ID
+                            // If bRestrictByCustomer, search for a MBLCustomerReasonCode that matches a desired CUSTOMER_ID and overallRC.REASON_CODE_ID
                             bool bFoundCustomerReasonCode = false;
                             foreach (MBLCustomerReasonCode customerRC in ConfigDoc.CustomerReasonCodes)
                             {

@@ -11,7 +11,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
     /// <summary>
     /// The actual arrive or depart time of a stop (now by default), with a reason code and comments
     /// that a late stop must have. OK stamps the stop and queues what the automatic paths of
-    /// StopDetails.4/.5 queue, since on the dialog path those queue nothing: the arrival (held in
+    /// StopDetails.Arrive/.Depart queue, since on the dialog path those queue nothing: the arrival (held in
     /// MatrixMobile.CachedArrival unless published IMMEDIATE), or the held arrival and the departure.
     /// </summary>
     public class StopUpdate : Form
@@ -66,7 +66,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         }
 
         /// <summary>
-        /// The arrival or departure document as StopDetails.4/.5 build it, with the entered time,
+        /// The arrival or departure document as StopDetails.Arrive/.Depart build it, with the entered time,
         /// reason and comments.
         /// </summary>
         public StopUpdateDoc BuildDoc()
