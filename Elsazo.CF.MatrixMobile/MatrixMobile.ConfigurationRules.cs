@@ -134,7 +134,6 @@ namespace Elsazo.CF.MatrixMobile
     public static List<int> SCMStop()
     {
       List<int> fts = new List<int>();
-      PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
       // A first element of -1 means the whole list is treated as empty. Otherwise the configured
       // list itself is returned, not a copy, so callers that change it change the configuration.
@@ -150,7 +149,6 @@ namespace Elsazo.CF.MatrixMobile
     public static List<int> SCMShip()
     {
       List<int> fts = new List<int>();
-      PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
       // Same rule as SCMStop: null, an empty list, or a leading -1 all give a new empty list.
       if (MatrixMobile.ConfigDoc.ConfigResponse.FT_SHIP != null &&
@@ -165,7 +163,6 @@ namespace Elsazo.CF.MatrixMobile
     public static List<int> SCMPkg()
     {
       List<int> fts = new List<int>();
-      PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
       // Same rule as SCMStop: null, an empty list, or a leading -1 all give a new empty list.
       if (MatrixMobile.ConfigDoc.ConfigResponse.FT_PKG != null &&
@@ -297,8 +294,6 @@ namespace Elsazo.CF.MatrixMobile
     {
       bool showPkgDtls = false;
 
-      PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
-
       // Here only the presence of the type in the stop or trip detail list matters. No per-entry
       // flag is read.
       if (isStop)
@@ -361,8 +356,6 @@ namespace Elsazo.CF.MatrixMobile
     {
       bool showActPieces = false;
 
-      PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
-
       // Actual pieces are shown whenever the list has an entry for the mode. Unlike ShowSchedPcs,
       // no entry flag is checked.
       foreach (ConfigurationProcessingAttributeValue item in MatrixMobile.ConfigDoc.ConfigResponse.SHP_UPD_PIECES_VALUE_LIST)
@@ -380,8 +373,6 @@ namespace Elsazo.CF.MatrixMobile
     public static bool ShowActWgt(bool isPickup)
     {
       bool showActWgt = false;
-
-      PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
       // Same presence-only test as ShowActPcs, applied to the weight list.
       foreach (ConfigurationProcessingAttributeValue item in MatrixMobile.ConfigDoc.ConfigResponse.SHP_UPD_WEIGHT_VALUE_LIST)
@@ -749,8 +740,7 @@ namespace Elsazo.CF.MatrixMobile
           }
           else
           {
-            StopSignature[] signatures = new StopSignature[] { stopSignature };
-            item.Signatures = signatures;
+            item.Signatures = new StopSignature[] { stopSignature };
           }
           SaveTripFile();
         }
@@ -764,8 +754,7 @@ namespace Elsazo.CF.MatrixMobile
         if (item.STOP_DETAIL_INSTANCE_ID == StopDetailInstanceId)
         {
           // An empty array is set rather than null, so readers see Length 0.
-          StopSignature[] stopSign = { };
-          item.Signatures = stopSign;
+          item.Signatures = new StopSignature[0];
           SaveTripFile();
         }
       }

@@ -235,8 +235,6 @@ namespace Elsazo.CF.MatrixMobile
             String strState = null;
             String strZip = null;
 
-            String strAllAddress = null;
-
             if (isOrigin)
             {
                 if (shipmentEx.OriginADI != null)
@@ -249,8 +247,7 @@ namespace Elsazo.CF.MatrixMobile
                     strZip = (shipmentEx.OriginADI.POSTAL_CODEIsNull ? "NA" : shipmentEx.OriginADI.POSTAL_CODE);
 
                     // ADDRESS2 is mapped to "" when null, so checking Length here cannot throw.
-                    strAllAddress = strAddress + "\n" + (strAddress2.Length > 0 ? strAddress2 + "\n" : "") + strCity + ", " + strState + " " + strZip;
-                    strOut += strAllAddress;
+                    strOut += strAddress + "\n" + (strAddress2.Length > 0 ? strAddress2 + "\n" : "") + strCity + ", " + strState + " " + strZip;
                 }
             }
             else
@@ -263,8 +260,7 @@ namespace Elsazo.CF.MatrixMobile
                     strState = (shipmentEx.DestADI.STATEIsNull ? "NA" : shipmentEx.DestADI.STATE);
                     strZip = (shipmentEx.DestADI.POSTAL_CODEIsNull ? "NA" : shipmentEx.DestADI.POSTAL_CODE);
 
-                    strAllAddress = strAddress + "\n" + (strAddress2.Length > 0 ? strAddress2 + "\n" : "") + strCity + ", " + strState + " " + strZip;
-                    strOut += strAllAddress;
+                    strOut += strAddress + "\n" + (strAddress2.Length > 0 ? strAddress2 + "\n" : "") + strCity + ", " + strState + " " + strZip;
                 }
             }
 
@@ -278,9 +274,7 @@ namespace Elsazo.CF.MatrixMobile
 
         public static string GetVersion()
         {
-            Assembly executingAssembly = Assembly.GetExecutingAssembly();
-            AssemblyName assemblyName = executingAssembly.GetName();
-            return assemblyName.Version.ToString();
+            return Assembly.GetExecutingAssembly().GetName().Version.ToString();
         }
         #endregion Version Control Methods
 
@@ -340,8 +334,7 @@ namespace Elsazo.CF.MatrixMobile
                 //Convert KGs to pounds
                 if (toImperial)
                 {
-                    double clean = Controller.ConvertKGtoLB(Convert.ToDouble(weight));
-                    return clean.ToString();
+                    return Controller.ConvertKGtoLB(Convert.ToDouble(weight)).ToString();
 
 
                 }
@@ -379,8 +372,7 @@ namespace Elsazo.CF.MatrixMobile
                 //Convert CUBIC METERS to CUBIC FEET
                 if (toImperial)
                 {
-                    double cmOut = Controller.ConvertCMtoCFT(Convert.ToDouble(cube));
-                    return cmOut.ToString();
+                    return Controller.ConvertCMtoCFT(Convert.ToDouble(cube)).ToString();
 
 
                 }
@@ -550,7 +542,7 @@ namespace Elsazo.CF.MatrixMobile
             {
                 if (ConfigurationManager.StopDepartureLateThresholdType > 0 && ConfigurationManager.StopDepartureLateThresholdType == m_StopThreshold.THRESHOLD_TYPE_ID)
                 {
-                    stopDepartureLateThresholdMinutes = Math.Min((int)m_StopThreshold.THRESHOLD_VALUE, (int)ConfigurationManager.StopDepartureLateThresholdMinutes);
+                    stopDepartureLateThresholdMinutes = Math.Min(m_StopThreshold.THRESHOLD_VALUE, ConfigurationManager.StopDepartureLateThresholdMinutes);
                 }
                 else
                 {
@@ -881,7 +873,6 @@ namespace Elsazo.CF.MatrixMobile
         /// </summary>
         public void RefreshUserMessages()
         {
-            List<MBLUserMessage> usrMsgsFromFile = new List<MBLUserMessage>();
             UserMessageRequestDoc request = new UserMessageRequestDoc();
             UserMessageRequestDoc returnDoc = new UserMessageRequestDoc();
             List<int> userMessageIds = new List<int>();
