@@ -90,20 +90,20 @@ namespace Elsazo.CF.MatrixMobile
 
       PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
-      ConfigurationProcessingAttributeValue temp = null;
+      ConfigurationProcessingAttributeValue match = null;
       // The first entry whose VALUE equals the reference type as text is used. For example,
       // refType 5 matches VALUE "5" and nothing else. With no match the result is false.
       foreach (ConfigurationProcessingAttributeValue refTypeData in MatrixMobile.ConfigDoc.ConfigResponse.REF_TYPES_SHP_DATA_SET)
       {
         if (refTypeData.VALUE == refType.ToString())
         {
-          temp = refTypeData;
+          match = refTypeData;
           break;
         }
       }
 
-      if ((temp != null))
-        isAllowed = response.REF_TYPES_SHP_ALLOW_EDIT(temp);
+      if ((match != null))
+        isAllowed = response.REF_TYPES_SHP_ALLOW_EDIT(match);
 
       return isAllowed;
     }
@@ -114,19 +114,19 @@ namespace Elsazo.CF.MatrixMobile
 
       PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
-      ConfigurationProcessingAttributeValue temp = null;
+      ConfigurationProcessingAttributeValue match = null;
       // Same lookup as IsReferenceEditable. With no match an empty list is returned, never null.
       foreach (ConfigurationProcessingAttributeValue refTypeData in MatrixMobile.ConfigDoc.ConfigResponse.REF_TYPES_SHP_DATA_SET)
       {
         if (refTypeData.VALUE == refType.ToString())
         {
-          temp = refTypeData;
+          match = refTypeData;
           break;
         }
       }
 
-      if ((temp != null))
-        shipRefLvls = response.REF_TYPES_SHP_REFERENCE_SHIPMENT_LEVEL_CODE_VALUE(temp);
+      if ((match != null))
+        shipRefLvls = response.REF_TYPES_SHP_REFERENCE_SHIPMENT_LEVEL_CODE_VALUE(match);
 
       return shipRefLvls;
     }
@@ -180,25 +180,25 @@ namespace Elsazo.CF.MatrixMobile
 
       PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
-      ConfigurationProcessingAttributeValue temp = null;
+      ConfigurationProcessingAttributeValue match = null;
       // Delivery looks for the "DELV" entry and pickup for the "PU" entry, and the first match
       // wins. With no entry the schedule is not shown.
       foreach (ConfigurationProcessingAttributeValue pieceData in MatrixMobile.ConfigDoc.ConfigResponse.SHP_UPD_PIECES_VALUE_LIST)
       {
         if (!isPickup && pieceData.VALUE == "DELV")
         {
-          temp = pieceData;
+          match = pieceData;
           break;
         }
         else if (isPickup && pieceData.VALUE == "PU")
         {
-          temp = pieceData;
+          match = pieceData;
           break;
         }
       }
 
-      if ((temp != null))
-        showSchedPieces = response.SHP_UPD_PIECES_SHOW_SCHED(temp);
+      if ((match != null))
+        showSchedPieces = response.SHP_UPD_PIECES_SHOW_SCHED(match);
 
       return showSchedPieces;
     }
@@ -207,29 +207,29 @@ namespace Elsazo.CF.MatrixMobile
     {
       // "N" is the scan mode returned when the piece list has no entry for this pickup or delivery
       // mode.
-      string temp = "N";
+      string scanMode = "N";
 
       PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
-      ConfigurationProcessingAttributeValue temp1 = null;
+      ConfigurationProcessingAttributeValue match = null;
       foreach (ConfigurationProcessingAttributeValue pieceData in MatrixMobile.ConfigDoc.ConfigResponse.SHP_UPD_PIECES_VALUE_LIST)
       {
         if (!isPickup && pieceData.VALUE == "DELV")
         {
-          temp1 = pieceData;
+          match = pieceData;
           break;
         }
         else if (isPickup && pieceData.VALUE == "PU")
         {
-          temp1 = pieceData;
+          match = pieceData;
           break;
         }
       }
 
-      if ((temp1 != null))
-        temp = response.SHP_UPD_PIECES_SCAN_MODE(temp1);
+      if ((match != null))
+        scanMode = response.SHP_UPD_PIECES_SCAN_MODE(match);
 
-      return temp;
+      return scanMode;
     }
 
     public static bool ShowSchedWgt(bool isPickup)
@@ -238,24 +238,24 @@ namespace Elsazo.CF.MatrixMobile
 
       PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
-      ConfigurationProcessingAttributeValue temp = null;
+      ConfigurationProcessingAttributeValue match = null;
       // Same "DELV"/"PU" lookup as ShowSchedPcs, applied to the weight list.
       foreach (ConfigurationProcessingAttributeValue weightData in MatrixMobile.ConfigDoc.ConfigResponse.SHP_UPD_WEIGHT_VALUE_LIST)
       {
         if (!isPickup && weightData.VALUE == "DELV")
         {
-          temp = weightData;
+          match = weightData;
           break;
         }
         else if (isPickup && weightData.VALUE == "PU")
         {
-          temp = weightData;
+          match = weightData;
           break;
         }
       }
 
-      if ((temp != null))
-        showSchedWgt = response.SHP_UPD_WEIGHT_SHOW_SCHED(temp);
+      if ((match != null))
+        showSchedWgt = response.SHP_UPD_WEIGHT_SHOW_SCHED(match);
 
       return showSchedWgt;
     }
@@ -265,7 +265,7 @@ namespace Elsazo.CF.MatrixMobile
       bool showShipDtls = false;
 
       PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
-      ConfigurationProcessingAttributeValue temp = null;
+      ConfigurationProcessingAttributeValue match = null;
 
       // The detail type is matched exactly against VALUE. The pickup or delivery tab flag then
       // decides, and with no match the result is false.
@@ -273,17 +273,17 @@ namespace Elsazo.CF.MatrixMobile
       {
         if (shpDtl.VALUE == shpDtlType)
         {
-          temp = shpDtl;
+          match = shpDtl;
           break;
         }
       }
 
-      if ((temp != null))
+      if ((match != null))
       {
         if (isPickup)
-          showShipDtls = response.SHP_DTL_PU_TAB(temp);
+          showShipDtls = response.SHP_DTL_PU_TAB(match);
         else
-          showShipDtls = response.SHP_DTL_DELV_TAB(temp);
+          showShipDtls = response.SHP_DTL_DELV_TAB(match);
       }
 
 
@@ -328,24 +328,24 @@ namespace Elsazo.CF.MatrixMobile
       bool showPkgDtls = false;
 
       PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
-      ConfigurationProcessingAttributeValue temp = null;
+      ConfigurationProcessingAttributeValue match = null;
 
       // Same pattern as ShowShipDtls, applied to the package detail list.
       foreach (ConfigurationProcessingAttributeValue pkgDtl in MatrixMobile.ConfigDoc.ConfigResponse.PKG_DTL_VALUE_LIST)
       {
         if (pkgDtl.VALUE == pkgDtlType)
         {
-          temp = pkgDtl;
+          match = pkgDtl;
           break;
         }
       }
 
-      if ((temp != null))
+      if ((match != null))
       {
         if (isPickup)
-          showPkgDtls = response.PKG_DTL_PU_TAB(temp);
+          showPkgDtls = response.PKG_DTL_PU_TAB(match);
         else
-          showPkgDtls = response.PKG_DTL_DELV_TAB(temp);
+          showPkgDtls = response.PKG_DTL_DELV_TAB(match);
       }
 
 
