@@ -150,9 +150,9 @@ namespace Elsazo.CF.MatrixMobile
             List<string> Aliases = new List<string>();
             if (Trip != null && Trip.STOPS != null && Trip.STOPS.Length > 0)
             {
-                foreach (Stop m_Stop in Trip.STOPS)
+                foreach (Stop stop in Trip.STOPS)
                 {
-                    if (m_Stop.ENTITY_TYPE == "O" && !Aliases.Contains(m_Stop.LOCATION_ALIAS)) Aliases.Add(m_Stop.LOCATION_ALIAS);
+                    if (stop.ENTITY_TYPE == "O" && !Aliases.Contains(stop.LOCATION_ALIAS)) Aliases.Add(stop.LOCATION_ALIAS);
                 }
             }
             return Aliases.ToArray();
@@ -166,9 +166,9 @@ namespace Elsazo.CF.MatrixMobile
             List<string> Aliases = new List<string>();
             if (Trip != null && Trip.STOPS != null && Trip.STOPS.Length > 0)
             {
-                foreach (Stop m_Stop in Trip.STOPS)
+                foreach (Stop stop in Trip.STOPS)
                 {
-                    if (m_Stop.ENTITY_TYPE == "D" && !Aliases.Contains(m_Stop.LOCATION_ALIAS)) Aliases.Add(m_Stop.LOCATION_ALIAS);
+                    if (stop.ENTITY_TYPE == "D" && !Aliases.Contains(stop.LOCATION_ALIAS)) Aliases.Add(stop.LOCATION_ALIAS);
                 }
             }
             return Aliases.ToArray();
@@ -435,20 +435,20 @@ namespace Elsazo.CF.MatrixMobile
         /// scheduled pickups are read after deliveries. So the last matching pickup's FPD wins over
         /// any delivery FDD.
         /// </summary>
-        public static bool IsArriveLate(Stop m_Stop, DateTime stopDate)
+        public static bool IsArriveLate(Stop stop, DateTime stopDate)
         {
             bool isArriveLate = false;
             DateTime scheduledArrivalDateTime = new DateTime();
             int stopArrivalLateThresholdMinutes = 0;
-            StopThreshold m_StopThreshold = new StopThreshold();
+            StopThreshold stopThreshold = new StopThreshold();
 
             //Use schedule arrival date/time from the stop
             if (ConfigDoc.ConfigResponse.TIME_WINDOWS_SHP)
             {
                 //Use FDD for delivery, FPD for pickup
-                if (m_Stop.DELIVERY_SHIPMENTS != null && m_Stop.DELIVERY_SHIPMENTS.Length > 0)
+                if (stop.DELIVERY_SHIPMENTS != null && stop.DELIVERY_SHIPMENTS.Length > 0)
                 {
-                    foreach (Shipment shipment in m_Stop.DELIVERY_SHIPMENTS)
+                    foreach (Shipment shipment in stop.DELIVERY_SHIPMENTS)
                     {
                         if (Trip.SHIPMENT_EX != null)
                         {
@@ -464,9 +464,9 @@ namespace Elsazo.CF.MatrixMobile
                     }
                 }
 
-                if (m_Stop.PICKUP_SHIPMENTS_SCHED != null && m_Stop.PICKUP_SHIPMENTS_SCHED.Length > 0)
+                if (stop.PICKUP_SHIPMENTS_SCHED != null && stop.PICKUP_SHIPMENTS_SCHED.Length > 0)
                 {
-                    foreach (Shipment shipment in m_Stop.PICKUP_SHIPMENTS_SCHED)
+                    foreach (Shipment shipment in stop.PICKUP_SHIPMENTS_SCHED)
                     {
                         if (Trip.SHIPMENT_EX != null)
                         {
@@ -484,13 +484,13 @@ namespace Elsazo.CF.MatrixMobile
             }
             else
             {
-                scheduledArrivalDateTime = m_Stop.SCHED_ARRV_DATETIME;
+                scheduledArrivalDateTime = stop.SCHED_ARRV_DATETIME;
             }
 
             //Use the application Configuration setting if it exists
-            if (ConfigurationManager.StopArrivalLateThresholdType > 0 && ConfigurationManager.StopArrivalLateThresholdType == m_StopThreshold.THRESHOLD_TYPE_ID)
+            if (ConfigurationManager.StopArrivalLateThresholdType > 0 && ConfigurationManager.StopArrivalLateThresholdType == stopThreshold.THRESHOLD_TYPE_ID)
             {
-                stopArrivalLateThresholdMinutes = m_StopThreshold.THRESHOLD_VALUE;
+                stopArrivalLateThresholdMinutes = stopThreshold.THRESHOLD_VALUE;
                 scheduledArrivalDateTime = scheduledArrivalDateTime.AddMinutes(stopArrivalLateThresholdMinutes);
                 if (stopDate > scheduledArrivalDateTime)
                     isArriveLate = true;
@@ -531,18 +531,18 @@ namespace Elsazo.CF.MatrixMobile
         /// value alone is used. When shipment time windows are on, the stop counts as late if any
         /// matching shipment's TDD or TPD plus the margin has passed.
         /// </summary>
-        public static bool IsDepartLate(Stop m_Stop, DateTime stopDate)
+        public static bool IsDepartLate(Stop stop, DateTime stopDate)
         {
             bool isDepartLate = false;
             int stopDepartureLateThresholdMinutes = 0;
-            StopThreshold m_StopThreshold = new StopThreshold();
+            StopThreshold stopThreshold = new StopThreshold();
 
             //Use the application Configuration setting if it exists
             if (ConfigurationManager.StopDepartureLateThresholdMinutes > 0)
             {
-                if (ConfigurationManager.StopDepartureLateThresholdType > 0 && ConfigurationManager.StopDepartureLateThresholdType == m_StopThreshold.THRESHOLD_TYPE_ID)
+                if (ConfigurationManager.StopDepartureLateThresholdType > 0 && ConfigurationManager.StopDepartureLateThresholdType == stopThreshold.THRESHOLD_TYPE_ID)
                 {
-                    stopDepartureLateThresholdMinutes = Math.Min(m_StopThreshold.THRESHOLD_VALUE, ConfigurationManager.StopDepartureLateThresholdMinutes);
+                    stopDepartureLateThresholdMinutes = Math.Min(stopThreshold.THRESHOLD_VALUE, ConfigurationManager.StopDepartureLateThresholdMinutes);
                 }
                 else
                 {
@@ -550,16 +550,16 @@ namespace Elsazo.CF.MatrixMobile
                 }
             }
 
-            if (ConfigurationManager.StopDepartureLateThresholdMinutes == 0 && ConfigurationManager.StopDepartureLateThresholdType > 0 && ConfigurationManager.StopDepartureLateThresholdType == m_StopThreshold.THRESHOLD_TYPE_ID)
+            if (ConfigurationManager.StopDepartureLateThresholdMinutes == 0 && ConfigurationManager.StopDepartureLateThresholdType > 0 && ConfigurationManager.StopDepartureLateThresholdType == stopThreshold.THRESHOLD_TYPE_ID)
             {
-                stopDepartureLateThresholdMinutes = m_StopThreshold.THRESHOLD_VALUE;
+                stopDepartureLateThresholdMinutes = stopThreshold.THRESHOLD_VALUE;
             }
 
             if (ConfigDoc.ConfigResponse.TIME_WINDOWS_SHP)
             {
-                if (m_Stop.DELIVERY_SHIPMENTS != null && m_Stop.DELIVERY_SHIPMENTS.Length > 0)
+                if (stop.DELIVERY_SHIPMENTS != null && stop.DELIVERY_SHIPMENTS.Length > 0)
                 {
-                    foreach (Shipment shipment in m_Stop.DELIVERY_SHIPMENTS)
+                    foreach (Shipment shipment in stop.DELIVERY_SHIPMENTS)
                     {
                         if (Trip.SHIPMENT_EX != null)
                         {
@@ -581,9 +581,9 @@ namespace Elsazo.CF.MatrixMobile
                     }
                 }
 
-                if (m_Stop.PICKUP_SHIPMENTS_SCHED != null && m_Stop.PICKUP_SHIPMENTS_SCHED.Length > 0)
+                if (stop.PICKUP_SHIPMENTS_SCHED != null && stop.PICKUP_SHIPMENTS_SCHED.Length > 0)
                 {
-                    foreach (Shipment shipment in m_Stop.PICKUP_SHIPMENTS_SCHED)
+                    foreach (Shipment shipment in stop.PICKUP_SHIPMENTS_SCHED)
                     {
                         if (Trip.SHIPMENT_EX != null)
                         {
@@ -604,7 +604,7 @@ namespace Elsazo.CF.MatrixMobile
             }
             else
             {
-                if (stopDate > m_Stop.SCHED_DEPART_DATETIME.AddMinutes(stopDepartureLateThresholdMinutes))
+                if (stopDate > stop.SCHED_DEPART_DATETIME.AddMinutes(stopDepartureLateThresholdMinutes))
                     isDepartLate = true;
             }
 
@@ -950,19 +950,19 @@ namespace Elsazo.CF.MatrixMobile
                 if (returnDoc.UserMessages != null)
                     if (returnDoc.UserMessages.Length > 0)
                     {
-                          string USER_MESSAGING_NOTIFY_STYLE = "N";
+                          string notifyStyle = "N";
                           if( ConfigDoc != null )
                             {
-                                var badValUSER_MESSAGING_NOTIFY_STYLE  =
+                                var configuredStyle  =
                                     ConfigDoc.ConfigResponse.USER_MESSAGING_NOTIFY_STYLE( ConfigDoc.ConfigResponse.USER_MESSAGING_VALUE_LIST );
-                                if( badValUSER_MESSAGING_NOTIFY_STYLE != null)
-                                    USER_MESSAGING_NOTIFY_STYLE = badValUSER_MESSAGING_NOTIFY_STYLE;
+                                if( configuredStyle != null)
+                                    notifyStyle = configuredStyle;
                             }
 
                       // Only the style "I" shows the notification balloon. The default "N", and
                       // any other value, shows nothing.
-                      if(USER_MESSAGING_NOTIFY_STYLE != null &&
-                                  USER_MESSAGING_NOTIFY_STYLE.CompareTo("I") == 0)
+                      if(notifyStyle != null &&
+                                  notifyStyle.CompareTo("I") == 0)
                       {
                           msgNotifcation.Text = "You have new messages";
                           msgNotifcation.Critical = false;
@@ -1178,9 +1178,9 @@ namespace Elsazo.CF.MatrixMobile
                 result = false;
                 return result;
             }
-            foreach (Stop m_Stop in Trip.STOPS)
+            foreach (Stop stop in Trip.STOPS)
             {
-                if (m_Stop.STOP_DETAIL_INSTANCE_ID == stopDetailInstanceId)
+                if (stop.STOP_DETAIL_INSTANCE_ID == stopDetailInstanceId)
                 {
                     result = true;
                 }
@@ -1199,9 +1199,9 @@ namespace Elsazo.CF.MatrixMobile
                 result = false;
                 return result;
             }
-            foreach (ShipmentEx m_ShipmentEx in Trip.SHIPMENT_EX)
+            foreach (ShipmentEx shipmentEx in Trip.SHIPMENT_EX)
             {
-                if (m_ShipmentEx.EM_SHIPMENT_ID == emShipmentId)
+                if (shipmentEx.EM_SHIPMENT_ID == emShipmentId)
                 {
                     result = true;
                 }
