@@ -90,20 +90,20 @@ namespace Elsazo.CF.MatrixMobile
 
       PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
-      ConfigurationProcessingAttributeValue temp = null;
+      ConfigurationProcessingAttributeValue match = null;
       // The first entry whose VALUE equals the reference type as text is used. For example,
       // refType 5 matches VALUE "5" and nothing else. With no match the result is false.
       foreach (ConfigurationProcessingAttributeValue refTypeData in MatrixMobile.ConfigDoc.ConfigResponse.REF_TYPES_SHP_DATA_SET)
       {
         if (refTypeData.VALUE == refType.ToString())
         {
-          temp = refTypeData;
+          match = refTypeData;
           break;
         }
       }
 
-      if ((temp != null))
-        isAllowed = response.REF_TYPES_SHP_ALLOW_EDIT(temp);
+      if ((match != null))
+        isAllowed = response.REF_TYPES_SHP_ALLOW_EDIT(match);
 
       return isAllowed;
     }
@@ -114,19 +114,19 @@ namespace Elsazo.CF.MatrixMobile
 
       PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
-      ConfigurationProcessingAttributeValue temp = null;
+      ConfigurationProcessingAttributeValue match = null;
       // Same lookup as IsReferenceEditable. With no match an empty list is returned, never null.
       foreach (ConfigurationProcessingAttributeValue refTypeData in MatrixMobile.ConfigDoc.ConfigResponse.REF_TYPES_SHP_DATA_SET)
       {
         if (refTypeData.VALUE == refType.ToString())
         {
-          temp = refTypeData;
+          match = refTypeData;
           break;
         }
       }
 
-      if ((temp != null))
-        shipRefLvls = response.REF_TYPES_SHP_REFERENCE_SHIPMENT_LEVEL_CODE_VALUE(temp);
+      if ((match != null))
+        shipRefLvls = response.REF_TYPES_SHP_REFERENCE_SHIPMENT_LEVEL_CODE_VALUE(match);
 
       return shipRefLvls;
     }
@@ -134,7 +134,6 @@ namespace Elsazo.CF.MatrixMobile
     public static List<int> SCMStop()
     {
       List<int> fts = new List<int>();
-      PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
       // A first element of -1 means the whole list is treated as empty. Otherwise the configured
       // list itself is returned, not a copy, so callers that change it change the configuration.
@@ -150,7 +149,6 @@ namespace Elsazo.CF.MatrixMobile
     public static List<int> SCMShip()
     {
       List<int> fts = new List<int>();
-      PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
       // Same rule as SCMStop: null, an empty list, or a leading -1 all give a new empty list.
       if (MatrixMobile.ConfigDoc.ConfigResponse.FT_SHIP != null &&
@@ -165,7 +163,6 @@ namespace Elsazo.CF.MatrixMobile
     public static List<int> SCMPkg()
     {
       List<int> fts = new List<int>();
-      PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
       // Same rule as SCMStop: null, an empty list, or a leading -1 all give a new empty list.
       if (MatrixMobile.ConfigDoc.ConfigResponse.FT_PKG != null &&
@@ -183,25 +180,25 @@ namespace Elsazo.CF.MatrixMobile
 
       PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
-      ConfigurationProcessingAttributeValue temp = null;
+      ConfigurationProcessingAttributeValue match = null;
       // Delivery looks for the "DELV" entry and pickup for the "PU" entry, and the first match
       // wins. With no entry the schedule is not shown.
       foreach (ConfigurationProcessingAttributeValue pieceData in MatrixMobile.ConfigDoc.ConfigResponse.SHP_UPD_PIECES_VALUE_LIST)
       {
         if (!isPickup && pieceData.VALUE == "DELV")
         {
-          temp = pieceData;
+          match = pieceData;
           break;
         }
         else if (isPickup && pieceData.VALUE == "PU")
         {
-          temp = pieceData;
+          match = pieceData;
           break;
         }
       }
 
-      if ((temp != null))
-        showSchedPieces = response.SHP_UPD_PIECES_SHOW_SCHED(temp);
+      if ((match != null))
+        showSchedPieces = response.SHP_UPD_PIECES_SHOW_SCHED(match);
 
       return showSchedPieces;
     }
@@ -210,29 +207,29 @@ namespace Elsazo.CF.MatrixMobile
     {
       // "N" is the scan mode returned when the piece list has no entry for this pickup or delivery
       // mode.
-      string temp = "N";
+      string scanMode = "N";
 
       PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
-      ConfigurationProcessingAttributeValue temp1 = null;
+      ConfigurationProcessingAttributeValue match = null;
       foreach (ConfigurationProcessingAttributeValue pieceData in MatrixMobile.ConfigDoc.ConfigResponse.SHP_UPD_PIECES_VALUE_LIST)
       {
         if (!isPickup && pieceData.VALUE == "DELV")
         {
-          temp1 = pieceData;
+          match = pieceData;
           break;
         }
         else if (isPickup && pieceData.VALUE == "PU")
         {
-          temp1 = pieceData;
+          match = pieceData;
           break;
         }
       }
 
-      if ((temp1 != null))
-        temp = response.SHP_UPD_PIECES_SCAN_MODE(temp1);
+      if ((match != null))
+        scanMode = response.SHP_UPD_PIECES_SCAN_MODE(match);
 
-      return temp;
+      return scanMode;
     }
 
     public static bool ShowSchedWgt(bool isPickup)
@@ -241,24 +238,24 @@ namespace Elsazo.CF.MatrixMobile
 
       PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
-      ConfigurationProcessingAttributeValue temp = null;
+      ConfigurationProcessingAttributeValue match = null;
       // Same "DELV"/"PU" lookup as ShowSchedPcs, applied to the weight list.
       foreach (ConfigurationProcessingAttributeValue weightData in MatrixMobile.ConfigDoc.ConfigResponse.SHP_UPD_WEIGHT_VALUE_LIST)
       {
         if (!isPickup && weightData.VALUE == "DELV")
         {
-          temp = weightData;
+          match = weightData;
           break;
         }
         else if (isPickup && weightData.VALUE == "PU")
         {
-          temp = weightData;
+          match = weightData;
           break;
         }
       }
 
-      if ((temp != null))
-        showSchedWgt = response.SHP_UPD_WEIGHT_SHOW_SCHED(temp);
+      if ((match != null))
+        showSchedWgt = response.SHP_UPD_WEIGHT_SHOW_SCHED(match);
 
       return showSchedWgt;
     }
@@ -268,7 +265,7 @@ namespace Elsazo.CF.MatrixMobile
       bool showShipDtls = false;
 
       PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
-      ConfigurationProcessingAttributeValue temp = null;
+      ConfigurationProcessingAttributeValue match = null;
 
       // The detail type is matched exactly against VALUE. The pickup or delivery tab flag then
       // decides, and with no match the result is false.
@@ -276,17 +273,17 @@ namespace Elsazo.CF.MatrixMobile
       {
         if (shpDtl.VALUE == shpDtlType)
         {
-          temp = shpDtl;
+          match = shpDtl;
           break;
         }
       }
 
-      if ((temp != null))
+      if ((match != null))
       {
         if (isPickup)
-          showShipDtls = response.SHP_DTL_PU_TAB(temp);
+          showShipDtls = response.SHP_DTL_PU_TAB(match);
         else
-          showShipDtls = response.SHP_DTL_DELV_TAB(temp);
+          showShipDtls = response.SHP_DTL_DELV_TAB(match);
       }
 
 
@@ -296,8 +293,6 @@ namespace Elsazo.CF.MatrixMobile
     public static bool ShowStopShipDtls(bool isStop, string pkgDtlType)
     {
       bool showPkgDtls = false;
-
-      PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
       // Here only the presence of the type in the stop or trip detail list matters. No per-entry
       // flag is read.
@@ -333,24 +328,24 @@ namespace Elsazo.CF.MatrixMobile
       bool showPkgDtls = false;
 
       PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
-      ConfigurationProcessingAttributeValue temp = null;
+      ConfigurationProcessingAttributeValue match = null;
 
       // Same pattern as ShowShipDtls, applied to the package detail list.
       foreach (ConfigurationProcessingAttributeValue pkgDtl in MatrixMobile.ConfigDoc.ConfigResponse.PKG_DTL_VALUE_LIST)
       {
         if (pkgDtl.VALUE == pkgDtlType)
         {
-          temp = pkgDtl;
+          match = pkgDtl;
           break;
         }
       }
 
-      if ((temp != null))
+      if ((match != null))
       {
         if (isPickup)
-          showPkgDtls = response.PKG_DTL_PU_TAB(temp);
+          showPkgDtls = response.PKG_DTL_PU_TAB(match);
         else
-          showPkgDtls = response.PKG_DTL_DELV_TAB(temp);
+          showPkgDtls = response.PKG_DTL_DELV_TAB(match);
       }
 
 
@@ -360,8 +355,6 @@ namespace Elsazo.CF.MatrixMobile
     public static bool ShowActPcs(bool isPickup)
     {
       bool showActPieces = false;
-
-      PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
       // Actual pieces are shown whenever the list has an entry for the mode. Unlike ShowSchedPcs,
       // no entry flag is checked.
@@ -380,8 +373,6 @@ namespace Elsazo.CF.MatrixMobile
     public static bool ShowActWgt(bool isPickup)
     {
       bool showActWgt = false;
-
-      PickupDeliveryResponse response = MatrixMobile.ConfigDoc.ConfigResponse;
 
       // Same presence-only test as ShowActPcs, applied to the weight list.
       foreach (ConfigurationProcessingAttributeValue item in MatrixMobile.ConfigDoc.ConfigResponse.SHP_UPD_WEIGHT_VALUE_LIST)
@@ -749,8 +740,7 @@ namespace Elsazo.CF.MatrixMobile
           }
           else
           {
-            StopSignature[] signatures = new StopSignature[] { stopSignature };
-            item.Signatures = signatures;
+            item.Signatures = new StopSignature[] { stopSignature };
           }
           SaveTripFile();
         }
@@ -764,8 +754,7 @@ namespace Elsazo.CF.MatrixMobile
         if (item.STOP_DETAIL_INSTANCE_ID == StopDetailInstanceId)
         {
           // An empty array is set rather than null, so readers see Length 0.
-          StopSignature[] stopSign = { };
-          item.Signatures = stopSign;
+          item.Signatures = new StopSignature[0];
           SaveTripFile();
         }
       }

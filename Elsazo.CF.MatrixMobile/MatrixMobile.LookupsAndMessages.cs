@@ -87,7 +87,7 @@ namespace Elsazo.CF.MatrixMobile
                     }
                 }
 
-                // Iterate over ReasonCodesToReturn
+                // Iterate over the configured reason codes
                 foreach (ReasonCode overallRC in ConfigDoc.ReasonCodes)
                 {
                     // Test whether code is in the requested category
@@ -99,7 +99,7 @@ namespace Elsazo.CF.MatrixMobile
                         // narrowed to the codes they share.
                         if (bRestrictByCustomer)
                         {
-                            // If bRestrictByCustomer, search for a MBLCustomerRC that matches the desired CUSTOMER_ID and the current ReasonCodeToReturn.REASON_CODE_ID
+                            // If bRestrictByCustomer, search for a MBLCustomerReasonCode that matches a desired CUSTOMER_ID and overallRC.REASON_CODE_ID
                             bool bFoundCustomerReasonCode = false;
                             foreach (MBLCustomerReasonCode customerRC in ConfigDoc.CustomerReasonCodes)
                             {
@@ -150,9 +150,9 @@ namespace Elsazo.CF.MatrixMobile
             List<string> Aliases = new List<string>();
             if (Trip != null && Trip.STOPS != null && Trip.STOPS.Length > 0)
             {
-                foreach (Stop m_Stop in Trip.STOPS)
+                foreach (Stop stop in Trip.STOPS)
                 {
-                    if (m_Stop.ENTITY_TYPE == "O" && !Aliases.Contains(m_Stop.LOCATION_ALIAS)) Aliases.Add(m_Stop.LOCATION_ALIAS);
+                    if (stop.ENTITY_TYPE == "O" && !Aliases.Contains(stop.LOCATION_ALIAS)) Aliases.Add(stop.LOCATION_ALIAS);
                 }
             }
             return Aliases.ToArray();
@@ -166,9 +166,9 @@ namespace Elsazo.CF.MatrixMobile
             List<string> Aliases = new List<string>();
             if (Trip != null && Trip.STOPS != null && Trip.STOPS.Length > 0)
             {
-                foreach (Stop m_Stop in Trip.STOPS)
+                foreach (Stop stop in Trip.STOPS)
                 {
-                    if (m_Stop.ENTITY_TYPE == "D" && !Aliases.Contains(m_Stop.LOCATION_ALIAS)) Aliases.Add(m_Stop.LOCATION_ALIAS);
+                    if (stop.ENTITY_TYPE == "D" && !Aliases.Contains(stop.LOCATION_ALIAS)) Aliases.Add(stop.LOCATION_ALIAS);
                 }
             }
             return Aliases.ToArray();
@@ -235,8 +235,6 @@ namespace Elsazo.CF.MatrixMobile
             String strState = null;
             String strZip = null;
 
-            String strAllAddress = null;
-
             if (isOrigin)
             {
                 if (shipmentEx.OriginADI != null)
@@ -249,8 +247,7 @@ namespace Elsazo.CF.MatrixMobile
                     strZip = (shipmentEx.OriginADI.POSTAL_CODEIsNull ? "NA" : shipmentEx.OriginADI.POSTAL_CODE);
 
                     // ADDRESS2 is mapped to "" when null, so checking Length here cannot throw.
-                    strAllAddress = strAddress + "\n" + (strAddress2.Length > 0 ? strAddress2 + "\n" : "") + strCity + ", " + strState + " " + strZip;
-                    strOut += strAllAddress;
+                    strOut += strAddress + "\n" + (strAddress2.Length > 0 ? strAddress2 + "\n" : "") + strCity + ", " + strState + " " + strZip;
                 }
             }
             else
@@ -263,8 +260,7 @@ namespace Elsazo.CF.MatrixMobile
                     strState = (shipmentEx.DestADI.STATEIsNull ? "NA" : shipmentEx.DestADI.STATE);
                     strZip = (shipmentEx.DestADI.POSTAL_CODEIsNull ? "NA" : shipmentEx.DestADI.POSTAL_CODE);
 
-                    strAllAddress = strAddress + "\n" + (strAddress2.Length > 0 ? strAddress2 + "\n" : "") + strCity + ", " + strState + " " + strZip;
-                    strOut += strAllAddress;
+                    strOut += strAddress + "\n" + (strAddress2.Length > 0 ? strAddress2 + "\n" : "") + strCity + ", " + strState + " " + strZip;
                 }
             }
 
@@ -278,9 +274,7 @@ namespace Elsazo.CF.MatrixMobile
 
         public static string GetVersion()
         {
-            Assembly executingAssembly = Assembly.GetExecutingAssembly();
-            AssemblyName assemblyName = executingAssembly.GetName();
-            return assemblyName.Version.ToString();
+            return Assembly.GetExecutingAssembly().GetName().Version.ToString();
         }
         #endregion Version Control Methods
 
@@ -340,8 +334,7 @@ namespace Elsazo.CF.MatrixMobile
                 //Convert KGs to pounds
                 if (toImperial)
                 {
-                    double clean = Controller.ConvertKGtoLB(Convert.ToDouble(weight));
-                    return clean.ToString();
+                    return Controller.ConvertKGtoLB(Convert.ToDouble(weight)).ToString();
 
 
                 }
@@ -379,8 +372,7 @@ namespace Elsazo.CF.MatrixMobile
                 //Convert CUBIC METERS to CUBIC FEET
                 if (toImperial)
                 {
-                    double cmOut = Controller.ConvertCMtoCFT(Convert.ToDouble(cube));
-                    return cmOut.ToString();
+                    return Controller.ConvertCMtoCFT(Convert.ToDouble(cube)).ToString();
 
 
                 }
@@ -443,20 +435,20 @@ namespace Elsazo.CF.MatrixMobile
         /// scheduled pickups are read after deliveries. So the last matching pickup's FPD wins over
         /// any delivery FDD.
         /// </summary>
-        public static bool IsArriveLate(Stop m_Stop, DateTime stopDate)
+        public static bool IsArriveLate(Stop stop, DateTime stopDate)
         {
             bool isArriveLate = false;
             DateTime scheduledArrivalDateTime = new DateTime();
             int stopArrivalLateThresholdMinutes = 0;
-            StopThreshold m_StopThreshold = new StopThreshold();
+            StopThreshold stopThreshold = new StopThreshold();
 
             //Use schedule arrival date/time from the stop
             if (ConfigDoc.ConfigResponse.TIME_WINDOWS_SHP)
             {
                 //Use FDD for delivery, FPD for pickup
-                if (m_Stop.DELIVERY_SHIPMENTS != null && m_Stop.DELIVERY_SHIPMENTS.Length > 0)
+                if (stop.DELIVERY_SHIPMENTS != null && stop.DELIVERY_SHIPMENTS.Length > 0)
                 {
-                    foreach (Shipment shipment in m_Stop.DELIVERY_SHIPMENTS)
+                    foreach (Shipment shipment in stop.DELIVERY_SHIPMENTS)
                     {
                         if (Trip.SHIPMENT_EX != null)
                         {
@@ -472,9 +464,9 @@ namespace Elsazo.CF.MatrixMobile
                     }
                 }
 
-                if (m_Stop.PICKUP_SHIPMENTS_SCHED != null && m_Stop.PICKUP_SHIPMENTS_SCHED.Length > 0)
+                if (stop.PICKUP_SHIPMENTS_SCHED != null && stop.PICKUP_SHIPMENTS_SCHED.Length > 0)
                 {
-                    foreach (Shipment shipment in m_Stop.PICKUP_SHIPMENTS_SCHED)
+                    foreach (Shipment shipment in stop.PICKUP_SHIPMENTS_SCHED)
                     {
                         if (Trip.SHIPMENT_EX != null)
                         {
@@ -492,13 +484,13 @@ namespace Elsazo.CF.MatrixMobile
             }
             else
             {
-                scheduledArrivalDateTime = m_Stop.SCHED_ARRV_DATETIME;
+                scheduledArrivalDateTime = stop.SCHED_ARRV_DATETIME;
             }
 
             //Use the application Configuration setting if it exists
-            if (ConfigurationManager.StopArrivalLateThresholdType > 0 && ConfigurationManager.StopArrivalLateThresholdType == m_StopThreshold.THRESHOLD_TYPE_ID)
+            if (ConfigurationManager.StopArrivalLateThresholdType > 0 && ConfigurationManager.StopArrivalLateThresholdType == stopThreshold.THRESHOLD_TYPE_ID)
             {
-                stopArrivalLateThresholdMinutes = m_StopThreshold.THRESHOLD_VALUE;
+                stopArrivalLateThresholdMinutes = stopThreshold.THRESHOLD_VALUE;
                 scheduledArrivalDateTime = scheduledArrivalDateTime.AddMinutes(stopArrivalLateThresholdMinutes);
                 if (stopDate > scheduledArrivalDateTime)
                     isArriveLate = true;
@@ -539,18 +531,18 @@ namespace Elsazo.CF.MatrixMobile
         /// value alone is used. When shipment time windows are on, the stop counts as late if any
         /// matching shipment's TDD or TPD plus the margin has passed.
         /// </summary>
-        public static bool IsDepartLate(Stop m_Stop, DateTime stopDate)
+        public static bool IsDepartLate(Stop stop, DateTime stopDate)
         {
             bool isDepartLate = false;
             int stopDepartureLateThresholdMinutes = 0;
-            StopThreshold m_StopThreshold = new StopThreshold();
+            StopThreshold stopThreshold = new StopThreshold();
 
             //Use the application Configuration setting if it exists
             if (ConfigurationManager.StopDepartureLateThresholdMinutes > 0)
             {
-                if (ConfigurationManager.StopDepartureLateThresholdType > 0 && ConfigurationManager.StopDepartureLateThresholdType == m_StopThreshold.THRESHOLD_TYPE_ID)
+                if (ConfigurationManager.StopDepartureLateThresholdType > 0 && ConfigurationManager.StopDepartureLateThresholdType == stopThreshold.THRESHOLD_TYPE_ID)
                 {
-                    stopDepartureLateThresholdMinutes = Math.Min((int)m_StopThreshold.THRESHOLD_VALUE, (int)ConfigurationManager.StopDepartureLateThresholdMinutes);
+                    stopDepartureLateThresholdMinutes = Math.Min(stopThreshold.THRESHOLD_VALUE, ConfigurationManager.StopDepartureLateThresholdMinutes);
                 }
                 else
                 {
@@ -558,16 +550,16 @@ namespace Elsazo.CF.MatrixMobile
                 }
             }
 
-            if (ConfigurationManager.StopDepartureLateThresholdMinutes == 0 && ConfigurationManager.StopDepartureLateThresholdType > 0 && ConfigurationManager.StopDepartureLateThresholdType == m_StopThreshold.THRESHOLD_TYPE_ID)
+            if (ConfigurationManager.StopDepartureLateThresholdMinutes == 0 && ConfigurationManager.StopDepartureLateThresholdType > 0 && ConfigurationManager.StopDepartureLateThresholdType == stopThreshold.THRESHOLD_TYPE_ID)
             {
-                stopDepartureLateThresholdMinutes = m_StopThreshold.THRESHOLD_VALUE;
+                stopDepartureLateThresholdMinutes = stopThreshold.THRESHOLD_VALUE;
             }
 
             if (ConfigDoc.ConfigResponse.TIME_WINDOWS_SHP)
             {
-                if (m_Stop.DELIVERY_SHIPMENTS != null && m_Stop.DELIVERY_SHIPMENTS.Length > 0)
+                if (stop.DELIVERY_SHIPMENTS != null && stop.DELIVERY_SHIPMENTS.Length > 0)
                 {
-                    foreach (Shipment shipment in m_Stop.DELIVERY_SHIPMENTS)
+                    foreach (Shipment shipment in stop.DELIVERY_SHIPMENTS)
                     {
                         if (Trip.SHIPMENT_EX != null)
                         {
@@ -589,9 +581,9 @@ namespace Elsazo.CF.MatrixMobile
                     }
                 }
 
-                if (m_Stop.PICKUP_SHIPMENTS_SCHED != null && m_Stop.PICKUP_SHIPMENTS_SCHED.Length > 0)
+                if (stop.PICKUP_SHIPMENTS_SCHED != null && stop.PICKUP_SHIPMENTS_SCHED.Length > 0)
                 {
-                    foreach (Shipment shipment in m_Stop.PICKUP_SHIPMENTS_SCHED)
+                    foreach (Shipment shipment in stop.PICKUP_SHIPMENTS_SCHED)
                     {
                         if (Trip.SHIPMENT_EX != null)
                         {
@@ -612,7 +604,7 @@ namespace Elsazo.CF.MatrixMobile
             }
             else
             {
-                if (stopDate > m_Stop.SCHED_DEPART_DATETIME.AddMinutes(stopDepartureLateThresholdMinutes))
+                if (stopDate > stop.SCHED_DEPART_DATETIME.AddMinutes(stopDepartureLateThresholdMinutes))
                     isDepartLate = true;
             }
 
@@ -881,7 +873,6 @@ namespace Elsazo.CF.MatrixMobile
         /// </summary>
         public void RefreshUserMessages()
         {
-            List<MBLUserMessage> usrMsgsFromFile = new List<MBLUserMessage>();
             UserMessageRequestDoc request = new UserMessageRequestDoc();
             UserMessageRequestDoc returnDoc = new UserMessageRequestDoc();
             List<int> userMessageIds = new List<int>();
@@ -959,19 +950,19 @@ namespace Elsazo.CF.MatrixMobile
                 if (returnDoc.UserMessages != null)
                     if (returnDoc.UserMessages.Length > 0)
                     {
-                          string USER_MESSAGING_NOTIFY_STYLE = "N";
+                          string notifyStyle = "N";
                           if( ConfigDoc != null )
                             {
-                                var badValUSER_MESSAGING_NOTIFY_STYLE  =
+                                var configuredStyle  =
                                     ConfigDoc.ConfigResponse.USER_MESSAGING_NOTIFY_STYLE( ConfigDoc.ConfigResponse.USER_MESSAGING_VALUE_LIST );
-                                if( badValUSER_MESSAGING_NOTIFY_STYLE != null)
-                                    USER_MESSAGING_NOTIFY_STYLE = badValUSER_MESSAGING_NOTIFY_STYLE;
+                                if( configuredStyle != null)
+                                    notifyStyle = configuredStyle;
                             }
 
                       // Only the style "I" shows the notification balloon. The default "N", and
                       // any other value, shows nothing.
-                      if(USER_MESSAGING_NOTIFY_STYLE != null &&
-                                  USER_MESSAGING_NOTIFY_STYLE.CompareTo("I") == 0)
+                      if(notifyStyle != null &&
+                                  notifyStyle.CompareTo("I") == 0)
                       {
                           msgNotifcation.Text = "You have new messages";
                           msgNotifcation.Critical = false;
@@ -1164,7 +1155,7 @@ namespace Elsazo.CF.MatrixMobile
                     result = true;
                 }
                 //Stop
-                if (100002 == assn.TMS_ENTITY_TYPE_ID && IsStopOnCurrentTrip(assn.TMS_ENTITY_ID))
+                if ((int)TradingPartner.EntityTypeIDs.Stop == assn.TMS_ENTITY_TYPE_ID && IsStopOnCurrentTrip(assn.TMS_ENTITY_ID))
                 {
                     result = true;
                 }
@@ -1187,9 +1178,9 @@ namespace Elsazo.CF.MatrixMobile
                 result = false;
                 return result;
             }
-            foreach (Stop m_Stop in Trip.STOPS)
+            foreach (Stop stop in Trip.STOPS)
             {
-                if (m_Stop.STOP_DETAIL_INSTANCE_ID == stopDetailInstanceId)
+                if (stop.STOP_DETAIL_INSTANCE_ID == stopDetailInstanceId)
                 {
                     result = true;
                 }
@@ -1208,9 +1199,9 @@ namespace Elsazo.CF.MatrixMobile
                 result = false;
                 return result;
             }
-            foreach (ShipmentEx m_ShipmentEx in Trip.SHIPMENT_EX)
+            foreach (ShipmentEx shipmentEx in Trip.SHIPMENT_EX)
             {
-                if (m_ShipmentEx.EM_SHIPMENT_ID == emShipmentId)
+                if (shipmentEx.EM_SHIPMENT_ID == emShipmentId)
                 {
                     result = true;
                 }
