@@ -20,7 +20,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 return;
             }
             // The stop must have an actual arrival time unless its arrive status is 7. This
-            // guarantees the arrival built at 275 has a time.
+            // guarantees the arrival built below has a time.
             if (Stop.ACTUAL_ARRV_DATETIMEIsNull && Stop.IMC_ARRIVE_STATUS != 7)
             {
                 MessageBox.Show("You must arrive the stop before you can depart the stop.", "Stop Not Arrived", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
@@ -68,7 +68,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     }
                 }
 
-                // As at 52, "REQUEST" lets the driver go on without a power unit.
+                // As for the conveyance ID, "REQUEST" lets the driver go on without a power unit.
                 if (MatrixMobile.UpdPowerUnit() && MatrixMobile.Trip.POWER_UNIT_NUMBERIsNull && MatrixMobile.PromptPowerUnit(false) == "REQUEST" && 
                     MessageBox.Show("Power Unit is missing. Click Yes to continue if Power Unit is not available.", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1) == System.Windows.Forms.DialogResult.No)
                 {
@@ -117,12 +117,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             }
 
             // Whether a printed name is required comes from configuration, and the same flag
-            // applies to the cosignor name at 110.
+            // applies to the cosignor name below.
             bool manualname = MatrixMobile.ConfigDoc.ConfigResponse.SIGNATURE_CAPTURE_MANUAL_NAME_ENTRY(
                     MatrixMobile.ConfigDoc.ConfigResponse.SIGNATURE_CAPTURE_MANUAL_ENTRY);
             // Because of short-circuit evaluation, the box only appears when a name is required
             // and missing. It has a single OK button, so once it is shown the method always
-            // returns. The same holds for the checks at 110, 118, 134 and 148.
+            // returns. The same holds for the name and reference checks below.
             if (manualname && string.IsNullOrEmpty(this.txtSignerName.Text) && !noPODSignature && MessageBox.Show("No POD name entered! You must enter a name before you can depart?.", "Confirmation", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == System.Windows.Forms.DialogResult.OK)
             {
                 return;
@@ -205,7 +205,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             }
 
             // Everything inside this block records the departure, and it is where the queued
-            // uploads start. Declining skips to the survey cleanup at 659.
+            // uploads start. Declining skips to the survey cleanup at the end.
             if (MessageBox.Show("Are you sure you are ready to depart the stop? This action cannot be undone.", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == System.Windows.Forms.DialogResult.Yes)
             {
                 if (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Stop)
@@ -298,8 +298,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 return;
             }
 
-            // This condition and the one at 262 are exact opposites. Either the StopUpdate dialog
-            // runs and must return OK, or the automatic path at 262 stamps the departure time and
+            // This condition and the one below are exact opposites. Either the StopUpdate dialog
+            // runs and must return OK, or the automatic path below stamps the departure time and
             // queues the arrival and depart messages itself. Change both together, or a departure
             // could be queued twice or not at all.
             if (!ConfigurationManager.AllowDepartureWithoutPrompt && !(Stop.SCHED_DEPART_DATETIME > DateTime.Now && ConfigurationManager.AllowEarlyStopUpdateWithoutPrompt))
@@ -323,7 +323,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     {
                         Stop.ACTUAL_DEPART_DATETIME = DateTime.Now;
                         // An arrive status of 7 is the same value that let the departure skip the
-                        // arrival check at 25. No arrival message is queued in that case.
+                        // arrival check at the top. No arrival message is queued in that case.
                         if (Stop.IMC_ARRIVE_STATUS != 7)
                         {
                             var arriveStop = new StopUpdateDoc();
@@ -344,7 +344,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                 arriveStop.AUTHOR = arrival.Author;
                                 // The equipment ID has four pipe-separated fields: a fixed prefix,
                                 // the device ID, a fixed number and the app version. The same
-                                // string is built at 312, 551, 589 and 627 and should stay
+                                // string is built for every message queued here and should stay
                                 // identical in all of them.
                                 arriveStop.HANDHELD_EQUIPMENT_ID = "WIN65|" + Utilities.GetDeviceId() + "|5.2.23090|" +
                                                                     MatrixMobile.GetVersion();
@@ -380,7 +380,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     departStop.AUTHOR = MatrixMobile.GetTripDriverId();
                     departStop.HANDHELD_EQUIPMENT_ID = "WIN65|" + Utilities.GetDeviceId() + "|5.2.23090|" + MatrixMobile.GetVersion();
                     // BusinessUnitId is read through Value, so a missing business unit throws
-                    // InvalidOperationException here and at 550, 588 and 626.
+                    // InvalidOperationException here and for the delivery and pickup messages.
                     departStop.BUSINESS_UNIT_ID = ConfigurationManager.BusinessUnitId.Value;
                     // Only completed surveys for this stop are sent. Surveys for other stops stay
                     // in the list.
@@ -536,7 +536,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 
                     if (m_ConveyanceTX != null && m_ConveyanceTX.Count > 0)
                     {
-                        // This must run before 500. It copies the first conveyance transaction's
+                        // This must run before the lines below. It copies the first conveyance transaction's
                         // ID and SCAC onto the trip, and the depart message then carries that ID
                         // rather than the earlier one.
                         departStop.ConveyanceTransaction = m_ConveyanceTX.ToArray();
