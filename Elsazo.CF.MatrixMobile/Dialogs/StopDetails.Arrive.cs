@@ -11,7 +11,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 	{
 		private void btnArrive_Click(object sender, EventArgs e)
 		{
-			if (Stop.IMC_ARRIVE_STATUS != 7)
+			if (Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
 			{
 				if (Stop.ACTUAL_ARRV_DATETIMEIsNull)
 				{
@@ -38,12 +38,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 						// Checks run from the widest case down: both numbers missing, then
 						// conveyance alone, then power unit alone. Each failure returns before any
 						// arrival data is written. A prompt value of "-1" is treated like REQUIRE.
-						if ((MatrixMobile.UpdConveyanceId() && MatrixMobile.Trip.CONVEYANCE_ID_NUMBERIsNull && MatrixMobile.UpdPowerUnit() && MatrixMobile.Trip.POWER_UNIT_NUMBERIsNull && MatrixMobile.PromptConveyance(true) == "REQUIRE" && MatrixMobile.PromptPowerUnit(true) == "REQUIRE") || (MatrixMobile.UpdConveyanceId() && MatrixMobile.Trip.CONVEYANCE_ID_NUMBERIsNull && MatrixMobile.UpdPowerUnit() && MatrixMobile.Trip.POWER_UNIT_NUMBERIsNull && MatrixMobile.PromptConveyance(true) == "-1" && MatrixMobile.PromptPowerUnit(true) == "-1") || (MatrixMobile.PromptConveyance(false) == "REQUIRE" && Stop.IMC_DEPART_STATUS == 7 && MatrixMobile.PromptPowerUnit(false) == "REQUIRE" && Stop.IMC_DEPART_STATUS == 7))
+						if ((MatrixMobile.UpdConveyanceId() && MatrixMobile.Trip.CONVEYANCE_ID_NUMBERIsNull && MatrixMobile.UpdPowerUnit() && MatrixMobile.Trip.POWER_UNIT_NUMBERIsNull && MatrixMobile.PromptConveyance(true) == "REQUIRE" && MatrixMobile.PromptPowerUnit(true) == "REQUIRE") || (MatrixMobile.UpdConveyanceId() && MatrixMobile.Trip.CONVEYANCE_ID_NUMBERIsNull && MatrixMobile.UpdPowerUnit() && MatrixMobile.Trip.POWER_UNIT_NUMBERIsNull && MatrixMobile.PromptConveyance(true) == "-1" && MatrixMobile.PromptPowerUnit(true) == "-1") || (MatrixMobile.PromptConveyance(false) == "REQUIRE" && Stop.IMC_DEPART_STATUS == (int)CrossXArriveStatus.ARRIVE && MatrixMobile.PromptPowerUnit(false) == "REQUIRE" && Stop.IMC_DEPART_STATUS == (int)CrossXArriveStatus.ARRIVE))
 						{
 							MessageBox.Show("You are required to enter Conveyance Number and Power Unit .", "Conveyance and Power Unit are Missing", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
 							return;
 						}
-						else if ((MatrixMobile.UpdConveyanceId() && MatrixMobile.Trip.CONVEYANCE_ID_NUMBERIsNull && (MatrixMobile.PromptConveyance(true) == "REQUIRE" || MatrixMobile.PromptConveyance(true) == "-1")) || (MatrixMobile.PromptConveyance(false) == "REQUIRE" && Stop.IMC_DEPART_STATUS == 7))
+						else if ((MatrixMobile.UpdConveyanceId() && MatrixMobile.Trip.CONVEYANCE_ID_NUMBERIsNull && (MatrixMobile.PromptConveyance(true) == "REQUIRE" || MatrixMobile.PromptConveyance(true) == "-1")) || (MatrixMobile.PromptConveyance(false) == "REQUIRE" && Stop.IMC_DEPART_STATUS == (int)CrossXArriveStatus.ARRIVE))
 						{
 							MessageBox.Show("You are required to enter Conveyance Number.", "Conveyance Number is Missing", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
 							return;
@@ -54,7 +54,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 							{
 								return;
 							}
-							if ((MatrixMobile.UpdPowerUnit() && MatrixMobile.Trip.POWER_UNIT_NUMBERIsNull && (MatrixMobile.PromptPowerUnit(true) == "REQUIRE" || MatrixMobile.PromptPowerUnit(true) == "-1")) || (MatrixMobile.PromptPowerUnit(false) == "REQUIRE" && Stop.IMC_DEPART_STATUS == 7))
+							if ((MatrixMobile.UpdPowerUnit() && MatrixMobile.Trip.POWER_UNIT_NUMBERIsNull && (MatrixMobile.PromptPowerUnit(true) == "REQUIRE" || MatrixMobile.PromptPowerUnit(true) == "-1")) || (MatrixMobile.PromptPowerUnit(false) == "REQUIRE" && Stop.IMC_DEPART_STATUS == (int)CrossXArriveStatus.ARRIVE))
 							{
 								MessageBox.Show("You are required to enter Power Unit.", "Power Unit is Missing", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
 								return;
@@ -79,7 +79,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 								// A pickup counts as open only when a stop at the shipment's
 								// ship-from alias has entity type "O", has not departed, and does
 								// not have depart status 7.
-								if (delivery_SHIPMENT.SHIPFROM_ALIAS != stop.LOCATION_ALIAS || !stop.ACTUAL_DEPART_DATETIMEIsNull || stop.ENTITY_TYPE != "O" || stop.IMC_DEPART_STATUS == 7)
+								if (delivery_SHIPMENT.SHIPFROM_ALIAS != stop.LOCATION_ALIAS || !stop.ACTUAL_DEPART_DATETIMEIsNull || stop.ENTITY_TYPE != "O" || stop.IMC_DEPART_STATUS == (int)CrossXArriveStatus.ARRIVE)
 								{
 									continue;
 								}
@@ -127,7 +127,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 							// The arrival is queued only when depart status is 7, or when
 							// publishing is IMMEDIATE and the driver confirms. Otherwise the time
 							// is kept locally and the Arrive button stays enabled.
-							if (Stop.IMC_DEPART_STATUS == 7 || (ConfigurationManager.ArriveStopMessagePublishing == "IMMEDIATE" && MessageBox.Show("Are you sure you want to arrive the stop? This action cannot be undone.", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes))
+							if (Stop.IMC_DEPART_STATUS == (int)CrossXArriveStatus.ARRIVE || (ConfigurationManager.ArriveStopMessagePublishing == "IMMEDIATE" && MessageBox.Show("Are you sure you want to arrive the stop? This action cannot be undone.", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes))
 							{
 								StopUpdateDoc stopUpdateDoc = new StopUpdateDoc();
 								stopUpdateDoc.STOP_DETAIL_INSTANCE_ID = Stop.STOP_DETAIL_INSTANCE_ID;

@@ -14,14 +14,14 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         private void btnDepart_Click(object sender, EventArgs e)
         {
             // A depart status of 7 blocks departure entirely, whatever else has been entered.
-            if (Stop.IMC_DEPART_STATUS == 7)
+            if (Stop.IMC_DEPART_STATUS == (int)CrossXArriveStatus.ARRIVE)
             {
                 MessageBox.Show("You cannot depart this stop because the departure is bypassed.", "Bypassed Departure", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                 return;
             }
             // The stop must have an actual arrival time unless its arrive status is 7. This
             // guarantees the arrival built below has a time.
-            if (Stop.ACTUAL_ARRV_DATETIMEIsNull && Stop.IMC_ARRIVE_STATUS != 7)
+            if (Stop.ACTUAL_ARRV_DATETIMEIsNull && Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
             {
                 MessageBox.Show("You must arrive the stop before you can depart the stop.", "Stop Not Arrived", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                 return;
@@ -324,7 +324,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         Stop.ACTUAL_DEPART_DATETIME = DateTime.Now;
                         // An arrive status of 7 is the same value that let the departure skip the
                         // arrival check at the top. No arrival message is queued in that case.
-                        if (Stop.IMC_ARRIVE_STATUS != 7)
+                        if (Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
                         {
                             var arriveStop = new StopUpdateDoc();
                             // A cached arrival is used only if it belongs to this stop instance.

@@ -13,6 +13,7 @@ using Elsazo.CF;
 using Elsazo.CF.MessageQueueManager;
 using Elsazo.MatrixMobile.CF;
 using Elsazo.MatrixMobile.CF.DomainObjects;
+using Elsazo.MatrixMobile.CF.DomainObjects.Constants;
 using PELVAVIO.Common.CompactFramework;
 
 using Reader = Symbol.Barcode.Reader;
@@ -103,7 +104,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                             MBLAudit audit = new MBLAudit();
                                             audit.ACTION_ID = 468;
                                             audit.TMS_ENTITY_ID = package.EM_SHIPMENT_PACKAGE_ID;
-                                            audit.TMS_ENTITY_TYPE_ID = 100005;
+                                            audit.TMS_ENTITY_TYPE_ID = TMS_TYPE.SHIPMENT_PACKAGE;
                                             audit.COMMENTS = string.Format("Label: {0}, Stop Id: {1}, Author: {2}", package.PACKAGE_LABEL, Stop.STOP_DETAIL_INSTANCE_ID, MatrixMobile.CurrentUserName); 
                                             m_Audits.Add(audit);
                                         }
@@ -429,7 +430,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                             MBLAudit audit = new MBLAudit();
                                             audit.ACTION_ID = 468;
                                             audit.TMS_ENTITY_ID = package.EM_SHIPMENT_PACKAGE_ID;
-                                            audit.TMS_ENTITY_TYPE_ID = 100005;
+                                            audit.TMS_ENTITY_TYPE_ID = TMS_TYPE.SHIPMENT_PACKAGE;
                                             audit.COMMENTS = string.Format("Label: {0}, Stop Id: {1}, Author: {2}", package.PACKAGE_LABEL, Stop.STOP_DETAIL_INSTANCE_ID, MatrixMobile.CurrentUserName);
                                             m_Audits.Add(audit);
                                         }

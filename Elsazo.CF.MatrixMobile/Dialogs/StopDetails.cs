@@ -348,7 +348,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 
         private void miUnloadPack_Click(object sender, EventArgs e)
         {
-            if (!IsStopArrived() && Stop.IMC_ARRIVE_STATUS != 7)
+            if (!IsStopArrived() && Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
             {
                 MessageBox.Show("You must arrive the stop first!", "Stop Not Arrived", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 return;
@@ -443,7 +443,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 
         private void miDelvGC_Click(object sender, EventArgs e)
         {
-            if (!IsStopArrived() && Stop.IMC_ARRIVE_STATUS != 7)
+            if (!IsStopArrived() && Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
             {
                 MessageBox.Show("You must arrive the stop first!", "Stop Not Arrived", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 return;
@@ -473,7 +473,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 
         private void miCaptureDelvSCM_Click(object sender, EventArgs e)
         {
-            if (!IsStopArrived() && Stop.IMC_ARRIVE_STATUS != 7)
+            if (!IsStopArrived() && Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
             {
                 MessageBox.Show("You cannot capture images until you have arrived the stop!", "Stop Not Arrived", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 return;
@@ -484,7 +484,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             Shipment ship = item.Tag as Shipment;
             using (SCMDocCapture cs = ship != null
                 ? new SCMDocCapture(m_MessageQueue, ship.EM_SHIPMENT_ID, 100003, Stop.STOP_DETAIL_INSTANCE_ID)
-                : new SCMDocCapture(m_MessageQueue, ((ShipmentPackage)item.Tag).EM_SHIPMENT_PACKAGE_ID, 100005, Stop.STOP_DETAIL_INSTANCE_ID))
+                : new SCMDocCapture(m_MessageQueue, ((ShipmentPackage)item.Tag).EM_SHIPMENT_PACKAGE_ID, TMS_TYPE.SHIPMENT_PACKAGE, Stop.STOP_DETAIL_INSTANCE_ID))
             {
                 cs.ShowDialog();
             }
