@@ -72,14 +72,14 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 					// prompting or blocking.
 					if (MatrixMobile.AllowDeliveryWOPickup() != "ALLOW")
 					{
-						foreach (Shipment delivery_SHIPMENT in Stop.DELIVERY_SHIPMENTS)
+						foreach (Shipment shipment in Stop.DELIVERY_SHIPMENTS)
 						{
 							foreach (Stop stop in MatrixMobile.Trip.STOPS)
 							{
 								// A pickup counts as open only when a stop at the shipment's
 								// ship-from alias has entity type "O", has not departed, and does
 								// not have depart status 7.
-								if (delivery_SHIPMENT.SHIPFROM_ALIAS != stop.LOCATION_ALIAS || !stop.ACTUAL_DEPART_DATETIMEIsNull || stop.ENTITY_TYPE != "O" || stop.IMC_DEPART_STATUS == (int)CrossXArriveStatus.ARRIVE)
+								if (shipment.SHIPFROM_ALIAS != stop.LOCATION_ALIAS || !stop.ACTUAL_DEPART_DATETIMEIsNull || stop.ENTITY_TYPE != "O" || stop.IMC_DEPART_STATUS == (int)CrossXArriveStatus.ARRIVE)
 								{
 									continue;
 								}
@@ -186,11 +186,11 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 					btnArrive.Text = "Arrive";
 					if (Stop.DELIVERY_SHIPMENTS != null)
 					{
-						foreach (Shipment delivery_SHIPMENT2 in Stop.DELIVERY_SHIPMENTS)
+						foreach (Shipment shipment in Stop.DELIVERY_SHIPMENTS)
 						{
-							delivery_SHIPMENT2.SHIPMENT_SCANNED_DATETIMEIsNull = true;
-							delivery_SHIPMENT2.MANUAL_ENTRY = "";
-							foreach (ShipmentPackage package in delivery_SHIPMENT2.Packages)
+							shipment.SHIPMENT_SCANNED_DATETIMEIsNull = true;
+							shipment.MANUAL_ENTRY = "";
+							foreach (ShipmentPackage package in shipment.Packages)
 							{
 								package.PACKAGE_SCANNED_DATETIMEIsNull = true;
 								package.MANUAL_ENTRY = "";

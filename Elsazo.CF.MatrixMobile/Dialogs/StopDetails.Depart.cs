@@ -234,8 +234,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         if (MatrixMobile.IsGoodsCondition() && deliverRemains > 0)
                         {
                             MessageBox.Show("You have not loaded all packages. Please submit goods and condition for them", "Packages Not Loaded", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
-                            var tse1 = new MBLPackageGC();
-                            using (GoodsConditionUpdate gcu = new GoodsConditionUpdate(tse1, true))
+                            using (GoodsConditionUpdate gcu = new GoodsConditionUpdate(new MBLPackageGC(), true))
                             {
                                 gcu.ShowDialog();
                                 if (gcu.DialogResult == System.Windows.Forms.DialogResult.Cancel)
@@ -732,14 +731,14 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             }
             //remove any surveys that had previously been persisted for this stop
             {
-                var rmv = new List<MBLSurveyInstance>();
+                var surveysToKeep = new List<MBLSurveyInstance>();
                 foreach (MBLSurveyInstance m in srvyInstances)
                 {
                     if (m.STOP_DETAIL_INSTANCE_ID != Stop.STOP_DETAIL_INSTANCE_ID)
-                        rmv.Add(m);
+                        surveysToKeep.Add(m);
                 }
                 srvyInstances = new List<MBLSurveyInstance>();
-                srvyInstances.AddRange(rmv);
+                srvyInstances.AddRange(surveysToKeep);
             }
             
         }

@@ -101,17 +101,17 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 				SerializationUtility.Serialize(returns));
 			
 			// Get rid of any returns that we just saved, so we don't send them again
-			List<MBLReturnShipment> shipmentsToDelete = new List<MBLReturnShipment>();
+			List<MBLReturnShipment> shipmentsToKeep = new List<MBLReturnShipment>();
 			
-			// Despite the list's name, it holds the returns from other stops, which stay pending;
+			// The list holds the returns from other stops, which stay pending;
 			// this stop's returns are the ones removed.
 			foreach(MBLReturnShipment shipment in m_ReturnShipment)
 			{
 				if(shipment.ORIGIN_STOP_DETAIL_INSTANCE_ID != Stop.STOP_DETAIL_INSTANCE_ID)
-					shipmentsToDelete.Add(shipment);
+					shipmentsToKeep.Add(shipment);
 			}
 			m_ReturnShipment = new List<MBLReturnShipment>();
-			m_ReturnShipment.AddRange(shipmentsToDelete);
+			m_ReturnShipment.AddRange(shipmentsToKeep);
 		}
 		
 		#endregion
