@@ -27,9 +27,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         /// delivery, then into master, package or shipment label. Each path marks existing
         /// packages, adds an unknown label, or reports it. Every handled outcome returns early.
         /// </summary>
-        private void PickUpDeliveryScanning(ReaderData TheReaderData)
+        private void PickUpDeliveryScanning(ReaderData readerData)
         {
-            string strBarCode = Convert.ToString(TheReaderData.Text);
+            string strBarCode = readerData.Text;
             // A scan needs at least one character, because Substring throws on an empty string.
             string strBarCodeFirstChar = strBarCode.Substring(0, 1);
             string strMasterPreamble = ConfigurationManager.MasterPreambles;
@@ -95,7 +95,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                     {
                                         IsPackageScanned = true;
 
-                                        package.PACKAGE_SCANNED_DATETIME = TheReaderData.TimeStamp;
+                                        package.PACKAGE_SCANNED_DATETIME = readerData.TimeStamp;
 
                                         // Audits are only collected in m_Audits, one per newly
                                         // marked package. They are not saved here.
@@ -206,7 +206,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                     // The counter rises before LoadValues. The label text is
                                     // written afterwards, so it shows the new count.
                                     PckScanCount++;
-                                    package.PACKAGE_SCANNED_DATETIME = TheReaderData.TimeStamp;
+                                    package.PACKAGE_SCANNED_DATETIME = readerData.TimeStamp;
                                     LoadValues();
                                     lblPckScan.Text = "Scanned: " + Convert.ToString(PckScanCount);
                                     MatrixMobile.SaveTripFile();
@@ -423,7 +423,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                     {
                                         IsPackageScanned = true;
 
-                                        package.PACKAGE_SCANNED_DATETIME = TheReaderData.TimeStamp;
+                                        package.PACKAGE_SCANNED_DATETIME = readerData.TimeStamp;
 
                                         if (MatrixMobile.IsMasterScanAudit(false))
                                         {
@@ -497,7 +497,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                 }
                                 else
                                 {
-                                    package.PACKAGE_SCANNED_DATETIME = TheReaderData.TimeStamp;
+                                    package.PACKAGE_SCANNED_DATETIME = readerData.TimeStamp;
                                     if (tcPDShipDel.SelectedTab.Name == "tpUnloaded")
                                     {
                                         DelvUnlddScanCnt++;
@@ -549,7 +549,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
                             // The order matters: add the package, reload the displayed values,
                             // then persist the trip file.
-                            AddMissingDeliveryLabel(strBarCode, TheReaderData);
+                            AddMissingDeliveryLabel(strBarCode, readerData);
                             LoadValues();
                             MatrixMobile.SaveTripFile();
                             return;
@@ -675,7 +675,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                             "Invalid Package", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1)
                             == DialogResult.Yes)
                         {
-                            AddMissingDeliveryLabel(strBarCode, TheReaderData);
+                            AddMissingDeliveryLabel(strBarCode, readerData);
                             LoadValues();
                             MatrixMobile.SaveTripFile();
                             return;
