@@ -22,12 +22,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             tvPDShipDelv_Unloaded.Nodes.Clear();
             tvPDShipDelv.BeginUpdate();
             tvPDShipDelv.Nodes.Clear();
-            Shipment[] _shipments = new Shipment[0];
+            Shipment[] shipments;
 
             if (isFiltered)
-                _shipments = filterShips.ToArray();
+                shipments = filterShips.ToArray();
             else
-                _shipments = Stop.DELIVERY_SHIPMENTS;
+                shipments = Stop.DELIVERY_SHIPMENTS;
  
             // Filtering does not bypass this test. When the stop has no delivery shipments, both
             // trees stay empty even if a filtered list exists. When ShipmentType is not Shipment,
@@ -37,20 +37,20 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 int loadedCount = 0;
                 int unloadedCount = 0;
 
-                foreach (Shipment shipment in _shipments)
+                foreach (Shipment shipment in shipments)
                 {
-                    // Each shipment gets two nodes with the same columns. ndPack is only ever
-                    // added to the not-yet-scanned tree and ndShip only to the scanned tree. With
+                    // Each shipment gets two nodes with the same columns. ndToUnload is only ever
+                    // added to the not-yet-scanned tree and ndUnloaded only to the scanned tree. With
                     // package detail on, a shipment whose packages are partly scanned is placed in
                     // both trees, each with its own node.
-                    Node ndPack = new Node(0, 1, shipmap);
+                    Node ndToUnload = new Node(0, 1, shipmap);
 
-                    Node ndShip =
+                    Node ndUnloaded =
                        new Node(0, 1, shipmap);
 
-                    ndShip["Shipment"] = (MatrixMobile.GetShipmentIdentifier(shipment)).ToString();
+                    ndUnloaded["Shipment"] = (MatrixMobile.GetShipmentIdentifier(shipment)).ToString();
                     
-                    ndPack["Shipment"] = (MatrixMobile.GetShipmentIdentifier(shipment)).ToString();
+                    ndToUnload["Shipment"] = (MatrixMobile.GetShipmentIdentifier(shipment)).ToString();
 
                     //Check for shipment time windows here, if available, we need to set it
                     //else, we need to read it from the stop
@@ -69,13 +69,13 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     // instead.
                     if (expShipment != null && !expShipment.FDDIsNull && !expShipment.TDDIsNull && MatrixMobile.ConfigDoc.ConfigResponse.TIME_WINDOWS_SHP)
                     {
-                        ndPack["Begin"] = String.Format("Begin: {0}, End: {1}", expShipment.FDD.ToString("MM/dd/yy hh:mm"), expShipment.TDD.ToString("MM/dd/yy hh:mm"));
-                        ndShip["Begin"] = String.Format("Begin: {0}, End: {1}", expShipment.FDD.ToString("MM/dd/yy hh:mm"), expShipment.TDD.ToString("MM/dd/yy hh:mm"));
+                        ndToUnload["Begin"] = String.Format("Begin: {0}, End: {1}", expShipment.FDD.ToString("MM/dd/yy hh:mm"), expShipment.TDD.ToString("MM/dd/yy hh:mm"));
+                        ndUnloaded["Begin"] = String.Format("Begin: {0}, End: {1}", expShipment.FDD.ToString("MM/dd/yy hh:mm"), expShipment.TDD.ToString("MM/dd/yy hh:mm"));
                     }
                     else
                     {
-                        ndPack["Begin"] = String.Format("Begin: {0}, End: {1}", Stop.SCHED_ARRV_DATETIME.ToString("MM/dd/yy hh:mm"), Stop.SCHED_DEPART_DATETIME.ToString("MM/dd/yy hh:mm"));
-                        ndShip["Begin"] = String.Format("Begin: {0}, End: {1}", Stop.SCHED_ARRV_DATETIME.ToString("MM/dd/yy hh:mm"), Stop.SCHED_DEPART_DATETIME.ToString("MM/dd/yy hh:mm"));
+                        ndToUnload["Begin"] = String.Format("Begin: {0}, End: {1}", Stop.SCHED_ARRV_DATETIME.ToString("MM/dd/yy hh:mm"), Stop.SCHED_DEPART_DATETIME.ToString("MM/dd/yy hh:mm"));
+                        ndUnloaded["Begin"] = String.Format("Begin: {0}, End: {1}", Stop.SCHED_ARRV_DATETIME.ToString("MM/dd/yy hh:mm"), Stop.SCHED_DEPART_DATETIME.ToString("MM/dd/yy hh:mm"));
                     }
                     string tmpPcs = string.Empty;
                     if (MatrixMobile.ShowShipDtls(false, "SP"))
@@ -93,8 +93,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     // it is left unset rather than showing a bare "Pieces: ".
                     if (MatrixMobile.ShowShipDtls(false, "AP") == true || MatrixMobile.ShowShipDtls(false, "SP") == true)
                     {
-                        ndPack["Pieces"] = "Pieces: " + tmpPcs;
-                        ndShip["Pieces"] = "Pieces: " + tmpPcs;
+                        ndToUnload["Pieces"] = "Pieces: " + tmpPcs;
+                        ndUnloaded["Pieces"] = "Pieces: " + tmpPcs;
                     }
 
                     string tmpWgt = string.Empty;
@@ -111,15 +111,15 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     if (MatrixMobile.ShowShipDtls(false, "AW") == true ||
                         MatrixMobile.ShowShipDtls(false, "SW") == true)
                     {
-                        ndPack["Weight"] = "Weight: " + tmpWgt;
-                        ndShip["Weight"] = "Weight: " + tmpWgt;
+                        ndToUnload["Weight"] = "Weight: " + tmpWgt;
+                        ndUnloaded["Weight"] = "Weight: " + tmpWgt;
                     }
 
                     // Cube has only a scheduled value, so a single flag decides the column.
                     if( MatrixMobile.ShowShipDtls(false, "SC") )
                     {
-                        ndPack["Cube"] = String.Format("Cube: {0}", (shipment.CUBEIsNull ? "NA" : MatrixMobile.ConvertCube(shipment.CUBE, false)));
-                        ndShip["Cube"] = String.Format("Cube: {0}", (shipment.CUBEIsNull ? "NA" : MatrixMobile.ConvertCube(shipment.CUBE, false)));
+                        ndToUnload["Cube"] = String.Format("Cube: {0}", (shipment.CUBEIsNull ? "NA" : MatrixMobile.ConvertCube(shipment.CUBE, false)));
+                        ndUnloaded["Cube"] = String.Format("Cube: {0}", (shipment.CUBEIsNull ? "NA" : MatrixMobile.ConvertCube(shipment.CUBE, false)));
                     }
 
                     // Package detail applies only when the configuration requires it and the
@@ -132,12 +132,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         {
                             if (package.PACKAGE_SCANNED_DATETIMEIsNull)
                             {
-                                ndPack.Tag = shipment;
+                                ndToUnload.Tag = shipment;
                                 // This runs once for every unscanned package, so the check keeps
                                 // the shipment from being added to the tree more than once.
-                                if (!tvPDShipDelv.Nodes.Contains(ndPack))
+                                if (!tvPDShipDelv.Nodes.Contains(ndToUnload))
                                 {
-                                    tvPDShipDelv.Nodes.Add(ndPack);
+                                    tvPDShipDelv.Nodes.Add(ndToUnload);
                                     
                                 }
                                 lblDelvShipCount.Visible = true;
@@ -189,17 +189,17 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                     ndPackage.Tag = _package;
                                     // Package rows are leaves, so their expander is hidden.
                                     ndPackage.HidePlusMinus = true;
-                                    ndPack.Nodes.Add(ndPackage);
+                                    ndToUnload.Nodes.Add(ndPackage);
                                 }
                             }
                             else
                             {
-                                ndShip.Tag = shipment;
+                                ndUnloaded.Tag = shipment;
                                 // Same guard for the scanned tree: one node per shipment, however
                                 // many of its packages are scanned.
-                                if (!tvPDShipDelv_Unloaded.Nodes.Contains(ndShip))
+                                if (!tvPDShipDelv_Unloaded.Nodes.Contains(ndUnloaded))
                                 {
-                                    tvPDShipDelv_Unloaded.Nodes.Add(ndShip);
+                                    tvPDShipDelv_Unloaded.Nodes.Add(ndUnloaded);
                                 }
                                 lblDelvUnlddShipCount.Visible = true;
                                 lblDelvUnlddShipCount.Text = string.Empty;
@@ -246,7 +246,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                     }
                                     ndPackage.HidePlusMinus = true;
                                     ndPackage.Tag = _package;
-                                    ndShip.Nodes.Add(ndPackage);
+                                    ndUnloaded.Nodes.Add(ndPackage);
 
                                 }
                             }
@@ -258,10 +258,10 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         // scan time, and each shipment adds exactly one to its tree's count.
                         if (shipment.SHIPMENT_SCANNED_DATETIMEIsNull)
                         {
-                            ndPack.Tag = shipment;
-                            if (!tvPDShipDelv.Nodes.Contains(ndPack))
+                            ndToUnload.Tag = shipment;
+                            if (!tvPDShipDelv.Nodes.Contains(ndToUnload))
                             {
-                                tvPDShipDelv.Nodes.Add(ndPack);
+                                tvPDShipDelv.Nodes.Add(ndToUnload);
                             }
                             lblDelvShipCount.Visible = true;
                             lblDelvShipCount.Text = string.Empty;
@@ -272,10 +272,10 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         }
                         else
                         {
-                            ndShip.Tag = shipment;
-                            if (!tvPDShipDelv_Unloaded.Nodes.Contains(ndShip))
+                            ndUnloaded.Tag = shipment;
+                            if (!tvPDShipDelv_Unloaded.Nodes.Contains(ndUnloaded))
                             {
-                                tvPDShipDelv_Unloaded.Nodes.Add(ndShip);
+                                tvPDShipDelv_Unloaded.Nodes.Add(ndUnloaded);
                             }
                             lblDelvUnlddShipCount.Visible = true;
                             lblDelvUnlddShipCount.Text = string.Empty;
@@ -286,8 +286,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         }
                         // Shipment-level nodes never get children on this path, so their expander
                         // is hidden in both trees.
-                        ndPack.HidePlusMinus = true;
-                        ndShip.HidePlusMinus = true;
+                        ndToUnload.HidePlusMinus = true;
+                        ndUnloaded.HidePlusMinus = true;
                     }
 
                 }
