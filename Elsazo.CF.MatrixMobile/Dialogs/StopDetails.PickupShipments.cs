@@ -142,33 +142,33 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 									// "Count: 3" against one tree row.
 									PUCount++;
 
-									Node ConChild1 = new Node(2, 3, dataMappingShipDtls);
+									Node packageNode = new Node(2, 3, dataMappingShipDtls);
 									// Packages without a label are shown by their numeric package
 									// id.
-									ConChild1["Package"] = package.PACKAGE_LABEL ?? package.EM_SHIPMENT_PACKAGE_ID.ToString();
+									packageNode["Package"] = package.PACKAGE_LABEL ?? package.EM_SHIPMENT_PACKAGE_ID.ToString();
 
 									//Sched Pieces
 									string pkgPcs = string.Empty;
 									if (MatrixMobile.ShowPkgDtls(true, "SP")) pkgPcs = string.Format("Sched: {0} ", package.PIECES_QUANTITYIsNull ? "NA" : package.PIECES_QUANTITY.ToString());
 									//Actual Pieces
 									if (MatrixMobile.ShowPkgDtls(true, "AP")) pkgPcs += string.Format("Actual: {0}", package.ACTUAL_PIECESIsNull ? "" : package.ACTUAL_PIECES.ToString());
-									if (MatrixMobile.ShowPkgDtls(true, "SP") || MatrixMobile.ShowPkgDtls(true, "AP")) ConChild1["PkgPcs"] = "Pieces: " + pkgPcs ;
+									if (MatrixMobile.ShowPkgDtls(true, "SP") || MatrixMobile.ShowPkgDtls(true, "AP")) packageNode["PkgPcs"] = "Pieces: " + pkgPcs ;
 
 									//Pack weight
 									string pkgweight = string.Empty;
 									if (MatrixMobile.ShowPkgDtls(true, "SW")) pkgweight = string.Format("Sched: {0} ", package.PACKAGE_WEIGHTIsNull ? "NA" : MatrixMobile.ConvertWeight(package.PACKAGE_WEIGHT, false));
 									if (MatrixMobile.ShowPkgDtls(true, "AW")) pkgweight += string.Format("Actual: {0}", package.ACTUAL_WEIGHTIsNull ? "" : MatrixMobile.ConvertWeight(package.ACTUAL_WEIGHT, false));
-									if (MatrixMobile.ShowPkgDtls(true, "SW") || MatrixMobile.ShowPkgDtls(true, "AW")) ConChild1["PkgWgt"] = "Weight: " + pkgweight;
+									if (MatrixMobile.ShowPkgDtls(true, "SW") || MatrixMobile.ShowPkgDtls(true, "AW")) packageNode["PkgWgt"] = "Weight: " + pkgweight;
 
-									if (MatrixMobile.ShowPkgDtls(true, "SC")) ConChild1["PkgCube"] = string.Format("Cube: {0}", package.PACKAGE_CUBEIsNull ? "NA" : MatrixMobile.ConvertCube(package.PACKAGE_CUBE, false));
+									if (MatrixMobile.ShowPkgDtls(true, "SC")) packageNode["PkgCube"] = string.Format("Cube: {0}", package.PACKAGE_CUBEIsNull ? "NA" : MatrixMobile.ConvertCube(package.PACKAGE_CUBE, false));
 
-									ConChild1.Tag = package;
+									packageNode.Tag = package;
 
 									// Unloaded package rows hide their expander. Loaded package
 									// rows below leave the default.
-									ConChild1.HidePlusMinus = true;
-									if (!parentPUNode.Nodes.Contains(ConChild1))
-										parentPUNode.Nodes.Add(ConChild1);
+									packageNode.HidePlusMinus = true;
+									if (!parentPUNode.Nodes.Contains(packageNode))
+										parentPUNode.Nodes.Add(packageNode);
 								}
 								else
 								{
@@ -183,28 +183,28 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 									if (PULddScanCnt == 0) lblPULddShipScanCount.Text = string.Empty;
 									PULddCount++;
 
-									Node ConChild1 = new Node(2, 3, dataMappingShipDtls);
-									ConChild1["Package"] = package.PACKAGE_LABEL ?? package.EM_SHIPMENT_PACKAGE_ID.ToString();
+									Node packageNode = new Node(2, 3, dataMappingShipDtls);
+									packageNode["Package"] = package.PACKAGE_LABEL ?? package.EM_SHIPMENT_PACKAGE_ID.ToString();
 
 									//Sched Pieces
 									string pkgPcs = string.Empty;
 									if (MatrixMobile.ShowPkgDtls(true, "SP")) pkgPcs = string.Format("Sched: {0} ", package.PIECES_QUANTITYIsNull ? "NA" : package.PIECES_QUANTITY.ToString());
 									//Actual Pieces
 									if (MatrixMobile.ShowPkgDtls(true, "AP")) pkgPcs += string.Format("Actual: {0}", package.ACTUAL_PIECESIsNull ? "" : package.ACTUAL_PIECES.ToString());
-									if (MatrixMobile.ShowPkgDtls(true, "SP") || MatrixMobile.ShowPkgDtls(true, "AP")) ConChild1["PkgPcs"] = "Pieces: " + pkgPcs;
+									if (MatrixMobile.ShowPkgDtls(true, "SP") || MatrixMobile.ShowPkgDtls(true, "AP")) packageNode["PkgPcs"] = "Pieces: " + pkgPcs;
 
 									//Pack weight
 									string pkgweight = string.Empty;
 									if (MatrixMobile.ShowPkgDtls(true, "SW")) pkgweight = string.Format("Sched: {0} ", package.PACKAGE_WEIGHTIsNull ? "NA" : MatrixMobile.ConvertWeight(package.PACKAGE_WEIGHT, false));
 									if (MatrixMobile.ShowPkgDtls(true, "AW")) pkgweight += string.Format("Actual: {0}", package.ACTUAL_WEIGHTIsNull ? "" : MatrixMobile.ConvertWeight(package.ACTUAL_WEIGHT, false));
-									if (MatrixMobile.ShowPkgDtls(true, "SW") || MatrixMobile.ShowPkgDtls(true, "AW")) ConChild1["PkgWgt"] = "Weight: " + pkgweight;
+									if (MatrixMobile.ShowPkgDtls(true, "SW") || MatrixMobile.ShowPkgDtls(true, "AW")) packageNode["PkgWgt"] = "Weight: " + pkgweight;
 
-									if (MatrixMobile.ShowPkgDtls(true, "SC")) ConChild1["PkgCube"] = string.Format("Cube: {0}", package.PACKAGE_CUBEIsNull ? "NA" : MatrixMobile.ConvertCube(package.PACKAGE_CUBE, false));
+									if (MatrixMobile.ShowPkgDtls(true, "SC")) packageNode["PkgCube"] = string.Format("Cube: {0}", package.PACKAGE_CUBEIsNull ? "NA" : MatrixMobile.ConvertCube(package.PACKAGE_CUBE, false));
 
-									ConChild1.Tag = package;
+									packageNode.Tag = package;
 
-									if (!parentPULdNode.Nodes.Contains(ConChild1))
-										parentPULdNode.Nodes.Add(ConChild1);
+									if (!parentPULdNode.Nodes.Contains(packageNode))
+										parentPULdNode.Nodes.Add(packageNode);
 								}
 							}
 						}
@@ -317,29 +317,29 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 									}
 									PUCount++;
 
-									Node ConChild1 = new Node(2, 3, dataMappingShipDtls);
-									ConChild1["Package"] = package.PACKAGE_LABEL ?? package.EM_SHIPMENT_PACKAGE_ID.ToString();
+									Node packageNode = new Node(2, 3, dataMappingShipDtls);
+									packageNode["Package"] = package.PACKAGE_LABEL ?? package.EM_SHIPMENT_PACKAGE_ID.ToString();
 
 									//Sched Pieces
 									string pkgPcs = string.Empty;
 									if (MatrixMobile.ShowPkgDtls(true, "SP")) pkgPcs = string.Format("Sched: {0} ", package.PIECES_QUANTITYIsNull ? "NA" : package.PIECES_QUANTITY.ToString());
 									//Actual Pieces
 									if (MatrixMobile.ShowPkgDtls(true, "AP")) pkgPcs += string.Format("Actual: {0}", package.ACTUAL_PIECESIsNull ? "" : package.ACTUAL_PIECES.ToString());
-									if (MatrixMobile.ShowPkgDtls(true, "SP") || MatrixMobile.ShowPkgDtls(true, "AP")) ConChild1["PkgPcs"] = "Pieces: " + pkgPcs;
+									if (MatrixMobile.ShowPkgDtls(true, "SP") || MatrixMobile.ShowPkgDtls(true, "AP")) packageNode["PkgPcs"] = "Pieces: " + pkgPcs;
 
 									//Pack weight
 									string pkgweight = string.Empty;
 									if (MatrixMobile.ShowPkgDtls(true, "SW")) pkgweight = string.Format("Sched: {0} ", package.PACKAGE_WEIGHTIsNull ? "NA" : MatrixMobile.ConvertWeight(package.PACKAGE_WEIGHT, false));
 									if (MatrixMobile.ShowPkgDtls(true, "AW")) pkgweight += string.Format("Actual: {0}", package.ACTUAL_WEIGHTIsNull ? "" : MatrixMobile.ConvertWeight(package.ACTUAL_WEIGHT, false));
-									if (MatrixMobile.ShowPkgDtls(true, "SW") || MatrixMobile.ShowPkgDtls(true, "AW")) ConChild1["PkgWgt"] = "Weight: " + pkgweight;
+									if (MatrixMobile.ShowPkgDtls(true, "SW") || MatrixMobile.ShowPkgDtls(true, "AW")) packageNode["PkgWgt"] = "Weight: " + pkgweight;
 
-									if (MatrixMobile.ShowPkgDtls(true, "SC")) ConChild1["PkgCube"] = string.Format("Cube: {0}", package.PACKAGE_CUBEIsNull ? "NA" : MatrixMobile.ConvertCube(package.PACKAGE_CUBE, false));
+									if (MatrixMobile.ShowPkgDtls(true, "SC")) packageNode["PkgCube"] = string.Format("Cube: {0}", package.PACKAGE_CUBEIsNull ? "NA" : MatrixMobile.ConvertCube(package.PACKAGE_CUBE, false));
 
-									ConChild1.Tag = package;
-									ConChild1.HidePlusMinus = true;
+									packageNode.Tag = package;
+									packageNode.HidePlusMinus = true;
 
-									if (!parentPUNode.Nodes.Contains(ConChild1))
-										parentPUNode.Nodes.Add(ConChild1);
+									if (!parentPUNode.Nodes.Contains(packageNode))
+										parentPUNode.Nodes.Add(packageNode);
 								}
 								else
 								{
@@ -354,28 +354,28 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 									}
 									PULddCount++;
 
-									Node ConChild1 = new Node(2, 3, dataMappingShipDtls);
-									ConChild1["Package"] = package.PACKAGE_LABEL ?? package.EM_SHIPMENT_PACKAGE_ID.ToString();
+									Node packageNode = new Node(2, 3, dataMappingShipDtls);
+									packageNode["Package"] = package.PACKAGE_LABEL ?? package.EM_SHIPMENT_PACKAGE_ID.ToString();
 
 									//Sched Pieces
 									string pkgPcs = string.Empty;
 									if (MatrixMobile.ShowPkgDtls(true, "SP")) pkgPcs = string.Format("Sched: {0} ", package.PIECES_QUANTITYIsNull ? "NA" : package.PIECES_QUANTITY.ToString());
 									//Actual Pieces
 									if (MatrixMobile.ShowPkgDtls(true, "AP")) pkgPcs += string.Format("Actual: {0}", package.ACTUAL_PIECESIsNull ? "" : package.ACTUAL_PIECES.ToString());
-									if (MatrixMobile.ShowPkgDtls(true, "SP") || MatrixMobile.ShowPkgDtls(true, "AP")) ConChild1["PkgPcs"] = "Pieces: " + pkgPcs;
+									if (MatrixMobile.ShowPkgDtls(true, "SP") || MatrixMobile.ShowPkgDtls(true, "AP")) packageNode["PkgPcs"] = "Pieces: " + pkgPcs;
 
 									//Pack weight
 									string pkgweight = string.Empty;
 									if (MatrixMobile.ShowPkgDtls(true, "SW")) pkgweight = string.Format("Sched: {0} ", package.PACKAGE_WEIGHTIsNull ? "NA" : MatrixMobile.ConvertWeight(package.PACKAGE_WEIGHT, false));
 									if (MatrixMobile.ShowPkgDtls(true, "AW")) pkgweight += string.Format("Actual: {0}", package.ACTUAL_WEIGHTIsNull ? "" : MatrixMobile.ConvertWeight(package.ACTUAL_WEIGHT, false));
-									if (MatrixMobile.ShowPkgDtls(true, "SW") || MatrixMobile.ShowPkgDtls(true, "AW")) ConChild1["PkgWgt"] = "Weight: " + pkgweight;
+									if (MatrixMobile.ShowPkgDtls(true, "SW") || MatrixMobile.ShowPkgDtls(true, "AW")) packageNode["PkgWgt"] = "Weight: " + pkgweight;
 
-									if (MatrixMobile.ShowPkgDtls(true, "SC")) ConChild1["PkgCube"] = string.Format("Cube: {0}", package.PACKAGE_CUBEIsNull ? "NA" : MatrixMobile.ConvertCube(package.PACKAGE_CUBE, false));
+									if (MatrixMobile.ShowPkgDtls(true, "SC")) packageNode["PkgCube"] = string.Format("Cube: {0}", package.PACKAGE_CUBEIsNull ? "NA" : MatrixMobile.ConvertCube(package.PACKAGE_CUBE, false));
 
-									ConChild1.Tag = package;
+									packageNode.Tag = package;
 
-									if (!parentPULdNode.Nodes.Contains(ConChild1))
-										parentPULdNode.Nodes.Add(ConChild1);
+									if (!parentPULdNode.Nodes.Contains(packageNode))
+										parentPULdNode.Nodes.Add(packageNode);
 
 								}
 							}
