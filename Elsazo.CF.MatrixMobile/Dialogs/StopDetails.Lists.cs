@@ -23,9 +23,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             srvyTable.Columns.Add("SrvyName", typeof(string));
             srvyTable.Columns.Add("SrvyStatus", typeof(string));
             srvyTable.Columns.Add("SrvyTemplate", typeof(string));
-            MBLSurveyTemplate surveyTemplate = new MBLSurveyTemplate();
+            MBLSurveyTemplate surveyTemplate = null;
             string type = null;
-            string status = "Not Complete";
 
             foreach (MBLStopSurveyDoc srvy in MatrixMobile.Trip.STOP_SURVEY_ASSNS)
             {
@@ -40,12 +39,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         // A template missing from the trip's list adds no row.
                         if (surveyTemplate != null)
                         {
-                            string t0 = type;
-                            string status1 = string.Format("Status: {0}", GetSurveyStatus(surveyTemplate));
-                            string saveNameDeliveryPostInspection = surveyTemplate.SURVEY_NAME;
                             // Columns are template id, survey type label, status text and template
                             // name.
-                            srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, t0, status1, saveNameDeliveryPostInspection });
+                            srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, type, string.Format("Status: {0}", GetSurveyStatus(surveyTemplate)), surveyTemplate.SURVEY_NAME });
                         }
                     }
                     if (!srvy.DELV_PRE_INSPECTION_SURVEY_TEMPLATE_IDIsNull)
@@ -54,10 +50,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         surveyTemplate = MatrixMobile.Trip.SURVEY_TEMPLATES.FirstOrDefault(s => s.SCM_SURVEY_TEMPLATE_ID == srvy.DELV_PRE_INSPECTION_SURVEY_TEMPLATE_ID);
                         if (surveyTemplate != null)
                         {
-                            string t1 = type;
-                            string status2 = string.Format("Status: {0}", GetSurveyStatus(surveyTemplate));
-                            string saveNameDeliveryPreInspection = surveyTemplate.SURVEY_NAME;
-                            srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, t1, status2, saveNameDeliveryPreInspection });
+                            srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, type, string.Format("Status: {0}", GetSurveyStatus(surveyTemplate)), surveyTemplate.SURVEY_NAME });
                         }
                     }
                     if (!srvy.CONSIGNEE_SURVEY_TEMPLATE_IDIsNull)
@@ -66,10 +59,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         surveyTemplate = MatrixMobile.Trip.SURVEY_TEMPLATES.FirstOrDefault(s => s.SCM_SURVEY_TEMPLATE_ID == srvy.CONSIGNEE_SURVEY_TEMPLATE_ID);
                         if (surveyTemplate != null)
                         {
-                            string t2 = type;
-                            string status3 = string.Format("Status: {0}", GetSurveyStatus(surveyTemplate));
-                            string saveNameConsignee = surveyTemplate.SURVEY_NAME;
-                            srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, t2, status3, saveNameConsignee });
+                            srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, type, string.Format("Status: {0}", GetSurveyStatus(surveyTemplate)), surveyTemplate.SURVEY_NAME });
                         }
                     }
                     if (!srvy.PU_POST_INSPECTION_SURVEY_TEMPLATE_IDIsNull)
@@ -78,10 +68,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         surveyTemplate = MatrixMobile.Trip.SURVEY_TEMPLATES.FirstOrDefault(s => s.SCM_SURVEY_TEMPLATE_ID == srvy.PU_POST_INSPECTION_SURVEY_TEMPLATE_ID);
                         if (surveyTemplate != null)
                         {
-                            string t3 = type;
-                            string status4 = string.Format("Status: {0}", GetSurveyStatus(surveyTemplate));
-                            string saveNamePickupPostInspection = surveyTemplate.SURVEY_NAME;
-                            srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, t3, status4, saveNamePickupPostInspection });
+                            srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, type, string.Format("Status: {0}", GetSurveyStatus(surveyTemplate)), surveyTemplate.SURVEY_NAME });
                         }
                     }
                     if (!srvy.PU_PRE_INSPECTION_SURVEY_TEMPLATE_IDIsNull)
@@ -90,10 +77,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         surveyTemplate = MatrixMobile.Trip.SURVEY_TEMPLATES.FirstOrDefault(s => s.SCM_SURVEY_TEMPLATE_ID == srvy.PU_PRE_INSPECTION_SURVEY_TEMPLATE_ID);
                         if (surveyTemplate != null)
                         {
-                            string t4 = type;
-                            string status5 = string.Format("Status: {0}", GetSurveyStatus(surveyTemplate));
-                            string saveNamePickupPreInspection = surveyTemplate.SURVEY_NAME;
-                            srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, t4, status5, saveNamePickupPreInspection });
+                            srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, type, string.Format("Status: {0}", GetSurveyStatus(surveyTemplate)), surveyTemplate.SURVEY_NAME });
                         }
                     }
                     if (!srvy.CONSIGNOR_SURVEY_TEMPLATE_IDIsNull)
@@ -102,10 +86,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         surveyTemplate = MatrixMobile.Trip.SURVEY_TEMPLATES.FirstOrDefault(s => s.SCM_SURVEY_TEMPLATE_ID == srvy.CONSIGNOR_SURVEY_TEMPLATE_ID);
                         if (surveyTemplate != null)
                         {
-                            string t5 = type;
-                            string status6 = string.Format("Status: {0}", GetSurveyStatus(surveyTemplate));
-                            string saveNameConsignor = surveyTemplate.SURVEY_NAME;
-                            srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, t5, status6, saveNameConsignor });
+                            srvyTable.Rows.Add(new object[] { surveyTemplate.SCM_SURVEY_TEMPLATE_ID, type, string.Format("Status: {0}", GetSurveyStatus(surveyTemplate)), surveyTemplate.SURVEY_NAME });
                         }
                     }
                 }
@@ -235,8 +216,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             instructionsTable.Columns.Add("STI", typeof(string));
             instructionsTable.Columns.Add("SID", typeof(string));
 
-            List<ShipmentInstruction> instructions = new List<ShipmentInstruction>();
-            instructions = MatrixMobile.GetStopInstructions(Stop.STOP_DETAIL_INSTANCE_ID);
+            List<ShipmentInstruction> instructions = MatrixMobile.GetStopInstructions(Stop.STOP_DETAIL_INSTANCE_ID);
             foreach (ShipmentInstruction instr in instructions)
             {
                 string type = "Type: " + MatrixMobile.Trip.SHIPPING_INSTRUCTION_TYPES.Where(t => t.SHIPPING_INSTRUCTION_TYPE_ID == instr.SHIPPING_INSTRUCTION_TYPE_ID).Select(t => t.DESCRIPTION).FirstOrDefault();
@@ -318,8 +298,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                     string[] rowobj = new string[2];
                                     rowobj[0] = instructionType.DESCRIPTION;
                                     rowobj[1] = shipInstr.COMMENTS;
-                                    Resco.Controls.AdvancedList.Row r = new Resco.Controls.AdvancedList.Row();
-                                    r = new Resco.Controls.AdvancedList.Row(0, 1, rowobj, mapping);
+                                    Resco.Controls.AdvancedList.Row r = new Resco.Controls.AdvancedList.Row(0, 1, rowobj, mapping);
                                     alInstructions.DataRows.Add(r);
                                     instTable.Rows.Add(new object[] { instructionType.DESCRIPTION, shipInstr.COMMENTS });
                                 }
@@ -371,8 +350,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                             string[] rowobj = new string[2];
                                             rowobj[0] = cid;
                                             rowobj[1] = qualifier.DESCRIPTION + " - " + required;
-                                            Resco.Controls.AdvancedList.Row r = new Resco.Controls.AdvancedList.Row();
-                                            r = new Resco.Controls.AdvancedList.Row(0, 1, rowobj, mapping);
+                                            Resco.Controls.AdvancedList.Row r = new Resco.Controls.AdvancedList.Row(0, 1, rowobj, mapping);
                                             alInstructions.DataRows.Add(r);
                                             // This break leaves only the services loop of the
                                             // current shipment. Later shipments are still scanned
@@ -407,10 +385,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         /// </summary>
         private void FormatNodes(TreeView tv)
         {
-            TreeNode tvRoot = new TreeNode();
             for (int i = 0; i < tv.Nodes.Count; i++)
             {
-                tvRoot = tv.Nodes[i];
+                TreeNode tvRoot = tv.Nodes[i];
                 tvRoot.BackColor = Color.Gray;
                 tvRoot.ForeColor = Color.White;
                 for (int j = 0; j < tvRoot.Nodes.Count; j++)
