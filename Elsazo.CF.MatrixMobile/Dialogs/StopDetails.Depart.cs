@@ -570,17 +570,17 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             {
                 // A delivery shipment is reported only if at least one of its packages has a scan
                 // time. Otherwise no delivery message is queued for it.
-                bool anyP = false;
+                bool anyScanned = false;
                 foreach (ShipmentPackage p in s.Packages)
                 {
                     if (!p.PACKAGE_SCANNED_DATETIMEIsNull)
                     {
-                        anyP = true;
+                        anyScanned = true;
                         break;
                     }
                 }
 
-                if (anyP)
+                if (anyScanned)
                 {
                     ShipmentDeliveryDoc doc = new ShipmentDeliveryDoc();
 
@@ -623,7 +623,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 }
             }
 
-            var hasPick = new List<Shipment>();
+            var pickedUp = new List<Shipment>();
             // All pickup candidates go into one message. The message is queued whenever the stop
             // has pickup shipments, even if none of them qualify and SHIPMENTS is empty.
             if (Stop.PICKUP_SHIPMENTS.Count() > 0)
@@ -635,14 +635,14 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         //Goods and Condition candidate if package has a scan time or at least one Goods or Condition record
                         if (!p.PACKAGE_SCANNED_DATETIMEIsNull || (p.GoodsConditions.Length > 0))
                         {
-                            hasPick.Add(s);
+                            pickedUp.Add(s);
                             break;
                         }
                     }
                 }
 
                 var pkcDoc = new ShipmentPickupDoc();
-                foreach (Shipment s in hasPick)
+                foreach (Shipment s in pickedUp)
                 {
                     s.PICKUP_DATETIME = Stop.ACTUAL_DEPART_DATETIME;
                     if (s.SHIPMENT_SCANNED_DATETIMEIsNull)
@@ -656,7 +656,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 pkcDoc.ORIGIN_STOP_DETAIL_INSTANCE_ID = Stop.STOP_DETAIL_INSTANCE_ID;
                 pkcDoc.TRIP_INSTANCE_ID = Stop.TRIP_INSTANCE_ID;
                 pkcDoc.PICKUP_DATETIME = Stop.ACTUAL_DEPART_DATETIME;
-                pkcDoc.SHIPMENTS = hasPick.ToArray();
+                pkcDoc.SHIPMENTS = pickedUp.ToArray();
 
                 m_MessageQueue.QueueMessage(MatrixMobile.QUEUENAME_SHIPMENT_PICKUP, SerializationUtility.Serialize(pkcDoc));
             }

@@ -154,7 +154,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 			{
 				ListViewItem item = lvStopServices.FocusedItem;
 
-				//--If no tag, then user added this in HH, otherwise don't allow area to be deleted.
+				//--If no tag, then user added this in HH, otherwise don't allow it to be deleted.
 				if(item.Tag != null)
 				{
 					MessageBox.Show("You cannot delete a service that was not created on the handheld.",
