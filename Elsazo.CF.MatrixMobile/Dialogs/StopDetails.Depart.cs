@@ -187,8 +187,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             
             // These counts are filled by IsStopComplete and reused after the goods and condition
             // step.
-            int pickupRemains;
-            int deliverRemains;
+            int unloadRemains;
+            int loadRemains;
             // Names are taken only when non-empty, so an earlier stored name survives an empty
             // box.
             if (!string.IsNullOrEmpty(this.txtSignerName.Text))
@@ -210,28 +210,28 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             {
                 if (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Stop)
                 {
-                    if (MatrixMobile.IsStopComplete(Stop, out pickupRemains, out deliverRemains) == false)
+                    if (MatrixMobile.IsStopComplete(Stop, out unloadRemains, out loadRemains) == false)
                     {
                         var stateDesc = "";
                         var remainStates = "";
-                        if (deliverRemains > 0 && pickupRemains == 0)
+                        if (loadRemains > 0 && unloadRemains == 0)
                         {
                             stateDesc = "Pickup";
                             remainStates = "loaded";
                         }
-                        if (pickupRemains > 0 && deliverRemains == 0)
+                        if (unloadRemains > 0 && loadRemains == 0)
                         {
                             stateDesc = "Delivery";
                             remainStates = "unloaded";
                         }
-                        if (deliverRemains > 0 && pickupRemains > 0)
+                        if (loadRemains > 0 && unloadRemains > 0)
                         {
                             stateDesc = "Pickup and Delivery";
                             remainStates = "loaded and unloaded";
                         }
                         // Cancelling the goods and condition dialog abandons the whole departure
                         // before anything is queued.
-                        if (MatrixMobile.IsGoodsCondition() && deliverRemains > 0)
+                        if (MatrixMobile.IsGoodsCondition() && loadRemains > 0)
                         {
                             MessageBox.Show("You have not loaded all packages. Please submit goods and condition for them", "Packages Not Loaded", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                             using (GoodsConditionUpdate gcu = new GoodsConditionUpdate(new MBLPackageGC(), true))
@@ -251,9 +251,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     }
 
                     // Completeness is computed again because the goods and condition dialog may
-                    // have changed it. Only a stop with no pickups remaining is removed from the
+                    // have changed it. Only a complete stop, with nothing left to unload, is removed from the
                     // return-order list.
-                    if (MatrixMobile.IsStopComplete(Stop, out pickupRemains, out deliverRemains) && pickupRemains == 0)
+                    if (MatrixMobile.IsStopComplete(Stop, out unloadRemains, out loadRemains) && unloadRemains == 0)
                     {
                         if ((MatrixMobile.m_returnOrderStopList.Contains(Stop.LOCATION_ALIAS)))
                         {
