@@ -14,14 +14,14 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         private void btnDepart_Click(object sender, EventArgs e)
         {
             // A depart status of 7 blocks departure entirely, whatever else has been entered.
-            if (Stop.IMC_DEPART_STATUS == 7)
+            if (Stop.IMC_DEPART_STATUS == (int)CrossXArriveStatus.ARRIVE)
             {
                 MessageBox.Show("You cannot depart this stop because the departure is bypassed.", "Bypassed Departure", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                 return;
             }
             // The stop must have an actual arrival time unless its arrive status is 7. This
-            // guarantees the arrival built at 275 has a time.
-            if (Stop.ACTUAL_ARRV_DATETIMEIsNull && Stop.IMC_ARRIVE_STATUS != 7)
+            // guarantees the arrival built below has a time.
+            if (Stop.ACTUAL_ARRV_DATETIMEIsNull && Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
             {
                 MessageBox.Show("You must arrive the stop before you can depart the stop.", "Stop Not Arrived", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                 return;
@@ -68,7 +68,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     }
                 }
 
-                // As at 52, "REQUEST" lets the driver go on without a power unit.
+                // As for the conveyance ID, "REQUEST" lets the driver go on without a power unit.
                 if (MatrixMobile.UpdPowerUnit() && MatrixMobile.Trip.POWER_UNIT_NUMBERIsNull && MatrixMobile.PromptPowerUnit(false) == "REQUEST" && 
                     MessageBox.Show("Power Unit is missing. Click Yes to continue if Power Unit is not available.", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1) == System.Windows.Forms.DialogResult.No)
                 {
@@ -117,12 +117,12 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             }
 
             // Whether a printed name is required comes from configuration, and the same flag
-            // applies to the cosignor name at 110.
+            // applies to the cosignor name below.
             bool manualname = MatrixMobile.ConfigDoc.ConfigResponse.SIGNATURE_CAPTURE_MANUAL_NAME_ENTRY(
                     MatrixMobile.ConfigDoc.ConfigResponse.SIGNATURE_CAPTURE_MANUAL_ENTRY);
             // Because of short-circuit evaluation, the box only appears when a name is required
             // and missing. It has a single OK button, so once it is shown the method always
-            // returns. The same holds for the checks at 110, 118, 134 and 148.
+            // returns. The same holds for the name and reference checks below.
             if (manualname && string.IsNullOrEmpty(this.txtSignerName.Text) && !noPODSignature && MessageBox.Show("No POD name entered! You must enter a name before you can depart?.", "Confirmation", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == System.Windows.Forms.DialogResult.OK)
             {
                 return;
@@ -187,8 +187,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             
             // These counts are filled by IsStopComplete and reused after the goods and condition
             // step.
-            int pickupRemains;
-            int deliverRemains;
+            int unloadRemains;
+            int loadRemains;
             // Names are taken only when non-empty, so an earlier stored name survives an empty
             // box.
             if (!string.IsNullOrEmpty(this.txtSignerName.Text))
@@ -205,37 +205,36 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             }
 
             // Everything inside this block records the departure, and it is where the queued
-            // uploads start. Declining skips to the survey cleanup at 659.
+            // uploads start. Declining skips to the survey cleanup at the end.
             if (MessageBox.Show("Are you sure you are ready to depart the stop? This action cannot be undone.", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == System.Windows.Forms.DialogResult.Yes)
             {
                 if (ConfigurationManager.ShipmentType == ConfigurationManager.ShipmentTypeCode.Stop)
                 {
-                    if (MatrixMobile.IsStopComplete(Stop, out pickupRemains, out deliverRemains) == false)
+                    if (MatrixMobile.IsStopComplete(Stop, out unloadRemains, out loadRemains) == false)
                     {
                         var stateDesc = "";
                         var remainStates = "";
-                        if (deliverRemains > 0 && pickupRemains == 0)
+                        if (loadRemains > 0 && unloadRemains == 0)
                         {
                             stateDesc = "Pickup";
                             remainStates = "loaded";
                         }
-                        if (pickupRemains > 0 && deliverRemains == 0)
+                        if (unloadRemains > 0 && loadRemains == 0)
                         {
                             stateDesc = "Delivery";
                             remainStates = "unloaded";
                         }
-                        if (deliverRemains > 0 && pickupRemains > 0)
+                        if (loadRemains > 0 && unloadRemains > 0)
                         {
                             stateDesc = "Pickup and Delivery";
                             remainStates = "loaded and unloaded";
                         }
                         // Cancelling the goods and condition dialog abandons the whole departure
                         // before anything is queued.
-                        if (MatrixMobile.IsGoodsCondition() && deliverRemains > 0)
+                        if (MatrixMobile.IsGoodsCondition() && loadRemains > 0)
                         {
                             MessageBox.Show("You have not loaded all packages. Please submit goods and condition for them", "Packages Not Loaded", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
-                            var tse1 = new MBLPackageGC();
-                            using (GoodsConditionUpdate gcu = new GoodsConditionUpdate(tse1, true))
+                            using (GoodsConditionUpdate gcu = new GoodsConditionUpdate(new MBLPackageGC(), true))
                             {
                                 gcu.ShowDialog();
                                 if (gcu.DialogResult == System.Windows.Forms.DialogResult.Cancel)
@@ -252,9 +251,9 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     }
 
                     // Completeness is computed again because the goods and condition dialog may
-                    // have changed it. Only a stop with no pickups remaining is removed from the
+                    // have changed it. Only a complete stop, with nothing left to unload, is removed from the
                     // return-order list.
-                    if (MatrixMobile.IsStopComplete(Stop, out pickupRemains, out deliverRemains) && pickupRemains == 0)
+                    if (MatrixMobile.IsStopComplete(Stop, out unloadRemains, out loadRemains) && unloadRemains == 0)
                     {
                         if ((MatrixMobile.m_returnOrderStopList.Contains(Stop.LOCATION_ALIAS)))
                         {
@@ -298,8 +297,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 return;
             }
 
-            // This condition and the one at 262 are exact opposites. Either the StopUpdate dialog
-            // runs and must return OK, or the automatic path at 262 stamps the departure time and
+            // This condition and the one below are exact opposites. Either the StopUpdate dialog
+            // runs and must return OK, or the automatic path below stamps the departure time and
             // queues the arrival and depart messages itself. Change both together, or a departure
             // could be queued twice or not at all.
             if (!ConfigurationManager.AllowDepartureWithoutPrompt && !(Stop.SCHED_DEPART_DATETIME > DateTime.Now && ConfigurationManager.AllowEarlyStopUpdateWithoutPrompt))
@@ -323,8 +322,8 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     {
                         Stop.ACTUAL_DEPART_DATETIME = DateTime.Now;
                         // An arrive status of 7 is the same value that let the departure skip the
-                        // arrival check at 25. No arrival message is queued in that case.
-                        if (Stop.IMC_ARRIVE_STATUS != 7)
+                        // arrival check at the top. No arrival message is queued in that case.
+                        if (Stop.IMC_ARRIVE_STATUS != (int)CrossXArriveStatus.ARRIVE)
                         {
                             var arriveStop = new StopUpdateDoc();
                             // A cached arrival is used only if it belongs to this stop instance.
@@ -344,7 +343,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                                 arriveStop.AUTHOR = arrival.Author;
                                 // The equipment ID has four pipe-separated fields: a fixed prefix,
                                 // the device ID, a fixed number and the app version. The same
-                                // string is built at 312, 551, 589 and 627 and should stay
+                                // string is built for every message queued here and should stay
                                 // identical in all of them.
                                 arriveStop.HANDHELD_EQUIPMENT_ID = "WIN65|" + Utilities.GetDeviceId() + "|5.2.23090|" +
                                                                     MatrixMobile.GetVersion();
@@ -380,7 +379,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                     departStop.AUTHOR = MatrixMobile.GetTripDriverId();
                     departStop.HANDHELD_EQUIPMENT_ID = "WIN65|" + Utilities.GetDeviceId() + "|5.2.23090|" + MatrixMobile.GetVersion();
                     // BusinessUnitId is read through Value, so a missing business unit throws
-                    // InvalidOperationException here and at 550, 588 and 626.
+                    // InvalidOperationException here and for the delivery and pickup messages.
                     departStop.BUSINESS_UNIT_ID = ConfigurationManager.BusinessUnitId.Value;
                     // Only completed surveys for this stop are sent. Surveys for other stops stay
                     // in the list.
@@ -536,7 +535,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 
                     if (m_ConveyanceTX != null && m_ConveyanceTX.Count > 0)
                     {
-                        // This must run before 500. It copies the first conveyance transaction's
+                        // This must run before the lines below. It copies the first conveyance transaction's
                         // ID and SCAC onto the trip, and the depart message then carries that ID
                         // rather than the earlier one.
                         departStop.ConveyanceTransaction = m_ConveyanceTX.ToArray();
@@ -571,17 +570,17 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             {
                 // A delivery shipment is reported only if at least one of its packages has a scan
                 // time. Otherwise no delivery message is queued for it.
-                bool anyP = false;
+                bool anyScanned = false;
                 foreach (ShipmentPackage p in s.Packages)
                 {
                     if (!p.PACKAGE_SCANNED_DATETIMEIsNull)
                     {
-                        anyP = true;
+                        anyScanned = true;
                         break;
                     }
                 }
 
-                if (anyP)
+                if (anyScanned)
                 {
                     ShipmentDeliveryDoc doc = new ShipmentDeliveryDoc();
 
@@ -624,7 +623,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 }
             }
 
-            var hasPick = new List<Shipment>();
+            var pickedUp = new List<Shipment>();
             // All pickup candidates go into one message. The message is queued whenever the stop
             // has pickup shipments, even if none of them qualify and SHIPMENTS is empty.
             if (Stop.PICKUP_SHIPMENTS.Count() > 0)
@@ -636,14 +635,14 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                         //Goods and Condition candidate if package has a scan time or at least one Goods or Condition record
                         if (!p.PACKAGE_SCANNED_DATETIMEIsNull || (p.GoodsConditions.Length > 0))
                         {
-                            hasPick.Add(s);
+                            pickedUp.Add(s);
                             break;
                         }
                     }
                 }
 
                 var pkcDoc = new ShipmentPickupDoc();
-                foreach (Shipment s in hasPick)
+                foreach (Shipment s in pickedUp)
                 {
                     s.PICKUP_DATETIME = Stop.ACTUAL_DEPART_DATETIME;
                     if (s.SHIPMENT_SCANNED_DATETIMEIsNull)
@@ -657,7 +656,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
                 pkcDoc.ORIGIN_STOP_DETAIL_INSTANCE_ID = Stop.STOP_DETAIL_INSTANCE_ID;
                 pkcDoc.TRIP_INSTANCE_ID = Stop.TRIP_INSTANCE_ID;
                 pkcDoc.PICKUP_DATETIME = Stop.ACTUAL_DEPART_DATETIME;
-                pkcDoc.SHIPMENTS = hasPick.ToArray();
+                pkcDoc.SHIPMENTS = pickedUp.ToArray();
 
                 m_MessageQueue.QueueMessage(MatrixMobile.QUEUENAME_SHIPMENT_PICKUP, SerializationUtility.Serialize(pkcDoc));
             }
@@ -732,14 +731,14 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             }
             //remove any surveys that had previously been persisted for this stop
             {
-                var rmv = new List<MBLSurveyInstance>();
+                var surveysToKeep = new List<MBLSurveyInstance>();
                 foreach (MBLSurveyInstance m in srvyInstances)
                 {
                     if (m.STOP_DETAIL_INSTANCE_ID != Stop.STOP_DETAIL_INSTANCE_ID)
-                        rmv.Add(m);
+                        surveysToKeep.Add(m);
                 }
                 srvyInstances = new List<MBLSurveyInstance>();
-                srvyInstances.AddRange(rmv);
+                srvyInstances.AddRange(surveysToKeep);
             }
             
         }
