@@ -431,7 +431,7 @@ namespace Elsazo.CF.MatrixMobile
       return interval;
     }//GetDriverDisclaimerInterval()
 
-    public static string isPUDELV(Elsazo.MatrixMobile.CF.DomainObjects.Stop stop)
+    public static string GetPUDELV(Elsazo.MatrixMobile.CF.DomainObjects.Stop stop)
     {
       string PUDELV = null;
       // A stop with both deliveries and scheduled pickups, or with neither, matches neither test

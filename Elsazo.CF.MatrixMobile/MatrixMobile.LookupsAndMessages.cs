@@ -765,9 +765,9 @@ namespace Elsazo.CF.MatrixMobile
         /// </summary>
         private void timerGPSUpdates_Tick(object sender, EventArgs e)
         {
-            if (GPSManagerNew.Opened && GPSManagerNew.Opened)
+            if (GPSManager.Opened && GPSManager.Opened)
             {
-                GpsPosition position = GPSManagerNew.GetPosition();
+                GpsPosition position = GPSManager.GetPosition();
 
                 if (position.LatitudeValid && position.LongitudeValid)
                 {
@@ -828,7 +828,7 @@ namespace Elsazo.CF.MatrixMobile
         {
             // Only records the latest fix and the time it arrived. Queuing positions is handled by
             // the timer.
-            LastGPSPositionNew = args.Position;
+            LastGPSPosition = args.Position;
             LastGPSDeviceUpdateTime = DateTime.Now;
         }
 
@@ -836,7 +836,7 @@ namespace Elsazo.CF.MatrixMobile
 
         private void gps_DeviceStateChanged(object sender, DeviceStateChangedEventArgs args)
         {
-            LastGPSDeviceStateNew = args.DeviceState;
+            LastGPSDeviceState = args.DeviceState;
             LastGPSStatus = args.DeviceState.ServiceState.ToString();
         }
 

@@ -44,9 +44,9 @@ namespace Elsazo.CF.MatrixMobile
         /// One shared Gps object serves the whole app; the Last* fields below start null until a
         /// device state or position has been stored.
         /// </summary>
-        public static Gps GPSManagerNew = new Gps();
-        public static GpsDeviceState LastGPSDeviceStateNew = null;
-        public static GpsPosition LastGPSPositionNew = null;
+        public static Gps GPSManager = new Gps();
+        public static GpsDeviceState LastGPSDeviceState = null;
+        public static GpsPosition LastGPSPosition = null;
         public static string LastGPSStatus = null;
         public static string DriverDisclaimer = null;
         /// <summary>

@@ -102,9 +102,9 @@ namespace Elsazo.CF.MatrixMobile
             m_MessageQueue.Start();
             timerCurrentStatus.Enabled = true;
 
-            GPSManagerNew.LocationChanged += gps_LocationChanged;
-            GPSManagerNew.DeviceStateChanged += gps_DeviceStateChanged;
-            GPSManagerNew.Open();
+            GPSManager.LocationChanged += gps_LocationChanged;
+            GPSManager.DeviceStateChanged += gps_DeviceStateChanged;
+            GPSManager.Open();
             miGPSStatus.Enabled = true;
             timerGPSUpdates.Enabled = true;
 
@@ -134,9 +134,9 @@ namespace Elsazo.CF.MatrixMobile
             }
             StopRead();
             TermReader();
-            GPSManagerNew.LocationChanged -= gps_LocationChanged;
-            GPSManagerNew.DeviceStateChanged -= gps_DeviceStateChanged;
-            GPSManagerNew.Close();
+            GPSManager.LocationChanged -= gps_LocationChanged;
+            GPSManager.DeviceStateChanged -= gps_DeviceStateChanged;
+            GPSManager.Close();
             timerCurrentStatus.Enabled = timerGPSUpdates.Enabled = timerMessaging.Enabled = timerDriverDisclaimer.Enabled = false;
             SaveTripFile();
             SaveUsrMsgsFile();

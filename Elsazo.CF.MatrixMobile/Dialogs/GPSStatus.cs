@@ -49,7 +49,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
 		{
 			try
 			{
-                Elsazo.CF.Location.GpsPosition LastGPSPosition = MatrixMobile.LastGPSPositionNew;
+                Elsazo.CF.Location.GpsPosition LastGPSPosition = MatrixMobile.LastGPSPosition;
 				// When there is no position or lat/lon is invalid, lat, lon and altitude keep
 				// their old text. Altitude is cleared only when the fix is valid.
 				if (LastGPSPosition != null && LastGPSPosition.LatitudeValid && LastGPSPosition.LongitudeValid)

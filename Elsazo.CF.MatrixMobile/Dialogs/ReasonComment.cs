@@ -37,7 +37,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
         {
             InitializeComponent();
             m_rcValue = rco;
-            // puDelv is MatrixMobile.isPUDELV: "PU", "DELV", or null for a stop with both or neither.
+            // puDelv is MatrixMobile.GetPUDELV: "PU", "DELV", or null for a stop with both or neither.
             lblTitle.Text = (puDelv == "PU" ? "Pickup " : puDelv == "DELV" ? "Delivery " : "Stop ") + rco.RCRESPTYPE;
             // A stop without a schedule has DateTime.MinValue, which the picker cannot show.
             dtpTime.Value = rco.RCDATETIME > dtpTime.MinDate ? rco.RCDATETIME : DateTime.Now;

@@ -55,7 +55,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             rco.RCDATETIME = Stop.SCHED_ARRV_DATETIME;
             rco.stop = Stop;
             
-            using (ReasonComment rc = new ReasonComment(rco, MatrixMobile.isPUDELV(Stop)))
+            using (ReasonComment rc = new ReasonComment(rco, MatrixMobile.GetPUDELV(Stop)))
             {
                 if (rc.ShowDialog() == DialogResult.OK)
                 {
@@ -124,7 +124,7 @@ namespace Elsazo.CF.MatrixMobile.Dialogs
             rco.RCDATETIME = Stop.SCHED_DEPART_DATETIME;
             rco.stop = Stop;
 
-            using (ReasonComment rc = new ReasonComment(rco, MatrixMobile.isPUDELV(Stop)))
+            using (ReasonComment rc = new ReasonComment(rco, MatrixMobile.GetPUDELV(Stop)))
             {
                 if (rc.ShowDialog() == DialogResult.OK)
                 {

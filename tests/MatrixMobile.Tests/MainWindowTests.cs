@@ -142,14 +142,14 @@ namespace MatrixMobile.Tests
             // No message loop runs here: without the window's context the GPS polls on its own thread.
             System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
             System.Threading.SynchronizationContext.SetSynchronizationContext(null);
-            Main.GPSManagerNew.Open();
+            Main.GPSManager.Open();
             try
             {
                 typeof(Main).GetMethod("timerGPSUpdates_Tick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_Form, new object[] { null, EventArgs.Empty });
             }
             finally
             {
-                Main.GPSManagerNew.Close();
+                Main.GPSManager.Close();
                 System.Threading.SynchronizationContext.SetSynchronizationContext(context);
                 Environment.SetEnvironmentVariable("MATRIX_GPS_FILE", null);
             }
